@@ -1,0 +1,12 @@
+namespace JalvoNix.Infrastructure.Common
+{
+    /// <summary>
+    /// None is 0, so an unset value means no restriction.
+    /// </summary>
+    public enum AttributeRestrictionState
+    {
+        None,
+        Restricted,
+        RestrictedToConstant,
+    }
+}

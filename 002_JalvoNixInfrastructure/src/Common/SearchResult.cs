@@ -1,0 +1,12 @@
+namespace JalvoNix.Infrastructure.Common
+{
+    /// <summary>
+    /// Succeeded is 0, so a default SearchResult reads as success.
+    /// </summary>
+    public enum SearchResult
+    {
+        Succeeded,
+        NoMatches,
+        NotValid,
+    }
+}

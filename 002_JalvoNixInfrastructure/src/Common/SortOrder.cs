@@ -1,0 +1,11 @@
+namespace JalvoNix.Infrastructure.Common
+{
+    /// <summary>
+    /// Ascending is 0, the value an unset SortOrder holds.
+    /// </summary>
+    public enum SortOrder
+    {
+        Ascending,
+        Descending
+    }
+}

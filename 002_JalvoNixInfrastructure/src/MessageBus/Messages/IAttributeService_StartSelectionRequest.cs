@@ -1,0 +1,42 @@
+using JalvoNix.Infrastructure.Common;
+using System.Text;
+
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+  /// <summary>
+  /// Request that begins an attribute selection at AttributeKey in the given infoscape.
+  /// </summary>
+  public class IAttributeService_StartSelectionRequest : Request
+  {
+    /// <summary>
+    ///   Gets or sets the infoscape key.
+    /// </summary>
+    public InfoscapeKey InfoscapeKey { get; set; }
+
+    /// <summary>
+    ///   Gets or sets the attribute key.
+    /// </summary>
+    public AttributeKey AttributeKey { get; set; }
+
+    /// <summary>
+    ///   Returns a string that represents the current object.
+    /// </summary>
+    /// <returns>
+    ///   A string that represents the current object.
+    /// </returns>
+    public override string ToString()
+    {
+      var stringBuilder = new StringBuilder();
+
+      stringBuilder.Append("IAttributeService_StartSelectionRequest {");
+      stringBuilder.Append(" InfoscapeKey = ");
+      stringBuilder.Append(InfoscapeKey);
+      stringBuilder.Append(",AttributeKey = ");
+      // A null key appends nothing before the closing brace.
+      stringBuilder.Append(AttributeKey);
+      stringBuilder.Append("}");
+
+      return (stringBuilder.ToString());
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+    /// <summary>
+    /// Adds nothing to Response. Only the type tells this reply apart from the others.
+    /// </summary>
+    public class ILayoutService_SetWorkspaceLayoutResponse : Response
+    {
+    }
+}

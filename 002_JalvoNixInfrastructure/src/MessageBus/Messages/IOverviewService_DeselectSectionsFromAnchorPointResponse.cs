@@ -1,0 +1,9 @@
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+    /// <summary>
+    /// Has no payload beyond Response. Its type alone identifies the reply.
+    /// </summary>
+    public class IOverviewService_DeselectSectionsFromAnchorPointResponse : Response
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+    /// <summary>
+    /// Declares no Result. Only the type marks which call this reply answers.
+    /// </summary>
+    public class ISDKExportService_ExportPartialObjectRecordsResponse : Response
+    {
+    }
+}

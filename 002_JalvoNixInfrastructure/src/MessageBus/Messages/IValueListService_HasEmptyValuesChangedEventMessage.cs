@@ -1,0 +1,61 @@
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+	using JalvoNix.Infrastructure.Common;
+	using JalvoNix.Infrastructure.Properties;
+	
+	
+	/// <summary>
+	/// When the status of empty values has been changed this message will be
+	/// delivered.
+	/// </summary>
+	public class IValueListService_HasEmptyValuesChangedEventMessage : global::JalvoNix.Infrastructure.MessageBus.Messages.Message
+	{
+		
+		/// <summary>
+		/// Arg2 carries the new flag, true when empty values are available. An unset message
+		/// reports false.
+		/// </summary>
+		private global::JalvoNix.Infrastructure.Common.ValueListKey arg1;
+		
+		private bool arg2;
+		
+		/// <summary>
+		/// gets or sets the Arg1
+		/// </summary>
+		public global::JalvoNix.Infrastructure.Common.ValueListKey Arg1
+		{
+			get
+			{
+				return this.arg1;
+			}
+			set
+			{
+				this.arg1 = value;
+			}
+		}
+		
+		/// <summary>
+		/// gets or sets the Arg2
+		/// </summary>
+		public bool Arg2
+		{
+			get
+			{
+				return this.arg2;
+			}
+			set
+			{
+				this.arg2 = value;
+			}
+		}
+		
+		/// <summary>
+		/// returns a text representation of the message
+		/// </summary>
+		public override string ToString()
+		{
+			// The bool prints as "True" or "False". A null key prints as empty text.
+			return "IValueListService_HasEmptyValuesChangedEventMessage { Arg1 = " + Arg1 + ", Arg2 = " + Arg2 + " }";
+		}
+	}
+}

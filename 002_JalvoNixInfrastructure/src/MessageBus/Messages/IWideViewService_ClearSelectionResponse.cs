@@ -1,0 +1,9 @@
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+    /// <summary>
+    /// Adds no Result. Only members inherited from Response travel with it.
+    /// </summary>
+    public class IWideViewService_ClearSelectionResponse : Response
+    {
+    }
+}

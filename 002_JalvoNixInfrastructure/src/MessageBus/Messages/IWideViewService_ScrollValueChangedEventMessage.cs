@@ -1,0 +1,60 @@
+namespace JalvoNix.Infrastructure.MessageBus.Messages
+{
+	using JalvoNix.Infrastructure.Common;
+	using JalvoNix.Infrastructure.Properties;
+	
+	
+	/// <summary>
+	/// If the scroll state has changed, this message
+	/// will be published by the widescreen view service.
+	/// </summary>
+	public class IWideViewService_ScrollValueChangedEventMessage : global::JalvoNix.Infrastructure.MessageBus.Messages.Message
+	{
+		
+		/// <summary>
+		/// Arg2 is the new scroll value for the infoscape in Arg1. It has no range check here.
+		/// </summary>
+		private global::JalvoNix.Infrastructure.Common.InfoscapeKey arg1;
+		
+		private int arg2;
+		
+		/// <summary>
+		/// gets or sets the Arg1
+		/// </summary>
+		public global::JalvoNix.Infrastructure.Common.InfoscapeKey Arg1
+		{
+			get
+			{
+				return this.arg1;
+			}
+			set
+			{
+				this.arg1 = value;
+			}
+		}
+		
+		/// <summary>
+		/// gets or sets the Arg2
+		/// </summary>
+		public int Arg2
+		{
+			get
+			{
+				return this.arg2;
+			}
+			set
+			{
+				this.arg2 = value;
+			}
+		}
+		
+		/// <summary>
+		/// returns a text representation of the message
+		/// </summary>
+		public override string ToString()
+		{
+			// A null Arg1 prints as empty text.
+			return "IWideViewService_ScrollValueChangedEventMessage { Arg1 = " + Arg1 + ", Arg2 = " + Arg2 + " }";
+		}
+	}
+}

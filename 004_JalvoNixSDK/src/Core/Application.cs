@@ -1,0 +1,57 @@
+using System.Threading.Tasks;
+using JalvoNix.Infrastructure.DataObjects;
+using JalvoNix.Infrastructure.Layout;
+using JalvoNix.Infrastructure.Services;
+
+namespace JalvoNix.SDK.Core
+{
+    public class Application : IApplication
+    {
+        private readonly ILayoutService _layoutService;
+
+        public Application(ILayoutService layoutService)
+        {
+            _layoutService = layoutService;
+        }
+
+        /// <summary>
+        /// Runs on a pool thread that blocks on the service task's Result, so a service failure
+        /// faults the returned task with an AggregateException around the original error.
+        /// </summary>
+        public Task<MainWindowLayout> GetMainWindowLayout()
+        {
+            return Task.Factory.StartNew(() => _layoutService.GetMainWindowLayout().Result);
+        }
+
+        public Task SetMainWindowLayout( MainWindowLayout mainWindowLayout )
+        {
+            return _layoutService.SetMainWindowLayout( MainWindowLayoutToDto( mainWindowLayout ) );
+        }
+
+        /// <summary>
+        /// Copies field by field into the infrastructure layout types. The layout, its
+        /// WindowLayout, and the nested position and size must all be non-null.
+        /// </summary>
+        private MainWindowLayoutDto MainWindowLayoutToDto(MainWindowLayout mainWindowLayout)
+        {
+            return new MainWindowLayoutDto
+            {
+                WindowLayout = new WindowLayout()
+                {
+                    RelativeWindowPosition = new JalvoNix.Infrastructure.Layout.WindowPosition()
+                    {
+                        Left = mainWindowLayout.WindowLayout.RelativeWindowPosition.Left,
+                        Top = mainWindowLayout.WindowLayout.RelativeWindowPosition.Top
+                    },
+                    RelativeWindowSize = new JalvoNix.Infrastructure.Layout.WindowSize()
+                    {
+                        Width = mainWindowLayout.WindowLayout.RelativeWindowSize.Width,
+                        Height = mainWindowLayout.WindowLayout.RelativeWindowSize.Height
+                    }
+                },
+                WindowState = mainWindowLayout.WindowState
+            };
+        }
+    }
+
+}
