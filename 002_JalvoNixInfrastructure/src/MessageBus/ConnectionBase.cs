@@ -11,6 +11,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using JalvoNix.Infrastructure.Exceptions;
 using JalvoNix.Infrastructure.MessageBus.Messages;
+using Message = JalvoNix.Infrastructure.MessageBus.Messages.Message;
 using JalvoNix.Infrastructure.Options;
 using JalvoNix.Infrastructure.Security;
 

@@ -1,5 +1,6 @@
 using System.Reactive.Subjects;
 using JalvoNix.Attributes;
+using JalvoNix.Infrastructure.MessageBus.Messages;
 
 namespace JalvoNix.Infrastructure.MessageBus
 {

@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using JalvoNix.Infrastructure.MessageBus.Messages;
 
 namespace JalvoNix.Infrastructure.MessageBus
 {

@@ -1,4 +1,5 @@
 using System.Reactive.Subjects;
+using JalvoNix.Infrastructure.MessageBus.Messages;
 
 namespace JalvoNix.Infrastructure.MessageBus
 {

@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using JalvoNix.Infrastructure.MessageBus.Messages;
 
 namespace JalvoNix.Infrastructure.MessageBus
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using JalvoNix.Infrastructure.MessageBus.Messages;
 
 namespace JalvoNix.Infrastructure.MessageBus
 {

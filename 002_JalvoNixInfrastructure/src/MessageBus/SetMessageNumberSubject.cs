@@ -1,6 +1,7 @@
 using System;
 using System.Reactive.Subjects;
 using System.Runtime.InteropServices;
+using JalvoNix.Infrastructure.MessageBus.Messages;
 
 namespace JalvoNix.Infrastructure.MessageBus
 {

@@ -1,6 +1,5 @@
 using JalvoNix.Infrastructure.Common;
 using JalvoNix.Infrastructure.DataObjects;
-using JalvoNix.Infrastructure.MessageBus.LayoutControl.MessageBus.Messages;
 using JalvoNix.Infrastructure.Options;
 
 namespace JalvoNix.Infrastructure.MessageBus.Messages

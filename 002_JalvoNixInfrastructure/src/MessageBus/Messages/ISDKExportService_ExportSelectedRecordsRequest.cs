@@ -1,7 +1,6 @@
 using System;
 
 
-using System.Windows.Controls;
 
 using JalvoNix.Infrastructure.Common;
 

@@ -3,7 +3,6 @@ namespace JalvoNix.Infrastructure.MessageBus.Messages
 	using JalvoNix.Infrastructure.Common;
 	using JalvoNix.Infrastructure.DataObjects;
 	using System.Collections.Generic;
-	using JalvoNix.Infrastructure.Properties;
 	
 	
 	/// <summary>

@@ -2,7 +2,6 @@ namespace JalvoNix.Infrastructure.MessageBus.Messages
 {
 	using JalvoNix.Infrastructure.Common;
 	using System.Collections.Generic;
-	using JalvoNix.Infrastructure.Properties;
 	
 	
 	/// <summary>

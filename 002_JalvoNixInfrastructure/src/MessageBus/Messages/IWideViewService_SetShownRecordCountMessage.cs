@@ -1,7 +1,6 @@
 namespace JalvoNix.Infrastructure.MessageBus.Messages
 {
 	using JalvoNix.Infrastructure.Common;
-	using JalvoNix.Infrastructure.Properties;
 	
 	
 	/// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using JalvoNix.Infrastructure.BaseTypes;
-using JalvoNix.Infrastructure.BaseTypes.Mvvm;
 using JalvoNix.Infrastructure.Common;
 using JalvoNix.Infrastructure.DataObjects;
 using JalvoNix.Infrastructure.Exceptions;

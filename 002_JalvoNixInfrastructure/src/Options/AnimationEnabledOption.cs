@@ -1,0 +1,7 @@
+namespace JalvoNix.Infrastructure.Options
+{
+  public class AnimationEnabledOption : Option
+  {
+    public bool AnimationEnabled { get; set; }
+  }
+}
