@@ -1014,8 +1014,8 @@ namespace PrinoNex
 
       case OleDbType.TinyInt:
       case OleDbType.UnsignedTinyInt:
-        // Both one-byte types map to SByte, whether or not the source type is signed.
-        return ColumnDataType.SByte; 
+        // Both one-byte types map to Int8, whether or not the source type is signed.
+        return ColumnDataType.Int8; 
 
       case OleDbType.UnsignedBigInt:
         // UnsignedBigInt maps to Int64, the same as BigInt.
@@ -1051,13 +1051,13 @@ namespace PrinoNex
         return ColumnDataType.Double; 
 
       case OleDbType.Single:
-        return ColumnDataType.Single; 
+        return ColumnDataType.Float; 
 
       case OleDbType.Boolean:
         return ColumnDataType.Boolean; 
 
       case OleDbType.Empty:
-        return ColumnDataType.Empty; 
+        return ColumnDataType.DBNull; 
 
       case OleDbType.Guid:
         return ColumnDataType.Guid; 
@@ -1065,16 +1065,15 @@ namespace PrinoNex
       case OleDbType.Binary:
       case OleDbType.LongVarBinary:
       case OleDbType.VarBinary:
-        // All binary types map to Byte, which stands for the whole column and not for a single
-        // byte.
-        return ColumnDataType.Byte;
+        // All binary types map to ByteArray.
+        return ColumnDataType.ByteArray;
         
       case OleDbType.Error:
       case OleDbType.IDispatch: 
       case OleDbType.IUnknown:
       case OleDbType.PropVariant:
       case OleDbType.Variant:
-        return ColumnDataType.Variant; 
+        return ColumnDataType.Object; 
         
       default:
         // Any type not listed here, for example Chapter or Interval types, maps to Unknown.
@@ -1122,7 +1121,7 @@ namespace PrinoNex
     /// By default SQL is built with real names, the table name on all columns, and foreign keys
     /// resolved.
     /// </summary>
-    private SqlCreationFlags m_flSqlCreation = SqlCreationFlags.RealName | SqlCreationFlags.TableNameAllColumns | SqlCreationFlags.ResolveFk;
+    private SqlCreationFlags m_flSqlCreation = SqlCreationFlags.RealName | SqlCreationFlags.SpecifyColumnTableName | SqlCreationFlags.ResolveFk;
 
     /// <summary>
     /// Wie soll der Select Max Row Generator arbeiten.

@@ -774,7 +774,7 @@ namespace PrinoNex
 
     public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode
     {
-      get { return DateTimeFilterSyntaxMode.DateTimeValue_HashSymbolEaten; }
+      get { return DateTimeFilterSyntaxMode.MSAccessLike; }
     }
 
     public Boolean MustSpecifyDataTypes
@@ -912,9 +912,9 @@ namespace PrinoNex
     protected String m_strLastError = String.Empty;
 
     // SQL creation features:
-    private SqlCreationFlags m_flSqlCreation = PrinoNex.SqlCreationFlags.FullyQualifyTableNames
-                                               | PrinoNex.SqlCreationFlags.FullyQualifyColumnNames
-                                               | PrinoNex.SqlCreationFlags.ColumnAliasUsesQuotes;
+    private SqlCreationFlags m_flSqlCreation = PrinoNex.SqlCreationFlags.SpecifyTableCatalogName | PrinoNex.SqlCreationFlags.SpecifyTableSchemaName
+                                               | PrinoNex.SqlCreationFlags.SpecifyColumnTableName
+                                               | PrinoNex.SqlCreationFlags.SpecifyAliasQuoteChar;
 
     // How to fetch rows?
     private SelectMaxRowsMode m_selectMaxRowsMode;

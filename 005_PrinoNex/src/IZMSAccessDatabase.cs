@@ -259,7 +259,7 @@ namespace PrinoNex
 
     public override DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode
     {
-      get { return DateTimeFilterSyntaxMode.DoubleChar_DateTimeValue_UsesHashSymbol_BackslashColon; }
+      get { return DateTimeFilterSyntaxMode.MSAccessLike; }
     }
 
     public override Boolean MustSpecifyDataTypes
@@ -288,10 +288,10 @@ namespace PrinoNex
     private Boolean m_fPasswordSecurityUsed;
 
     // SQL creation features:
-    private SqlCreationFlags m_flSqlCreation = PrinoNex.SqlCreationFlags.FullyQualifyTableNames
-                                               | PrinoNex.SqlCreationFlags.FullyQualifyColumnNames
-                                               | PrinoNex.SqlCreationFlags.ColumnAliasUsesQuotes
+    private SqlCreationFlags m_flSqlCreation = PrinoNex.SqlCreationFlags.SpecifyTableCatalogName | PrinoNex.SqlCreationFlags.SpecifyTableSchemaName
+                                               | PrinoNex.SqlCreationFlags.SpecifyColumnTableName
+                                               | PrinoNex.SqlCreationFlags.SpecifyAliasQuoteChar
                                                | PrinoNex.SqlCreationFlags.All_SQL92_AlwaysUseAscDesc
-                                               | PrinoNex.SqlCreationFlags.TableAliasUsesQuotes;
+                                               | PrinoNex.SqlCreationFlags.SpecifyAliasQuoteChar;
 	}
 }

@@ -498,72 +498,72 @@ namespace PrinoNex
             switch (_strMySQLDataType)
             {
                 case "4":		// INTEGER
-                    return ColumnDataType.CDT_INT32;
+                    return ColumnDataType.Int32;
 
                 case "-9":      // NVARCHAR
                 case "12":		// VARCHAR
-                    return ColumnDataType.CDT_STRING;
+                    return ColumnDataType.String;
 
                 case "-10": 	// ntext
-                    return ColumnDataType.CDT_STRING;
+                    return ColumnDataType.String;
 
                 case "-8":      // NCHAR
-                    return ColumnDataType.CDT_STRING;
+                    return ColumnDataType.String;
 
                 case "5":		// SMALLINT
-                    return ColumnDataType.CDT_INT16;
+                    return ColumnDataType.Int16;
 
                 case "-5":		// BIGINT
-                    return ColumnDataType.CDT_INT64;
+                    return ColumnDataType.Int64;
 
                 case "6":		// float
-                    return ColumnDataType.CDT_DOUBLE;
+                    return ColumnDataType.Double;
 
                 case "7":		// REAL
-                    return ColumnDataType.CDT_SINGLE;
+                    return ColumnDataType.Float;
 
                 case "8":		// double
-                    return ColumnDataType.CDT_DOUBLE;
+                    return ColumnDataType.Double;
 
                 case "2":		// NUMERIC
-                    return ColumnDataType.CDT_DECIMAL;
+                    return ColumnDataType.Decimal;
 
                 case "3":		// decimal
-                    return ColumnDataType.CDT_DECIMAL;
+                    return ColumnDataType.Decimal;
 
                 case "-3":    // VARBINARY
-                    return ColumnDataType.CDT_BLOB;
+                    return ColumnDataType.ByteArray;
 
                 case "-4":    //  IMAGE
-                    return ColumnDataType.CDT_BLOB;
+                    return ColumnDataType.ByteArray;
 
                 case "-6":		// TINYINT
-                    return ColumnDataType.CDT_INT8;
+                    return ColumnDataType.Int8;
 
                 case "-7":		// bit
-                    return ColumnDataType.CDT_BOOLEAN;
+                    return ColumnDataType.Boolean;
 
                 case "-1":		// TEXT
-                    return ColumnDataType.CDT_STRING;
+                    return ColumnDataType.String;
 
                 case "1":		// CHAR
-                    return ColumnDataType.CDT_STRING;
+                    return ColumnDataType.String;
 
                 case "91":		// DATE
-                    return ColumnDataType.CDT_SMALLDATETIME;
+                    return ColumnDataType.Date;
 
                 case "92":		// TIME
-                    return ColumnDataType.CDT_TIME;
+                    return ColumnDataType.Time;
 
                 case "93":		// DATETIME
-                    return ColumnDataType.CDT_DATETIME;
+                    return ColumnDataType.DateTime;
 
                 case "11":		// TIMESTAMP
-                    return ColumnDataType.CDT_DATETIME;
+                    return ColumnDataType.DateTime;
 
                 // and all other types map to ...
                 default:
-                    return ColumnDataType.CDT_UNKNOWN;
+                    return ColumnDataType.Unknown;
             }
         }
 
@@ -829,7 +829,7 @@ namespace PrinoNex
         public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode
         {
             //MySQL supports dates formatted both yyyy-MM-dd or MM-dd-yyyy
-            get { return DateTimeFilterSyntaxMode.InternationalFormat; }
+            get { return DateTimeFilterSyntaxMode.SqlServerLike; }
         }
 
         public bool MustSpecifyDataTypes

@@ -798,7 +798,7 @@ namespace PrinoNex
                 {
                     for (int i = 0; i < _lstColumnInfo.Count; ++i)
                     {
-                        if (_lstColumnInfo[i].DataType == ColumnDataType.BinaryData)
+                        if (_lstColumnInfo[i].DataType == ColumnDataType.ByteArray)
                         {
                             byte[] arr = dataReader.GetValue(i) as byte[];
                             if (arr != null)
@@ -861,15 +861,15 @@ namespace PrinoNex
             // https://docs.microsoft.com/en-us/dotnet/framework/data/adonet/sql/mapping-sql-server-data-types-to-ado-net
             if (_typeCLR == typeof(int))
             {
-                return ColumnDataType.Integer;
+                return ColumnDataType.Int32;
             }
             else if (_typeCLR == typeof(short))
             {
-                return ColumnDataType.SmallInteger;
+                return ColumnDataType.Int16;
             }
             else if (_typeCLR == typeof(Int64))
             {
-                return ColumnDataType.LargeInteger;
+                return ColumnDataType.Int64;
             }
             else if (_typeCLR == typeof(string))
             {
@@ -877,23 +877,23 @@ namespace PrinoNex
             }
             else if (_typeCLR == typeof(decimal))
             {
-                return ColumnDataType.Currency;
+                return ColumnDataType.Decimal;
             }
             else if (_typeCLR == typeof(float))
             {
-                return ColumnDataType.SmallReal;
+                return ColumnDataType.Float;
             }
             else if (_typeCLR == typeof(double))
             {
-                return ColumnDataType.LargeReal;
+                return ColumnDataType.Double;
             }
             else if (_typeCLR == typeof(byte))
             {
-                return ColumnDataType.Byte;
+                return ColumnDataType.Int8;
             }
             else if (_typeCLR == typeof(byte[]))
             {
-                return ColumnDataType.BinaryData;
+                return ColumnDataType.ByteArray;
             }
             else if (_typeCLR == typeof(System.Boolean))
             {
@@ -942,19 +942,19 @@ namespace PrinoNex
                 case "1": //Char = 1
                     return ColumnDataType.String;
                 case "2": //Numeric = 2
-                    return ColumnDataType.Currency;
+                    return ColumnDataType.Decimal;
                 case "3": //Decimal = 3
-                    return ColumnDataType.Currency;
+                    return ColumnDataType.Decimal;
                 case "4": //Integer = 4
-                    return ColumnDataType.Integer;
+                    return ColumnDataType.Int32;
                 case "5": //SmallInt = 5
-                    return ColumnDataType.SmallInteger;
+                    return ColumnDataType.Int16;
                 case "6":// Float = 6
-                    return ColumnDataType.LargeReal;
+                    return ColumnDataType.Double;
                 case "7":// Real = 7
-                    return ColumnDataType.SmallReal;
+                    return ColumnDataType.Float;
                 case "8":// Double = 8
-                    return ColumnDataType.LargeReal;
+                    return ColumnDataType.Double;
                 case "9":// Date = 9
                     return ColumnDataType.Date;
                 case "10":// Time = 10
@@ -972,15 +972,15 @@ namespace PrinoNex
                 case "-1": //LongVarChar = -1
                     return ColumnDataType.String;
                 case "-2":// Binary = -2
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case "-3":// VarBinary = -3
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case "-4":// LongVarBinary = -4
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case "-5":// BigInt = -5
-                    return ColumnDataType.LargeInteger;
+                    return ColumnDataType.Int64;
                 case "-6": // TinyInt = -6
-                    return ColumnDataType.SmallInteger;
+                    return ColumnDataType.Int16;
                 case "-7": // Bit = -7
                     return ColumnDataType.Boolean;
                 case "-8": //WChar = - 8
@@ -1202,7 +1202,7 @@ namespace PrinoNex
         public bool HasMultipleCatalogs { get { return m_fHasMultipleCatalog; } }
         public bool CanPerformFilter { get { return true; } }
         public bool DataDoesNotMatchSchema { get { return m_bDataDoesNotMatchSchema; } }
-        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get { return DateTimeFilterSyntaxMode.Pound_US_Year_Month_Day; } }
+        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get { return DateTimeFilterSyntaxMode.MSAccessLike; } }
         public bool	MustSpecifyDataTypes { get { return false; } }
         public bool MustSpecifyDataFormats { get { return false; } }
         public bool	IsFileDatabase { get { return false; } }
@@ -1295,10 +1295,10 @@ namespace PrinoNex
         public void InitSqlProperties()
         {
             string strSQLDBMS = DriverName.ToLower();
-            bool  bColumnsWithAbsolutePath = SqlCreationFlagsHelper.TestFlag(SqlCreationFlags, SqlCreationFlags.ColumnsWithAbsolutePath);
+            bool  bColumnsWithAbsolutePath = SqlCreationFlagsHelper.TestFlag(SqlCreationFlags, SqlCreationFlags.SpecifyColumnTableName);
             bool  bColumnsAliasUpperCase = SqlCreationFlagsHelper.TestFlag(SqlCreationFlags, SqlCreationFlags.ColumnsAliasUpperCase);
             bool  bColumnsAliasWithUnderscore = SqlCreationFlagsHelper.TestFlag(SqlCreationFlags, SqlCreationFlags.ColumnsAliasWithUnderscore);
-            bool  bColumnsInQuotes = SqlCreationFlagsHelper.TestFlag(SqlCreationFlags, SqlCreationFlags.ColumnsInQuotes);
+            bool  bColumnsInQuotes = SqlCreationFlagsHelper.TestFlag(SqlCreationFlags, SqlCreationFlags.SpecifyColumnQuoteChar);
             
             // ODBC Drivers
             // http://support.microsoft.com/default.aspx?scid=kb;EN-US;q190591
@@ -1312,26 +1312,26 @@ namespace PrinoNex
                 // Oracle:
                 // --------
                 SqlCreationFlags = 
-                    SqlCreationFlags.ColumnsInQuotes
-                    | SqlCreationFlags.ColumnsAliasOnlyAfterAs
+                    SqlCreationFlags.SpecifyColumnQuoteChar
+                    | SqlCreationFlags.UseAsForAlias
                     ;
-                SelectMaxRowsMode = SelectMaxRowsMode.ROWNUM;
+                SelectMaxRowsMode = SelectMaxRowsMode.RowNum;
             }
             else if ( strSQLDBMS.IndexOf("msorcl") >= 0 ) // Microsoft ODBC Oracle Driver
             {
                 SqlCreationFlags = 
-                    SqlCreationFlags.ColumnsInQuotes
-                    | SqlCreationFlags.ColumnsAliasOnlyAfterAs
-                    | SqlCreationFlags.TablesWithSchemaName
+                    SqlCreationFlags.SpecifyColumnQuoteChar
+                    | SqlCreationFlags.UseAsForAlias
+                    | SqlCreationFlags.SpecifyTableSchemaName
                     ;
-                SelectMaxRowsMode = SelectMaxRowsMode.ROWNUM;
+                SelectMaxRowsMode = SelectMaxRowsMode.RowNum;
             }
             else if (strSQLDBMS.IndexOf("aceodbc") >= 0)
             {
                 SqlCreationFlags =
-                    SqlCreationFlags.ColumnsInQuotes |
-                    SqlCreationFlags.ColumnsAliasOnlyAfterAs |
-                    SqlCreationFlags.ColumnsAliasWithQuotes |
+                    SqlCreationFlags.SpecifyColumnQuoteChar |
+                    SqlCreationFlags.UseAsForAlias |
+                    SqlCreationFlags.SpecifyAliasQuoteChar |
                     SqlCreationFlags.PoundForDateQuotes;
             }
             else if ( strSQLDBMS.IndexOf("odbcjt") >= 0 )
@@ -1339,7 +1339,7 @@ namespace PrinoNex
                 // Microsoft Access:
                 // ------------------
                 this.SqlCreationFlags =
-                    SqlCreationFlags.ColumnsAliasOnlyAfterAs
+                    SqlCreationFlags.UseAsForAlias
                     | SqlCreationFlags.PoundForDateQuotes;
             }
             else if ( strSQLDBMS.IndexOf("myodbc") >= 0 || strSQLDBMS.IndexOf("mysql") >= 0 ) // MySQL
@@ -1347,12 +1347,12 @@ namespace PrinoNex
                 // MySQL:
                 // --------
                 SqlCreationFlags = 
-                    SqlCreationFlags.ColumnsInQuotes
+                    SqlCreationFlags.SpecifyColumnQuoteChar
                     | SqlCreationFlags.PoundForDateQuotes
-                    | SqlCreationFlags.ColumnsAliasOnlyAfterAs
-                    | SqlCreationFlags.ColumnsAliasWithQuotes
+                    | SqlCreationFlags.UseAsForAlias
+                    | SqlCreationFlags.SpecifyAliasQuoteChar
                     ;
-                SelectMaxRowsMode = SelectMaxRowsMode.LIMIT;
+                SelectMaxRowsMode = SelectMaxRowsMode.Limit;
 
                 ColumnBeginQuoteChar = "`";
                 ColumnEndQuoteChar = "`";
@@ -1364,11 +1364,11 @@ namespace PrinoNex
                 // PostgreSQL:
                 // --------
                 SqlCreationFlags = 
-                    SqlCreationFlags.ColumnsInQuotes 
+                    SqlCreationFlags.SpecifyColumnQuoteChar 
                     | SqlCreationFlags.PoundForDateQuotes
-                    | SqlCreationFlags.ColumnsAliasOnlyAfterAs
-                    | SqlCreationFlags.ColumnsAliasWithQuotes
-                    | SqlCreationFlags.TablesInQuotes
+                    | SqlCreationFlags.UseAsForAlias
+                    | SqlCreationFlags.SpecifyAliasQuoteChar
+                    | SqlCreationFlags.SpecifyTableQuoteChar
                     ;
 
                 ColumnBeginQuoteChar = "\"" ;
@@ -1387,9 +1387,9 @@ namespace PrinoNex
                 // Interclient Lite:
                 // -------------
                 SqlCreationFlags = 
-                    SqlCreationFlags.ColumnsInQuotes 
-                    | SqlCreationFlags.ColumnsAliasOnlyAfterAs
-                    | SqlCreationFlags.TablesInQuotes
+                    SqlCreationFlags.SpecifyColumnQuoteChar 
+                    | SqlCreationFlags.UseAsForAlias
+                    | SqlCreationFlags.SpecifyTableQuoteChar
                     ;
             }
             else if ( strSQLDBMS.IndexOf("db2") >= 0 ) // DB2:
@@ -1397,11 +1397,11 @@ namespace PrinoNex
                 // DB2:
                 // --------
                 SqlCreationFlags = 
-                    SqlCreationFlags.ColumnsInQuotes
-                    | SqlCreationFlags.TablesWithSchemaName
+                    SqlCreationFlags.SpecifyColumnQuoteChar
+                    | SqlCreationFlags.SpecifyTableSchemaName
                     | SqlCreationFlags.UpperCaseIdentifiers
                     ;
-                SelectMaxRowsMode = SelectMaxRowsMode.FETCH;
+                SelectMaxRowsMode = SelectMaxRowsMode.FetchFirst;
             }
             else if ( strSQLDBMS.IndexOf("nsql") >= 0 )
             {
@@ -1412,7 +1412,7 @@ namespace PrinoNex
             else if ( strSQLDBMS.IndexOf("psqlodbc") >= 0 ) // PostgreSQL
             {
                 SqlCreationFlags =
-                    SqlCreationFlags.ColumnsInQuotes
+                    SqlCreationFlags.SpecifyColumnQuoteChar
                     ;
             }
             else
@@ -1420,16 +1420,16 @@ namespace PrinoNex
                 // Defaults
 
                 SqlCreationFlags =
-                    SqlCreationFlags.ColumnsInQuotes
-                    | SqlCreationFlags.ColumnsAliasOnlyAfterAs
-                    | SqlCreationFlags.ColumnsAliasWithQuotes
-                    | SqlCreationFlags.TablesInQuotes
+                    SqlCreationFlags.SpecifyColumnQuoteChar
+                    | SqlCreationFlags.UseAsForAlias
+                    | SqlCreationFlags.SpecifyAliasQuoteChar
+                    | SqlCreationFlags.SpecifyTableQuoteChar
                     | SqlCreationFlags.PoundForDateQuotes;
             }
 
             if (bColumnsWithAbsolutePath)
             {
-                this.SqlCreationFlags |= SqlCreationFlags.ColumnsWithAbsolutePath;
+                this.SqlCreationFlags |= SqlCreationFlags.SpecifyColumnTableName;
             }
             if (bColumnsAliasUpperCase)
             {
@@ -1441,7 +1441,7 @@ namespace PrinoNex
             }
             if (bColumnsInQuotes)
             {
-                this.SqlCreationFlags |= SqlCreationFlags.ColumnsInQuotes;
+                this.SqlCreationFlags |= SqlCreationFlags.SpecifyColumnQuoteChar;
             }
         }
         #region DBMS access for ODBC Database

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Collections.Generic;
 
-using IZDataTypes;
 
 namespace PrinoNex
 {
@@ -444,7 +443,7 @@ namespace PrinoNex
         public ColumnDataType MapOracleTypeToColumnDataType(object _typeOracle)
         {
             // Unsigned codes map to the signed type of the same width, and both one-byte codes map
-            // to Byte. Any code not listed is logged and reported as Unknown.
+            // to Int8. Any code not listed is logged and reported as Unknown.
             switch (_typeOracle.ToString())
             {
                 // @define DBTYPE_EMPTY            0
@@ -461,7 +460,7 @@ namespace PrinoNex
 
                 // @define DBTYPE_R4               4
                 case "4":
-                    return ColumnDataType.Single;
+                    return ColumnDataType.Float;
 
                 // @define DBTYPE_R8               5
                 case "5":
@@ -493,7 +492,7 @@ namespace PrinoNex
 
                 // @define DBTYPE_VARIANT          12
                 case "12":
-                    return ColumnDataType.Binary;
+                    return ColumnDataType.ByteArray;
 
                 // @define DBTYPE_IUNKNOWN         13
                 case "13":
@@ -505,11 +504,11 @@ namespace PrinoNex
 
                 // @define DBTYPE_I1               16
                 case "16":
-                    return ColumnDataType.Byte;
+                    return ColumnDataType.Int8;
 
                 // @define DBTYPE_UI1              17
                 case "17":
-                    return ColumnDataType.Byte;
+                    return ColumnDataType.Int8;
 
                 // @define DBTYPE_UI2              18
                 case "18":
@@ -537,7 +536,7 @@ namespace PrinoNex
 
                 // @define DBTYPE_BYTES            128
                 case "128":
-                    return ColumnDataType.Binary;
+                    return ColumnDataType.ByteArray;
 
                 // @define DBTYPE_STR              129
                 case "129":
@@ -565,7 +564,7 @@ namespace PrinoNex
 
                 // @define DBTYPE_PROPVARIANT    138
                 case "138":
-                    return ColumnDataType.Binary;
+                    return ColumnDataType.ByteArray;
 
                 // @define DBTYPE_VARNUMERIC      139
                 case "139":
@@ -589,11 +588,11 @@ namespace PrinoNex
 
                 // @define DBTYPE_VARBYTES        204
                 case "204":
-                    return ColumnDataType.Binary;
+                    return ColumnDataType.ByteArray;
 
                 // @define DBTYPE_LONGVARBYTES     205
                 case "205":
-                    return ColumnDataType.Binary;
+                    return ColumnDataType.ByteArray;
 
                 default:
 					IZLocalization.IZDumpManager.DumpInfoText($"MapOracleTypeToColumnDataType Unknown {_typeOracle}" );
@@ -806,7 +805,7 @@ namespace PrinoNex
         public override DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode
         {
             // Date and time values are never used in filters for this source.
-            get { return DateTimeFilterSyntaxMode.FilterNever; }
+            get { return DateTimeFilterSyntaxMode.NotSupported; }
         }
         //========================================================================
         public override bool MustSpecifyDataTypes

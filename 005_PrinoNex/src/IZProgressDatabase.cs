@@ -30,13 +30,13 @@ namespace PrinoNex
 		OdbcConnection m_conn = null;
 
 		protected string m_strLastError = string.Empty;
-		SqlCreationFlags m_flSqlCreation = SqlCreationFlags.UseQuotedTableNames |
-			SqlCreationFlags.UseQuotedColumnNames | SqlCreationFlags.UseQuotedAsColumnAlias |
+		SqlCreationFlags m_flSqlCreation = SqlCreationFlags.SpecifyTableQuoteChar |
+			SqlCreationFlags.SpecifyColumnQuoteChar | SqlCreationFlags.SpecifyAliasQuoteChar |
 			SqlCreationFlags.CreateTopNForPreview;
 
 		// workaround to get ColumnInfoDlg and IZDataTable show the data
 		// of systable sources right.
-		SelectMaxRowsMode m_selectMaxRowsMode = SelectMaxRowsMode.TopOrFirstRows;
+		SelectMaxRowsMode m_selectMaxRowsMode = SelectMaxRowsMode.SelectTop;
 
 		SupportedJoinOperators m_joinSupport = SupportedJoinOperators.Inner | SupportedJoinOperators.LeftOuter;
 
@@ -732,7 +732,7 @@ namespace PrinoNex
 		{
 			get
 			{
-				return DateTimeFilterSyntaxMode.SyntaxMode3;
+				return DateTimeFilterSyntaxMode.AllOfThem;
 			}
 		}
 
@@ -1093,17 +1093,17 @@ namespace PrinoNex
 		{
 			switch (_strProgressDataType)
 			{
-				case "4": return ColumnDataType.Integer; // "INTEGER"
+				case "4": return ColumnDataType.Int32; // "INTEGER"
 				case "12": return ColumnDataType.String; // "CHARACTER"
 				case "5": return ColumnDataType.Double; // "DOUBLE"
-				case "-5": return ColumnDataType.BigInteger; // "BIGINT"
-				case "6": return ColumnDataType.Numeric; // "NUMERIC"
+				case "-5": return ColumnDataType.Int64; // "BIGINT"
+				case "6": return ColumnDataType.Decimal; // "NUMERIC"
 				case "7": return ColumnDataType.Decimal; // "DECIMAL"
 				case "2": return ColumnDataType.Float; // "FLOAT"
-				case "-3": return ColumnDataType.SmallBinary; // "VARBINARY"
-				case "-7": return ColumnDataType.Bool; // "BIT"
+				case "-3": return ColumnDataType.ByteArray; // "VARBINARY"
+				case "-7": return ColumnDataType.Boolean; // "BIT"
 				case "1": return ColumnDataType.DateTime; // "NCHAR
-				case "91": return ColumnDataType.SmallDate; // "DATE" 
+				case "91": return ColumnDataType.Date; // "DATE" 
 				case "92": return ColumnDataType.Time; // "TIME"
 				case "93": return ColumnDataType.DateTime; // "TIMESTAMP"
 				default: return ColumnDataType.Unknown;

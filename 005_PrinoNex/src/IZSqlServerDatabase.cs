@@ -10,9 +10,7 @@ using System.Linq;
 using System.Text;
 using PrinoNex.Model;
 using PellaRa.DataLayer;
-using IZGeneral;
 using IZLocalization;
-using IZStructures;
 
 namespace PrinoNex
 {
@@ -163,7 +161,7 @@ namespace PrinoNex
                 {
                     sb.AppendFormat("Catalog='{0}',  ", _strCatalog);
                 }
-                if (AuthenticationMode == SqlServerAuthenticationMode.WindowsAccount)
+                if (AuthenticationMode == SqlServerAuthenticationMode.WindowsAuthentication)
                 {
                     sb.Append("WindowsAuthentication)");
                 }
@@ -182,7 +180,7 @@ namespace PrinoNex
         /// <returns></returns>
         public bool NeedPassword()
         {
-            return AuthenticationMode == SqlServerAuthenticationMode.SqlServerAccount;
+            return AuthenticationMode == SqlServerAuthenticationMode.SqlServerAuthentication;
         }
 
         /// <summary>
@@ -219,7 +217,7 @@ namespace PrinoNex
 
             string strConnection = string.Empty;
 
-            if (AuthenticationMode == SqlServerAuthenticationMode.SqlServerAccount)
+            if (AuthenticationMode == SqlServerAuthenticationMode.SqlServerAuthentication)
             {
                 strConnection = "Server=";
                 strConnection += m_strHost;
@@ -360,7 +358,7 @@ namespace PrinoNex
         {
             get
             {
-                return DateTimeFilterSyntaxMode.DateConvert;
+                return DateTimeFilterSyntaxMode.SqlServerLike;
             }
         }
 
@@ -1398,13 +1396,13 @@ namespace PrinoNex
             switch (_typeOleDb)
             {
                 case SqlDbType.BigInt:
-                    return ColumnDataType.IntAndDouble;
+                    return ColumnDataType.Int64;
                 case SqlDbType.Binary:
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case SqlDbType.Bit:
-                    return ColumnDataType.Bool;
+                    return ColumnDataType.Boolean;
                 case SqlDbType.Char:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.Date:
                     return ColumnDataType.Date;
                 case SqlDbType.DateTime:
@@ -1414,51 +1412,51 @@ namespace PrinoNex
                 case SqlDbType.DateTimeOffset:
                     return ColumnDataType.DateTime;
                 case SqlDbType.Decimal:
-                    return ColumnDataType.Currency;
+                    return ColumnDataType.Decimal;
                 case SqlDbType.Float:
                     return ColumnDataType.Double;
                 case SqlDbType.Image:
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case SqlDbType.Int:
-                    return ColumnDataType.Int;
+                    return ColumnDataType.Int32;
                 case SqlDbType.Money:
-                    return ColumnDataType.Currency;
+                    return ColumnDataType.Decimal;
                 case SqlDbType.NChar:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.NText:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.NVarChar:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.Real:
                     return ColumnDataType.Double;
                 case SqlDbType.SmallDateTime:
                     return ColumnDataType.DateTime;
                 case SqlDbType.SmallInt:
-                    return ColumnDataType.Short;
+                    return ColumnDataType.Int16;
                 case SqlDbType.SmallMoney:
-                    return ColumnDataType.Currency;
+                    return ColumnDataType.Decimal;
                 case SqlDbType.Structured:
-                    return ColumnDataType.Other;
+                    return ColumnDataType.Object;
                 case SqlDbType.Text:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.Time:
                     return ColumnDataType.Time;
                 case SqlDbType.Timestamp:
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case SqlDbType.TinyInt:
-                    return ColumnDataType.Byte;
+                    return ColumnDataType.Int8;
                 case SqlDbType.Udt:
-                    return ColumnDataType.Other;
+                    return ColumnDataType.Object;
                 case SqlDbType.UniqueIdentifier:
                     return ColumnDataType.Guid;
                 case SqlDbType.VarBinary:
-                    return ColumnDataType.BinaryData;
+                    return ColumnDataType.ByteArray;
                 case SqlDbType.VarChar:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.Variant:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
                 case SqlDbType.Xml:
-                    return ColumnDataType.Text;
+                    return ColumnDataType.String;
             }
             return ColumnDataType.Unknown;
         }
@@ -1674,7 +1672,7 @@ namespace PrinoNex
         /// <summary>
         /// Authentication info
         /// </summary>		
-        SqlServerAuthenticationMode m_modeAuthentication = SqlServerAuthenticationMode.SqlServerAccount;
+        SqlServerAuthenticationMode m_modeAuthentication = SqlServerAuthenticationMode.SqlServerAuthentication;
 
 
         /// <summary>

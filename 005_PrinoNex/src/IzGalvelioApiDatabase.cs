@@ -266,7 +266,7 @@ namespace PrinoNex
                     {
                         ColumnName = dto.Name,
                         DBTypeName = string.Empty,
-                        DataType = ColumnDataType.CString,
+                        DataType = ColumnDataType.String,
                         Remarks = string.Empty
                     };
 
@@ -331,6 +331,88 @@ namespace PrinoNex
         public IList<DataRelationInfo> GetRelations(string catalog)
         {
             return new List<DataRelationInfo>();
+        }
+
+        public void SetHost(string strDatabaseSource)
+        {
+        }
+
+        public void SetTimeout(int timeout)
+        {
+        }
+
+        /// <summary>
+        /// The project is the one table of this source, named after the project as the project
+        /// wizard page names it.
+        /// </summary>
+        public bool ReadDataTables(string _strCatalog, ref List<TableInfo> _lstTables, bool _fIncludeSystemTables)
+        {
+            if (ProjectDto == null)
+            {
+                return false;
+            }
+            _lstTables.Add(new TableInfo() { DataTableName = ProjectDto.ProjectName, DisplayName = ProjectDto.ProjectName, IsSelected = true });
+            return true;
+        }
+
+        public bool ReadDataViews(string _strCatalog, ref List<TableInfo> _lstViews, bool _fIncludeSystemViews)
+        {
+            return true;
+        }
+
+        public bool ReadCatalogs(ref System.Collections.Specialized.StringCollection _collstrCatalogs)
+        {
+            throw new NotSupportedException();
+        }
+
+        public DataTable ReadTableContents(string _strCatalog, string _strTableName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public DataTable ReadTableSchema(string _strCatalog, string _strTableName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int ReadTableNumberOfRows(string _strCatalog, string _strTable)
+        {
+            throw new NotSupportedException();
+        }
+
+        public DataTable ExecuteSqlStatement(string _strSql, string _strCatalog)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string GetSelectStatement(string _strTableName, System.Collections.Specialized.StringCollection _collstrColumnNames)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string FormatString(string _str)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string FormatDateTime(DateTime _dtm)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string FormatDouble(double _r)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string FormatDecimal(decimal _dec)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string FormatBool(bool _f)
+        {
+            throw new NotSupportedException();
         }
 
         #endregion

@@ -524,7 +524,7 @@ namespace PrinoNex
           newInfo.DataType   = MapOdbcTypeToColumnDataType (strColumnType);
           newInfo.Remarks    = strColRemark;
           // Consider a string.
-          if (newInfo.DataType == ColumnDataType.Binary && strColumnType.ToLower().Contains("varchar") && strColumnType.ToLower().Contains("for bit data"))
+          if (newInfo.DataType == ColumnDataType.ByteArray && strColumnType.ToLower().Contains("varchar") && strColumnType.ToLower().Contains("for bit data"))
           {
             newInfo.DataType           = ColumnDataType.String;
             newInfo.BinaryIsStringValue = true;
@@ -556,16 +556,16 @@ namespace PrinoNex
         case "smallint":			return ColumnDataType.Int16;	//  OK
         case "float":				return ColumnDataType.Double;	//  OK
         case "number":				return ColumnDataType.Double;
-        case "real":				return ColumnDataType.Single;	//  OK
+        case "real":				return ColumnDataType.Float;	//  OK
         case "double precision":	return ColumnDataType.Double;	//  OK
         case "date":				return ColumnDataType.Date;	//  OK
         case "varchar":				return ColumnDataType.String;	//  OK
         case "varchar2":			return ColumnDataType.String;
         case "timestamp":			return ColumnDataType.DateTime;
         case "longchar":			return ColumnDataType.String;	//  OK
-        case "binary":				return ColumnDataType.Binary;	//	OK
-        case "varbinary":			return ColumnDataType.Binary;
-        case "longbinary":			return ColumnDataType.Binary;
+        case "binary":				return ColumnDataType.ByteArray;	//	OK
+        case "varbinary":			return ColumnDataType.ByteArray;
+        case "longbinary":			return ColumnDataType.ByteArray;
         case "bigint":				return ColumnDataType.Int64;	//	OK
         // An unsigned tinyint can reach 255, which does not fit a signed byte, so Int16 is used.
         case "tinyint unsigned":	return ColumnDataType.Int16;	//	OK
@@ -577,7 +577,7 @@ namespace PrinoNex
         default:
           if (_strOdbcDataType.ToLower().Contains ("for bit data"))
           {
-            return ColumnDataType.Binary;
+            return ColumnDataType.ByteArray;
           }
           return ColumnDataType.String;
       }

@@ -31,9 +31,9 @@ namespace PrinoNex
                 string strSqlCreationFlags = _htConnectInfo["SqlCreationFlags"].ToString();
                 SqlCreationFlags flagsSqlCreation = (SqlCreationFlags)Enum.Parse(typeof(SqlCreationFlags), strSqlCreationFlags);
 
-                // SelectMaxRowsMode is optional: a missing or unparsable value keeps the sql
+                // SelectMaxRowsMode is optional: a missing or unparsable value keeps the SelectTop
                 // default instead of failing the whole creation.
-                SelectMaxRowsMode selectMaxRowsMode = SelectMaxRowsMode.sql;
+                SelectMaxRowsMode selectMaxRowsMode = SelectMaxRowsMode.SelectTop;
 
                 try
                 {
@@ -56,7 +56,7 @@ namespace PrinoNex
                 switch (_typeProvider)
                 {
                     #region SqlServer
-                    case ProviderType.SqlServer:
+                    case ProviderType.MSSqlServer:
                         {
                             string strAuthenticationMode = _htConnectInfo["AuthenticationMode"].ToString();
                             string strHost    = _htConnectInfo["Host"    ].ToString();
@@ -87,7 +87,7 @@ namespace PrinoNex
                     #endregion // Oracle
 
                     #region MSAccess
-                    case ProviderType.MsAccess:
+                    case ProviderType.MSAccess:
                         {
                             string strFilename = _htConnectInfo["Filename"].ToString();
                             bool   fPasswordSecurityUsed = Convert.ToBoolean(_htConnectInfo["PasswordSecurityUsed"]);
@@ -185,7 +185,7 @@ namespace PrinoNex
                     #endregion // CsvFile
 
                     #region Progress4GL
-                    case ProviderType.Progress4GL:
+                    case ProviderType.Progress:
                         {
                             string strHost     = _htConnectInfo["Host"].ToString();
                             string strPort     = _htConnectInfo["Port"].ToString();
@@ -212,7 +212,7 @@ namespace PrinoNex
                     #endregion // MySQL
 
                     #region ODBC
-                    case ProviderType.Odbc:
+                    case ProviderType.ODBC:
                         {
                             string strDSN = _htConnectInfo["DSN"].ToString();
                             string strConnection = _htConnectInfo["Connection"].ToString();
@@ -225,7 +225,7 @@ namespace PrinoNex
                     #endregion // ODBC
                     
                     #region FoxPro
-                    case ProviderType.Fox:
+                    case ProviderType.JalvoNixFox:
                         // FoxPro, XML, JSON and Excel sources use only the filename and their own
                         // options; the parsed quote characters and max-rows mode are not passed
                         // on.
@@ -234,7 +234,7 @@ namespace PrinoNex
                     #endregion // FoxPro
 
                     #region XML
-                    case ProviderType.Xml:
+                    case ProviderType.XmlFile:
                         {   
                             string strXmlFilename = _htConnectInfo["Filename"].ToString();
                             bool createRecordsForEachEntity = Convert.ToBoolean(_htConnectInfo["CreateRecordsForEachEntity"]);
@@ -245,7 +245,7 @@ namespace PrinoNex
                     #endregion // XML
 
                     #region Json
-                    case ProviderType.Json:
+                    case ProviderType.JsonFile:
                         {
                             string strJsonFilename = _htConnectInfo["Filename"].ToString();                            
                             database = CreateJsonFileDatabase(strJsonFilename);
@@ -254,7 +254,7 @@ namespace PrinoNex
                     #endregion // Json
 
                     #region Excel
-                    case ProviderType.Excel:
+                    case ProviderType.MSExcel:
                         {
                             string strXmlFilename = _htConnectInfo["Filename"].ToString();
                             database = CreateExcelFileDatabase(strXmlFilename);

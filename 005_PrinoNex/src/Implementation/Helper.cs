@@ -19,39 +19,39 @@ namespace PrinoNex.Implementation
         {
             if (dotnetType == typeof(int))
             {
-                return ColumnDataType.Int;                
+                return ColumnDataType.Int32;                
             }
             else if (dotnetType == typeof(long))
             {
-                return ColumnDataType.Long;
+                return ColumnDataType.Int64;
             }
             else if (dotnetType == typeof(short))
             {
-                return ColumnDataType.Short;
+                return ColumnDataType.Int16;
             }
             else if (dotnetType == typeof(byte))
             {
-                return ColumnDataType.Byte;
+                return ColumnDataType.Int8;
             }
             else if (dotnetType == typeof(uint))
             {
-                return ColumnDataType.Long;
+                return ColumnDataType.Int64;
             }
             else if (dotnetType == typeof(ulong))
             {
-                return ColumnDataType.Long;
+                return ColumnDataType.Int64;
             }
             else if (dotnetType == typeof(ushort))
             {
-                return ColumnDataType.Int;
+                return ColumnDataType.Int32;
             }
             else if (dotnetType == typeof(char))
             {
-                return ColumnDataType.Char;
+                return ColumnDataType.String;
             }
             else if (dotnetType == typeof(string))
             {
-                return ColumnDataType.Char;
+                return ColumnDataType.String;
             }
             else if (dotnetType == typeof(Guid))
             {
@@ -59,7 +59,7 @@ namespace PrinoNex.Implementation
             }
             else if (dotnetType == typeof(DateTime))
             {
-                return ColumnDataType.Timestamp;
+                return ColumnDataType.DateTime;
             }
             else if (dotnetType == typeof(TimeSpan))
             {
@@ -67,7 +67,7 @@ namespace PrinoNex.Implementation
             }
             else if (dotnetType == typeof(double))
             {
-                return ColumnDataType.Numeric;
+                return ColumnDataType.Double;
             }
             else if (dotnetType == typeof(float))
             {
@@ -83,7 +83,7 @@ namespace PrinoNex.Implementation
             }
             else if (dotnetType == typeof(DBNull))
             {
-                return ColumnDataType.Null;
+                return ColumnDataType.DBNull;
             }
             else if (dotnetType == typeof(byte[]))
             {

@@ -31,7 +31,7 @@ namespace PrinoNex.Implementation
         static int s_ExecuteHandle = 0;
         public ExcelReader ExcelReader { get; set; }
 
-        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get; } = DateTimeFilterSyntaxMode.Internal;
+        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get; } = DateTimeFilterSyntaxMode.NotSupported;
         public bool MustSpecifyDataTypes { get; } = true;
         public bool MustSpecifyDataFormats { get; } = true;
         public bool IsFileDatabase { get; } = true;

@@ -15,7 +15,7 @@ namespace PrinoNex.Implementation
     /// </summary>
     public class IZFoxFileDatabase : PrinoNex.IPrinoNex
     {
-        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get; } = DateTimeFilterSyntaxMode.DatetimeNumericLiteralPosixV1Format;
+        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get; } = DateTimeFilterSyntaxMode.NotSupported;
 
         public bool MustSpecifyDataTypes { get; } = true;
         
@@ -96,10 +96,10 @@ namespace PrinoNex.Implementation
         {
             switch (dataType)
             {
-                case "String": return ColumnDataType.Char; 
-                case "Integer": return ColumnDataType.Long;
-                case "Double": return ColumnDataType.Numeric;
-                case "DateTime": return ColumnDataType.Timestamp;
+                case "String": return ColumnDataType.String; 
+                case "Integer": return ColumnDataType.Int64;
+                case "Double": return ColumnDataType.Double;
+                case "DateTime": return ColumnDataType.DateTime;
                 case "Date": return ColumnDataType.Date;
                 case "Time": return ColumnDataType.Time;
                 case "Timespan": return ColumnDataType.Time;
@@ -116,20 +116,20 @@ namespace PrinoNex.Implementation
         {
             switch (dataType)
             {
-                case ColumnDataType.Int: return typeof(Int32);
-                case ColumnDataType.Long: return typeof(Int64);
-                case ColumnDataType.Short: return typeof(Int16);
-                case ColumnDataType.Byte: return typeof(byte);
-                case ColumnDataType.Char: return typeof(string);
+                case ColumnDataType.Int32: return typeof(Int32);
+                case ColumnDataType.Int64: return typeof(Int64);
+                case ColumnDataType.Int16: return typeof(Int16);
+                case ColumnDataType.Int8: return typeof(byte);
+                case ColumnDataType.String: return typeof(string);
                 case ColumnDataType.Guid: return typeof(Guid);
-                case ColumnDataType.Timestamp: return typeof(DateTime);
+                case ColumnDataType.DateTime: return typeof(DateTime);
                 case ColumnDataType.Date: return typeof(DateTime);
                 case ColumnDataType.Time: return typeof(DateTime);
-                case ColumnDataType.Numeric: return typeof(double);
+                case ColumnDataType.Double: return typeof(double);
                 case ColumnDataType.Float: return typeof(float);
                 case ColumnDataType.Decimal: return typeof(decimal);
                 case ColumnDataType.Boolean: return typeof(bool);
-                case ColumnDataType.Null: return typeof(void);
+                case ColumnDataType.DBNull: return typeof(void);
                 case ColumnDataType.ByteArray: return typeof(byte[]);
                 case ColumnDataType.Object: return typeof(object);
                 case ColumnDataType.Unknown: return typeof(void);
@@ -222,7 +222,7 @@ namespace PrinoNex.Implementation
         /// </summary>
         string GetColumnName (FoxAttribute attribute, PellaRa.DataLayer.IDataQueryInfo dataQueryInfo, int i)
         {
-            if (!SqlCreationFlags.HasFlag(SqlCreationFlags.UniqueColumnNames))
+            if (!SqlCreationFlags.HasFlag(SqlCreationFlags.SpecifyColumnTablePrefix))
             {                
                 return attribute.Name;
             }

@@ -8,7 +8,7 @@ namespace PrinoNex.Implementation
         {
             Filename = fileName;
             CreateRecordsForEachEntity = false;
-            Format = JsonXmlFileDatabaseFormat.JsonWithIZDataSetRoot;
+            Format = JsonXmlFileDatabaseFormat.Json;
         }
 
         public int? GetRecordsCount()

@@ -185,7 +185,7 @@ namespace PrinoNex
     /// Specifies the creation flags for creating SQL Statements.
     /// </summary>
     [Flags]
-    public enum SqlCreationFlags
+    public enum SqlCreationFlags : long
     {
         /// <summary>
         /// No flag set.
@@ -274,5 +274,120 @@ namespace PrinoNex
         /// Creates join statements using SQL Server Syntax.
         /// </summary>
         CreateSqlServerLikeJoinStatement = 0x20000,  //0010 0000 0000 0000 0000
+
+        /// <summary>
+        /// Always writes ASC or DESC in the ORDER BY clause.
+        /// </summary>
+        All_SQL92_AlwaysUseAscDesc = 0x40000,
+
+        /// <summary>
+        /// Uses the real names of tables and columns as the database gives them.
+        /// </summary>
+        RealName = 0x80000,
+
+        /// <summary>
+        /// Resolves foreign keys.
+        /// </summary>
+        ResolveFk = 0x100000,
+
+        /// <summary>
+        /// Removes the qualifiers from the column names in join conditions.
+        /// </summary>
+        RemoveJoinQuals = 0x200000,
+
+        /// <summary>
+        /// The select list must name the columns instead of using "*".
+        /// </summary>
+        MustHaveOtherThanStarSelect = 0x400000,
+
+        /// <summary>
+        /// Creates a TOP n statement for previews.
+        /// </summary>
+        CreateTopNForPreview = 0x800000,
+
+        /// <summary>
+        /// Writes a column alias only after the keyword AS.
+        /// </summary>
+        UseAsForAlias = 0x1000000,
+
+        /// <summary>
+        /// Writes column aliases in upper case.
+        /// </summary>
+        ColumnsAliasUpperCase = 0x2000000,
+
+        /// <summary>
+        /// Replaces blanks in column aliases with underscores.
+        /// </summary>
+        ColumnsAliasWithUnderscore = 0x4000000,
+
+        /// <summary>
+        /// Writes table and column names in upper case.
+        /// </summary>
+        UpperCaseIdentifiers = 0x8000000,
+
+        /// <summary>
+        /// Encloses date values in pound signs (#).
+        /// </summary>
+        PoundForDateQuotes = 0x10000000,
+
+        /// <summary>
+        /// Writes the data source prefix of a table alias as "n&lt;source&gt;_" instead of "[#&lt;source&gt;]".
+        /// </summary>
+        DataSourcePrefixWithoutBrackets = 0x20000000L,
+
+        /// <summary>
+        /// Qualifies columns by their table name instead of the internal data source prefix.
+        /// </summary>
+        DontUseInfoColumnInternalDataSourcePrefix = 0x40000000L,
+
+        /// <summary>
+        /// Selects composite key columns, written in JalvoNix field notation.
+        /// </summary>
+        JalvoNixFieldNotation = 0x80000000L,
+
+        /// <summary>
+        /// The statement is created for reading data through the data access layer.
+        /// </summary>
+        CreateForDataAccessLayer = 0x100000000L,
+
+        /// <summary>
+        /// The ORDER BY clause carries a COLLATE clause.
+        /// </summary>
+        HasCollateInOrderBy = 0x200000000L,
+
+        /// <summary>
+        /// Leaves composite key columns out of the statement.
+        /// </summary>
+        DontCreateComposedKeyColumns = 0x400000000L,
+
+        /// <summary>
+        /// Leaves calculated columns out of the statement.
+        /// </summary>
+        DontCreateCalculatedColumns = 0x800000000L,
+
+        /// <summary>
+        /// Includes the creation date in the statement text.
+        /// </summary>
+        IncludeDate = 0x1000000000L,
+
+        /// <summary>
+        /// Translates the statement text for display.
+        /// </summary>
+        Translate = 0x2000000000L,
+
+        /// <summary>
+        /// Writes values without JalvoNix value formatting.
+        /// </summary>
+        NoJalvoNixValueFormatting = 0x4000000000L,
+
+        /// <summary>
+        /// Writes the sort order of combined queries.
+        /// </summary>
+        UseSortOrder = 0x8000000000L,
+
+        /// <summary>
+        /// Every flag set.
+        /// </summary>
+        All = ~0,
     }
 }

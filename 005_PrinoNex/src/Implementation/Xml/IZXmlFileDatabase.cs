@@ -21,7 +21,7 @@ namespace PrinoNex.Implementation.Xml
         private string _lastError;
         private readonly Dictionary<string, List<DataRelationInfo>> _cachedRelations = new Dictionary<string, List<DataRelationInfo>>();
 
-        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get; } = DateTimeFilterSyntaxMode.QuotationMark;
+        public DateTimeFilterSyntaxMode DateTimeFilterSyntaxMode { get; } = DateTimeFilterSyntaxMode.SqlServerLike;
         public bool MustSpecifyDataTypes { get; } = true;
         public bool MustSpecifyDataFormats { get; } = true;
         public bool IsFileDatabase { get; } = true;

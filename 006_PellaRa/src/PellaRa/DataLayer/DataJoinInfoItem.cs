@@ -9,12 +9,12 @@ namespace PellaRa.DataLayer
         /// <summary>
         /// Colonne del datasource primario da mettere in relazione con il campo {nomeDataSourcePrimario}
         /// </summary>
-        public PrinoNex.DataLayer.IDataColumnInfo KeyColumnPrimary { get; set; }
+        public IDataColumnInfo KeyColumnPrimary { get; set; }
 
         /// <summary>
         /// Colonna del datasource secondario da mettere in relazione con il campo {nomeDataSourceSecondario}
         /// </summary>
-        public PrinoNex.DataLayer.IDataColumnInfo KeyColumnSecondary { get; set; }
+        public IDataColumnInfo KeyColumnSecondary { get; set; }
 
         public override string ToString()
         {

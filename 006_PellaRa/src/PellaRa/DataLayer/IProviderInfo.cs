@@ -1,4 +1,3 @@
-using IZUtil;
 using PrinoNex;
 using System.Data.OleDb;
 using Microsoft.Win32;
