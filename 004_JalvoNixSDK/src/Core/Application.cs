@@ -20,7 +20,7 @@ namespace JalvoNix.SDK.Core
         /// </summary>
         public Task<MainWindowLayout> GetMainWindowLayout()
         {
-            return Task.Factory.StartNew(() => _layoutService.GetMainWindowLayout().Result);
+            return Task.Factory.StartNew(() => MainWindowLayoutFromDto(_layoutService.GetMainWindowLayout().Result));
         }
 
         public Task SetMainWindowLayout( MainWindowLayout mainWindowLayout )
@@ -50,6 +50,31 @@ namespace JalvoNix.SDK.Core
                     }
                 },
                 WindowState = mainWindowLayout.WindowState
+            };
+        }
+
+        /// <summary>
+        /// The reverse of MainWindowLayoutToDto: copies the infrastructure layout field by field
+        /// into the SDK's layout types.
+        /// </summary>
+        private MainWindowLayout MainWindowLayoutFromDto(MainWindowLayoutDto mainWindowLayoutDto)
+        {
+            return new MainWindowLayout
+            {
+                WindowLayout = new RelativeWindowLayout()
+                {
+                    RelativeWindowPosition = new WindowPosition()
+                    {
+                        Left = mainWindowLayoutDto.WindowLayout.RelativeWindowPosition.Left,
+                        Top = mainWindowLayoutDto.WindowLayout.RelativeWindowPosition.Top
+                    },
+                    RelativeWindowSize = new WindowSize()
+                    {
+                        Width = mainWindowLayoutDto.WindowLayout.RelativeWindowSize.Width,
+                        Height = mainWindowLayoutDto.WindowLayout.RelativeWindowSize.Height
+                    }
+                },
+                WindowState = mainWindowLayoutDto.WindowState
             };
         }
     }

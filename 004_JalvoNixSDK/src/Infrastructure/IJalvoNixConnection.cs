@@ -3,8 +3,6 @@ using JalvoNix.Infrastructure.Common;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Windows;
-using System.Windows.Controls;
 using System.Runtime.InteropServices;
 
 namespace JalvoNix.SDK.Infrastructure

@@ -15,13 +15,13 @@ namespace JalvoNix.SDK.Core.Internal
     {
         public static AttributeZoomState ToZoomState(this AttributeRestrictionState restrictionState)
         {
-            // Off maps to not zoomed, On to several values, and Exclusive to one value. Any other
-            // value throws ArgumentException.
+            // None maps to not zoomed, Restricted to several values, and RestrictedToConstant to
+            // one value. Any other value throws ArgumentException.
             switch (restrictionState)
             {
-                case AttributeRestrictionState.Off: return AttributeZoomState.NotZoomed;
-                case AttributeRestrictionState.On: return AttributeZoomState.ZoomedOnSeveralValues;
-                case AttributeRestrictionState.Exclusive: return AttributeZoomState.ZoomedOnOneValue;
+                case AttributeRestrictionState.None: return AttributeZoomState.NotZoomed;
+                case AttributeRestrictionState.Restricted: return AttributeZoomState.ZoomedOnSeveralValues;
+                case AttributeRestrictionState.RestrictedToConstant: return AttributeZoomState.ZoomedOnOneValue;
                 default: throw new ArgumentException();
             }
         }

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using JalvoNix.Infrastructure.Common;
-using JalvoNix.Infrastructure.Extensions;
 using JalvoNix.Infrastructure.MessageBus;
 using JalvoNix.Infrastructure.Services;
-using JalvoNix.Infrastructure.Services.Messages;
 using JalvoNix.Infrastructure.MessageBus.Messages;
 using JalvoNix.SDK.Infrastructure;
 namespace JalvoNix.SDK.Core.Internal

@@ -256,9 +256,12 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[exportId];
 
-      // Raised without a null check, so a row arriving while no one subscribes to this event
-      // throws inside the service's event call.
-      RecordExported(this, new ExportObjectRecordsEventArgs(values, us));
+      // Rows are raised only when someone subscribes to this event.
+      var handler = RecordExported;
+      if (handler != null)
+      {
+        handler(this, new ExportObjectRecordsEventArgs(values, us));
+      }
     }
 
     private void SdkExportServiceSelectedObjectRecordExported(InfoscapeKey infoscapeKey, Guid exportId,
@@ -276,7 +279,11 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[exportId];
 
-      SelectedRecordExported(this, new ExportObjectRecordsEventArgs(values, us));
+      var handler = SelectedRecordExported;
+      if (handler != null)
+      {
+        handler(this, new ExportObjectRecordsEventArgs(values, us));
+      }
     }
 
     private void SdkExportServiceQualifiedObjectRecordExported(InfoscapeKey infoscapeKey, Guid exportId,
@@ -294,7 +301,11 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[exportId];
 
-      QualifiedRecordExported(this, new ExportObjectRecordsEventArgs(values, us));
+      var handler = QualifiedRecordExported;
+      if (handler != null)
+      {
+        handler(this, new ExportObjectRecordsEventArgs(values, us));
+      }
     }
 
     private void SdkExportServiceObjectRecordExportedEventHandler(InfoscapeKey infoscapeKey, Guid exportId,
@@ -312,7 +323,11 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[exportId];
 
-      ObjectRecordExported(this, new ObjectRecordsEventArgs(values, us));
+      var handler = ObjectRecordExported;
+      if (handler != null)
+      {
+        handler(this, new ObjectRecordsEventArgs(values, us));
+      }
     }
 
     private void SdkExportServiceStringRecordExportedEventHandler(InfoscapeKey infoscapeKey, Guid exportId,
@@ -330,7 +345,11 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[exportId];
 
-      StringRecordExported(this, new StringRecordsEventArgs(values, us));
+      var handler = StringRecordExported;
+      if (handler != null)
+      {
+        handler(this, new StringRecordsEventArgs(values, us));
+      }
     }
 
 
@@ -349,7 +368,11 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[projectionId];
 
-      ObjectRecordProjected(this, new ObjectRecordsEventArgs(values, us));
+      var handler = ObjectRecordProjected;
+      if (handler != null)
+      {
+        handler(this, new ObjectRecordsEventArgs(values, us));
+      }
     }
 
     private void SdkExportServiceStringRecordProjectedEventHandler(InfoscapeKey infoscapeKey, Guid projectionId,
@@ -367,7 +390,11 @@ namespace JalvoNix.SDK.Core.Internal
 
       object us = _userStates[projectionId];
 
-      StringRecordProjected(this, new StringRecordsEventArgs(values, us));
+      var handler = StringRecordProjected;
+      if (handler != null)
+      {
+        handler(this, new StringRecordsEventArgs(values, us));
+      }
     }
 
     /// <summary>

@@ -65,11 +65,11 @@ namespace JalvoNix.SDK.Core.Internal
 			var exportId = Guid.NewGuid();
 			_userStates.Add(exportId, userState);
 
-			// Rows come as object arrays here, not strings, but they are still raised through
-			// RecordExported, the same event the string export uses.
+			// Rows come as object arrays here, through the service's ObjectRecordExported event;
+			// they are raised to the caller through RecordExported, as in the string export.
 			Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values) => SDKExportServiceObjectRecordExported(
 				infoscapeKey, id, values, exportId);
-			_sdkExportService.RecordExported += action;
+			_sdkExportService.ObjectRecordExported += action;
 			_recordTransformer = new RecordTransformer<TRecord>(_mappings);
 			_recordTransformer.CacheMappings();
 			var t = _sdkExportService.ExportObjectRecords(_infoscapeKey, exportId);
@@ -78,7 +78,7 @@ namespace JalvoNix.SDK.Core.Internal
 			return t.ContinueWith(_ =>
 			                           {
 			                           	// Unsubscribe
-			                           	_sdkExportService.RecordExported -= action;
+			                           	_sdkExportService.ObjectRecordExported -= action;
 			                           	_userStates.Remove(exportId);
 			                           });
 		}

@@ -1,5 +1,4 @@
 using System;
-using JalvoNix.SDK.Core.Constraints;
 using System.Runtime.InteropServices;
 
 
