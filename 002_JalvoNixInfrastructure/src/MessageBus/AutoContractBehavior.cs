@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -53,6 +55,11 @@ namespace JalvoNix.Infrastructure.MessageBus
 				{
 					op.KnownTypes.Add(t);
 				}
+				IOperationBehavior serializer = AddKnownTypesSerializer(op);
+				if (serializer != null && dispatchRuntime.Operations.Contains(op.Name))
+					serializer.ApplyDispatchBehavior(op, dispatchRuntime.Operations[op.Name]);
+				if (serializer != null && dispatchRuntime.CallbackClientRuntime.Operations.Contains(op.Name))
+					serializer.ApplyClientBehavior(op, dispatchRuntime.CallbackClientRuntime.Operations[op.Name]);
 			}
 		}
 
@@ -72,6 +79,38 @@ namespace JalvoNix.Infrastructure.MessageBus
 				{
 					od.KnownTypes.Add(t);
 				}
+				IOperationBehavior serializer = AddKnownTypesSerializer(od);
+				if (serializer != null && clientRuntime.Operations.Contains(od.Name))
+					serializer.ApplyClientBehavior(od, clientRuntime.Operations[od.Name]);
+				if (serializer != null && clientRuntime.CallbackDispatchRuntime.Operations.Contains(od.Name))
+					serializer.ApplyDispatchBehavior(od, clientRuntime.CallbackDispatchRuntime.Operations[od.Name]);
+			}
+		}
+
+		/// <summary>
+		/// .NET gives every operation a DataContractSerializerOperationBehavior, which hands the known types
+		/// above to its serializers. Mono gives none and builds the operation's formatter before this behavior
+		/// runs, without the known types for sync operations: there the operation gets a serializer behavior
+		/// that adds them, and the caller applies it to the operations already built.
+		/// </summary>
+		private static IOperationBehavior AddKnownTypesSerializer(OperationDescription operation)
+		{
+			if (operation.Behaviors.Find<DataContractSerializerOperationBehavior>() != null)
+				return null;
+			var serializer = new KnownTypesSerializerOperationBehavior(operation);
+			operation.Behaviors.Add(serializer);
+			return serializer;
+		}
+
+		private class KnownTypesSerializerOperationBehavior : DataContractSerializerOperationBehavior
+		{
+			public KnownTypesSerializerOperationBehavior(OperationDescription operation) : base(operation)
+			{
+			}
+
+			public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
+			{
+				return base.CreateSerializer(type, name, ns, (knownTypes ?? new Type[0]).Union(_knownTypes).ToList());
 			}
 		}
 	}

@@ -8,6 +8,11 @@ namespace JalvoNix.Infrastructure.MessageBus
 {
 	internal class JalvoNixNetTcpBinding : NetTcpBinding
 	{
+		/// <summary>
+		/// Mono cannot wait TimeSpan.MaxValue; int.MaxValue milliseconds is its longest timeout.
+		/// </summary>
+		private static readonly TimeSpan NoTimeout = Type.GetType("Mono.Runtime") != null ? TimeSpan.FromMilliseconds(int.MaxValue) : TimeSpan.MaxValue;
+
 		public JalvoNixNetTcpBinding()
 		{
 			// Windows credentials over transport security, which match the HOST service principal
@@ -25,17 +30,20 @@ namespace JalvoNix.Infrastructure.MessageBus
             // NetTcpBinding has no public MaxSessionSize, so the non-public field "encoding" is
             // read by reflection. This depends on that field name in .NET Framework 4.0.
             FieldInfo fi = typeof(NetTcpBinding).GetField("encoding", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+			// Mono's NetTcpBinding has no such field.
+			if (fi == null)
+				return;
 			BinaryMessageEncodingBindingElement encodingElement = (BinaryMessageEncodingBindingElement)fi.GetValue(this);
 			encodingElement.MaxSessionSize = int.MaxValue;
 		}
 
 		private void SetTimeOuts()
 		{
-			SendTimeout = TimeSpan.MaxValue;
+			SendTimeout = NoTimeout;
 			// Opening may take up to one minute. Send, close and receive never time out.
 			OpenTimeout = TimeSpan.FromMinutes(1);
-			CloseTimeout = TimeSpan.MaxValue;
-			ReceiveTimeout = TimeSpan.MaxValue;
+			CloseTimeout = NoTimeout;
+			ReceiveTimeout = NoTimeout;
 
 		}
 
@@ -57,9 +65,12 @@ namespace JalvoNix.Infrastructure.MessageBus
 		/// </summary>
 		private void EnableReliableSession()
 		{
+			// Mono's NetTcpBinding has no reliable session.
+			if (ReliableSession == null)
+				return;
 			ReliableSession.Enabled = true;
 			ReliableSession.Ordered = true;
-			ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+			ReliableSession.InactivityTimeout = NoTimeout;
 		}
 	}
 }
