@@ -100,7 +100,7 @@ namespace JalvoNix.Desktop.LicenseManager.Helpers
         public static string GetError(WibuLcGatewayApi.JsonReturnType returnType, WibuLcGatewayApi.JsonMessage.JsonReturnMessage jsonReturnMessage)
         {
             // An empty string means success, and callers test for it with IsNullOrEmpty.
-            if (returnType == WibuLcGatewayApi.JsonReturnType.JrtOk)
+            if (returnType == WibuLcGatewayApi.JsonReturnType.Ok)
             {
                 return string.Empty;
             }

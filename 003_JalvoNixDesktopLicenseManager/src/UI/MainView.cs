@@ -1,7 +1,6 @@
 using JalvoNix.Desktop.LicenseManager.Helpers;
 using JalvoNix.Desktop.LicenseManager.UI.ContainerList;
 using JalvoNix.Desktop.LicenseManager.UI.Mvvm;
-using JalvoNix.Desktop.LicenseManager.UI.Views;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

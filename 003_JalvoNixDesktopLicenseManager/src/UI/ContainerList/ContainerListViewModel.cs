@@ -501,7 +501,7 @@ namespace JalvoNix.Desktop.LicenseManager.UI.ContainerList
 
         public System.Threading.Tasks.Task DeleteExpiredLicensesOrShowErrorAsync()
         {
-            if (!JalvoNix.Desktop.LicenseManager.Helpers.UIHelper.ShowQuestion(IZResourceManager.GetString("LicenseManager.DeleteExpiredLicensesInContainerX0"), MessageBoxButtons.YesNo))
+            if (!JalvoNix.Desktop.LicenseManager.Helpers.UIHelper.ShowQuestion(string.Format(IZResourceManager.GetString("LicenseManager.DeleteExpiredLicensesInContainerX0"), string.Join(", ", this.Containers.Select(c => c.Id))), MessageBoxButtons.YesNo))
             {
                 return Task.CompletedTask;
             }

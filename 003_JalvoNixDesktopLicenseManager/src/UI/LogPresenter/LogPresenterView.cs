@@ -45,7 +45,7 @@ namespace JalvoNix.Desktop.LicenseManager.UI.LogPresenter
             // not once here.
             var fileSink = new FileTextSink(() => Program.Now);
 
-            Program.Services.Log = new AggregatedTextSink(this, fileSink);
+            Program.Services.Log = new AggregatedTextSink(new ITextSink[] { this, fileSink });
         }
 
         private void AppendCore(string text)

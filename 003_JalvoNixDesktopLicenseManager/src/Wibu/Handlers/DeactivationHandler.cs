@@ -121,7 +121,7 @@ namespace JalvoNix.Desktop.LicenseManager.Wibu.Handlers
                 .ToList();
             if (!possibleLicensesToDeactivate.Any())
             {
-                throw CreateException(string.Format(IZResourceManager.GetString("LicenseManager.NoLicensesToDeactivateForTicketX0"), _ticket.Obfuscate()));
+                throw CreateException(string.Format(IZResourceManager.GetString("LicenseManager.NoLicensesToDeactivateForTicketX0"), TicketHelper.Obfuscate(_ticket)));
             }
 
             // Von den möglichen Lizenzen die ausfiltern, die zu dem übergebenen Container gehören.

@@ -1,0 +1,9 @@
+namespace WibuLcGatewayApi
+{
+	/// <summary>
+	/// Answer to the confirmation of an imported update.
+	/// </summary>
+	public class JsonConfirmation : JsonMessage
+	{
+	}
+}
