@@ -313,7 +313,7 @@ namespace PrinoNex
       List<string>	catalogList	=new List<string>();
       List<string>	schemaList	=new List<string>();
 
-      IntPtr	BytesFetched	=IntPtr.Zero;
+      IntPtr	BytesFetched	=Marshal.AllocHGlobal (8);
       // Each of the 256-byte native buffers is bound to one result column below and read after
       // every fetch. All columns share one length indicator.
       IntPtr	columnTableType	=Marshal.AllocHGlobal (256);
@@ -328,11 +328,11 @@ namespace PrinoNex
         IntPtr	hstmtTables	=IntPtr.Zero;
         retTables	=Odbc32Dll.SQLAllocHandle (OdbcHandleType.Stmt, m_hdbc, ref hstmtTables);
 
-        Odbc32Dll.SQLBindCol (hstmtTables, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 2, SQL_C_TYPE.SQL_C_CHAR, columnTableSchem, 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 3, SQL_C_TYPE.SQL_C_CHAR, columnTableName,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 4, SQL_C_TYPE.SQL_C_CHAR, columnTableType,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 5, SQL_C_TYPE.SQL_C_CHAR, columnTableRemarks,	256, out BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 2, SQL_C_TYPE.SQL_C_CHAR, columnTableSchem, 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 3, SQL_C_TYPE.SQL_C_CHAR, columnTableName,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 4, SQL_C_TYPE.SQL_C_CHAR, columnTableType,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 5, SQL_C_TYPE.SQL_C_CHAR, columnTableRemarks,	256, BytesFetched);
 
         // Catalog, schema and name pattern are null, meaning all of them. Only the table type
         // "TABLE" is asked for.
@@ -345,8 +345,7 @@ namespace PrinoNex
           return catalogList;
         }
 
-        // The loop stops only on NoData. An error return from SQLFetch does not end it.
-        while (Odbc32Dll.SQLFetch (hstmtTables) !=OdbcReturn.NoData)
+        while (Fetch (hstmtTables, columnTableCat, columnTableSchem, columnTableRemarks))
         {
           string strType    = Marshal.PtrToStringAnsi (columnTableType);
           string strCat     = Marshal.PtrToStringAnsi (columnTableCat);
@@ -394,7 +393,7 @@ namespace PrinoNex
       IntPtr	columnTableName	=Marshal.AllocHGlobal (256);
       IntPtr	columnTableRems	=Marshal.AllocHGlobal (256);
 
-      IntPtr	BytesFetched	=IntPtr.Zero;
+      IntPtr	BytesFetched	=Marshal.AllocHGlobal (8);
       IntPtr	hstmtTables		=IntPtr.Zero;
 
       OdbcReturn	retTables	=OdbcReturn.Error;
@@ -402,11 +401,11 @@ namespace PrinoNex
       {
         retTables	=Odbc32Dll.SQLAllocHandle (OdbcHandleType.Stmt, m_hdbc, ref hstmtTables);
 
-        Odbc32Dll.SQLBindCol (hstmtTables, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 2, SQL_C_TYPE.SQL_C_CHAR, columnTableSchem,256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 3, SQL_C_TYPE.SQL_C_CHAR, columnTableName,  256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 4, SQL_C_TYPE.SQL_C_CHAR, columnTableType,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtTables, 5, SQL_C_TYPE.SQL_C_CHAR, columnTableRems,	 256, out BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 2, SQL_C_TYPE.SQL_C_CHAR, columnTableSchem,256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 3, SQL_C_TYPE.SQL_C_CHAR, columnTableName,  256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 4, SQL_C_TYPE.SQL_C_CHAR, columnTableType,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtTables, 5, SQL_C_TYPE.SQL_C_CHAR, columnTableRems,	 256, BytesFetched);
 
         // _strTableType is passed straight through, so it may be a comma list such as
         // "TABLE,VIEW". Null means every type.
@@ -420,7 +419,7 @@ namespace PrinoNex
           return tableList;
         }
 
-        while (Odbc32Dll.SQLFetch (hstmtTables) !=OdbcReturn.NoData)
+        while (Fetch (hstmtTables, columnTableCat, columnTableSchem, columnTableRems))
         {
           string strName    = Marshal.PtrToStringAnsi (columnTableName);
           string strSchem   = Marshal.PtrToStringAnsi (columnTableSchem);
@@ -466,28 +465,28 @@ namespace PrinoNex
       IntPtr	ColumnRadix			=Marshal.AllocHGlobal (256);
       IntPtr	columnRemarks		=Marshal.AllocHGlobal (256);
 
-      IntPtr	BytesFetched	=IntPtr.Zero;
+      IntPtr	BytesFetched	=Marshal.AllocHGlobal (8);
       OdbcReturn	retColumns	=OdbcReturn.Error;
       IntPtr	hstmtColumns	=IntPtr.Zero;
 
       try
       {
         retColumns	=Odbc32Dll.SQLAllocHandle (OdbcHandleType.Stmt, m_hdbc, ref hstmtColumns);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	  256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 2, SQL_C_TYPE.SQL_C_CHAR, columnTableSchem, 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 3, SQL_C_TYPE.SQL_C_CHAR, columnTableName,  256, out BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	  256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 2, SQL_C_TYPE.SQL_C_CHAR, columnTableSchem, 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 3, SQL_C_TYPE.SQL_C_CHAR, columnTableName,  256, BytesFetched);
 
-        Odbc32Dll.SQLBindCol (hstmtColumns, 4, SQL_C_TYPE.SQL_C_CHAR, columnName,		 256, out BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 4, SQL_C_TYPE.SQL_C_CHAR, columnName,		 256, BytesFetched);
         // The column numbers follow the SQLColumns result order. Columns 5, 9, 10 and 11 are bound
         // as shorts, 7 and 8 as 32-bit ints, and the rest as text.
-        Odbc32Dll.SQLBindCol (hstmtColumns, 5, SQL_C_TYPE.SQL_C_SHORT,columnheader,		 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 6, SQL_C_TYPE.SQL_C_CHAR, columnDataType,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 7, SQL_C_TYPE.SQL_C_LONG, columnlen,		 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 8, SQL_C_TYPE.SQL_C_LONG, columnCharSize,	 256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 9, SQL_C_TYPE.SQL_C_SHORT,coldatatypepointer,256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 10, SQL_C_TYPE.SQL_C_SHORT,sqldatatypepointer,256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 11, SQL_C_TYPE.SQL_C_SHORT,ColumnRadix,		256, out BytesFetched);
-        Odbc32Dll.SQLBindCol (hstmtColumns, 12, SQL_C_TYPE.SQL_C_CHAR, columnRemarks,	256, out BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 5, SQL_C_TYPE.SQL_C_SHORT,columnheader,		 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 6, SQL_C_TYPE.SQL_C_CHAR, columnDataType,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 7, SQL_C_TYPE.SQL_C_LONG, columnlen,		 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 8, SQL_C_TYPE.SQL_C_LONG, columnCharSize,	 256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 9, SQL_C_TYPE.SQL_C_SHORT,coldatatypepointer,256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 10, SQL_C_TYPE.SQL_C_SHORT,sqldatatypepointer,256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 11, SQL_C_TYPE.SQL_C_SHORT,ColumnRadix,		256, BytesFetched);
+        Odbc32Dll.SQLBindCol (hstmtColumns, 12, SQL_C_TYPE.SQL_C_CHAR, columnRemarks,	256, BytesFetched);
 
         // Only the table name is given, so same-named tables in several schemas all add their
         // columns. The return value is not kept, so the check below tests the statement allocation
@@ -503,7 +502,7 @@ namespace PrinoNex
           return columnList;
         }
 
-        while (Odbc32Dll.SQLFetch (hstmtColumns) !=OdbcReturn.NoData)
+        while (Fetch (hstmtColumns, columnTableCat, columnTableSchem, coldatatypepointer, columnRemarks))
         {
           string strTableCat        = Marshal.PtrToStringAnsi (columnTableCat);
           string strTableSchem      = Marshal.PtrToStringAnsi (columnTableSchem);
@@ -539,6 +538,20 @@ namespace PrinoNex
       }
 
       return columnList;
+    }
+
+    /// <summary>
+    /// Fetches the next row. The driver leaves the buffer of a NULL column untouched, so the
+    /// buffers of the columns that can be NULL are emptied first. False at the end or on an error.
+    /// </summary>
+    private static bool Fetch (IntPtr _hstmt, params IntPtr[] _nullableColumns)
+    {
+      foreach (IntPtr column in _nullableColumns)
+      {
+        Marshal.WriteInt64 (column, 0);
+      }
+      OdbcReturn r = Odbc32Dll.SQLFetch (_hstmt);
+      return r == OdbcReturn.Success || r == OdbcReturn.SuccessWithInfo;
     }
 
     /// <summary>

@@ -69,17 +69,15 @@ namespace PellaRa
     {
       switch (filterInfo.ColumnFilter.DataType)
       {
-        case ColumnDataType.String:
-        case ColumnDataType.Byte:
-        case ColumnDataType.Integer:
-        case ColumnDataType.Long:
-        case ColumnDataType.Short:
+        case ColumnDataType.Int8:
+        case ColumnDataType.Int32:
+        case ColumnDataType.Int64:
+        case ColumnDataType.Int16:
         case ColumnDataType.Double:
         case ColumnDataType.Decimal:
           return(SetNumericFilter(filterInfo, values, errors));
 
-        case ColumnDataType.Char:
-        case ColumnDataType.Memo:
+        case ColumnDataType.String:
           return(SetTextFilter(filterInfo, values, errors));
 
         case ColumnDataType.Date:
@@ -89,10 +87,8 @@ namespace PellaRa
 
         case ColumnDataType.Boolean:
           return(SetBooleanFilter(filterInfo, values, errors));
-        case ColumnDataType.Image:
-        case ColumnDataType.Multimedia:
-        case ColumnDataType.GPS:
-        case ColumnDataType.Barcode:
+        case ColumnDataType.ByteArray:
+        case ColumnDataType.Object:
           return(SetNonFilter(filterInfo, values, errors));
 
         default:

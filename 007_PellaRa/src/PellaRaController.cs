@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using PrinoNex;
 using PrinoNex.Implementation;
-using PrinoNex.IZSql;
 using PellaRa.DataLayer;
 using PellaRa.GUI;
 using IZLocalization;
@@ -656,8 +655,8 @@ namespace PellaRa
 		{
 			// The first table's database decides for all tables. Both flags must be set, and an
 			// empty table list means no prefixes.
-			return JoinDesignerManager.DataTableInfoList.Count > 0 && JoinDesignerManager.DataTableInfoList[0].DataSourceInfo.Database.SqlCreationFlags.HasFlag(SqlCreationFlags.CREATE_SQL_WITHOUT_TFE_PREFIX)
-																   && JoinDesignerManager.DataTableInfoList[0].DataSourceInfo.Database.SqlCreationFlags.HasFlag(SqlCreationFlags.CREATE_PREFIX_FOR_DATABASE_IN_SQL);
+			return JoinDesignerManager.DataTableInfoList.Count > 0 && JoinDesignerManager.DataTableInfoList[0].DataSourceInfo.Database.SqlCreationFlags.HasFlag(SqlCreationFlags.CreateSqlServerLikeJoinStatement)
+																   && JoinDesignerManager.DataTableInfoList[0].DataSourceInfo.Database.SqlCreationFlags.HasFlag(SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix);
 		}
 
 		public string GetColumnDataTypeName(int _iQuery, int _iColumn)

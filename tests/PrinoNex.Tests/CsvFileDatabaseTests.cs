@@ -73,6 +73,13 @@ namespace PrinoNex.Tests
             Assert.Equal(new object[] { "O\"Neil", "7" }, rows[1]);
             Assert.Equal(new object[] { "Miller", "30" }, rows[2]);
             Assert.False(database.DataDoesNotMatchSchema);
+
+            // The row count 007 asks for, and a file that went missing.
+            DataTable count = database.ExecuteSqlStatement("SELECT COUNT(*) AS CalculatedNumRows FROM data", null);
+            Assert.Equal(3, count.Rows[0]["CalculatedNumRows"]);
+            File.Delete(m_strFilename);
+            Assert.False(database.TestConnection());
+            Assert.StartsWith("[CSV]", database.GetLastError());
         }
 
         [Fact]

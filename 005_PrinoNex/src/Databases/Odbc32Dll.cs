@@ -75,10 +75,11 @@ namespace PrinoNex.Databases
 		internal static extern OdbcReturn SQLGetInfo(IntPtr _hdbc, OdbcInfo _info, byte[] _arValue, short _nBufferLength, ref short _nStringLength);
 
 		/// <summary>
-		/// The buffer length is an SQLLEN, 64 bits wide on 64-bit systems.
+		/// The buffer length is an SQLLEN, 64 bits wide on 64-bit systems. The driver writes the value
+		/// and its length or NULL indicator at each fetch, so both point to native memory.
 		/// </summary>
 		[DllImport("odbc32.dll")]
-		internal static extern OdbcReturn SQLBindCol(IntPtr _hstmt, short _nColumn, SQL_C_TYPE _type, IntPtr _value, long _nBufferLength, out IntPtr _nStrLenOrInd);
+		internal static extern OdbcReturn SQLBindCol(IntPtr _hstmt, short _nColumn, SQL_C_TYPE _type, IntPtr _value, long _nBufferLength, IntPtr _nStrLenOrInd);
 
 		[DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
 		internal static extern OdbcReturn SQLTables(IntPtr _hstmt, string _strCatalog, short _nCatalogLength, string _strSchema, short _nSchemaLength,

@@ -146,7 +146,12 @@ namespace PrinoNex
         /// <summary>
         /// Galvelio API HTTP Request
         /// </summary>
-        GalvelioApi
+        GalvelioApi,
+
+        /// <summary>
+        /// File data entered by hand
+        /// </summary>
+        ManualFileData
     }
 
     /// <summary>

@@ -89,14 +89,14 @@ namespace PellaRa.DataLayer
         {
           switch (this.DataType)
           {
-            case ColumnDataType.STRING:       strValue = database.FormatString   (strValue);                          break;
-            case ColumnDataType.DATE:
-            case ColumnDataType.TIME:
-            case ColumnDataType.TIMESTAMP:    strValue = database.FormatDateTime (System.Convert.ToDateTime (_obj)); break;
-            case ColumnDataType.DOUBLE:
-            case ColumnDataType.FLOAT:        strValue = database.FormatDouble   (System.Convert.ToDouble   (_obj)); break;
-            case ColumnDataType.DECIMAL:      strValue = database.FormatDecimal  (System.Convert.ToDecimal  (_obj)); break;
-            case ColumnDataType.BOOL:         strValue = database.FormatBool     (System.Convert.ToBoolean  (_obj)); break;
+            case ColumnDataType.String:       strValue = database.FormatString   (strValue);                          break;
+            case ColumnDataType.Date:
+            case ColumnDataType.Time:
+            case ColumnDataType.DateTime:    strValue = database.FormatDateTime (System.Convert.ToDateTime (_obj)); break;
+            case ColumnDataType.Double:
+            case ColumnDataType.Float:        strValue = database.FormatDouble   (System.Convert.ToDouble   (_obj)); break;
+            case ColumnDataType.Decimal:      strValue = database.FormatDecimal  (System.Convert.ToDecimal  (_obj)); break;
+            case ColumnDataType.Boolean:         strValue = database.FormatBool     (System.Convert.ToBoolean  (_obj)); break;
           }
         }// if
       }// try
@@ -171,7 +171,7 @@ namespace PellaRa.DataLayer
     {
       get
       {
-        return (DataType != ColumnDataType.OBJECT && DataType != ColumnDataType.ARRAY);
+        return (DataType != ColumnDataType.Object && DataType != ColumnDataType.ByteArray);
       }
     }
 
@@ -182,7 +182,7 @@ namespace PellaRa.DataLayer
     {
       get
       {
-        return (DataType != ColumnDataType.OBJECT && DataType != ColumnDataType.ARRAY && DataType != ColumnDataType.BINARY);
+        return (DataType != ColumnDataType.Object && DataType != ColumnDataType.ByteArray);
       }
     }
 

@@ -22,7 +22,7 @@ namespace PellaRa.DataLayer
         infoColumnNew.DBTypeName       = infoColumn.DBTypeName;
         
         // per default sind Arrays und Binary-Columns nicht verwendbar!
-        infoColumnNew.ValidJalvoNixDataType        = (infoColumn.DataType != ColumnDataType.OBJECT && infoColumn.DataType != ColumnDataType.ARRAY && infoColumn.DataType != ColumnDataType.BINARY);
+        infoColumnNew.ValidJalvoNixDataType        = (infoColumn.DataType != ColumnDataType.Object && infoColumn.DataType != ColumnDataType.ByteArray);
         infoColumnNew.VisibleInJalvoNix = infoColumnNew.ValidJalvoNixDataType;
         infoColumnList.Add (infoColumnNew);
       }

@@ -23,8 +23,8 @@ namespace PellaRa.DataLayer
       m_fCompositeKey          = true;
       BaseColumnNameList  = new StringCollection();
       BaseColumnList      = new List<Guid>();
-      DataType                = ColumnDataType.STRING;    // da wir die Spalte auch direkt in der DB speichern wollen, und hier mit diesem Datentyp einfach keinen Kompromiss eingehen wollen brauchen wir den DataTypeString!!!
-      DataTypeOriginal        = ColumnDataType.STRING;
+      DataType                = ColumnDataType.String;    // da wir die Spalte auch direkt in der DB speichern wollen, und hier mit diesem Datentyp einfach keinen Kompromiss eingehen wollen brauchen wir den DataTypeString!!!
+      DataTypeOriginal        = ColumnDataType.String;
       DBTypeName              = string.Empty;
       ValidJalvoNixDataType   = true; // CompositeKeys sind immer valid
     }

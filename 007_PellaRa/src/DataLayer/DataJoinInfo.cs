@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-using Alnonix.IZ.Data;
-using Alnonix.IZ.Data.Join;
-using Alnonix.IZ.Data.Query;
 
 namespace PellaRa.DataLayer
 {
@@ -108,7 +105,7 @@ namespace PellaRa.DataLayer
 			{
 				if ( IsJalvoNixJoin && JoinType == JoinType.Left )
 				{
-					writer.Write ( Enum.GetName ( typeof ( JoinType ), JoinType.JalvoNix ) );
+					writer.Write ( Enum.GetName ( typeof ( JoinType ), JoinType.JalvoNixLeft ) );
 				}
 				else
 				{
@@ -150,7 +147,7 @@ namespace PellaRa.DataLayer
 			{
 				if ( IsJalvoNixJoin && JoinType == JoinType.Left )
 				{
-					writer.Write ( Enum.GetName ( typeof ( JoinType ), JoinType.JalvoNix ) );
+					writer.Write ( Enum.GetName ( typeof ( JoinType ), JoinType.JalvoNixLeft ) );
 				}
 				else
 				{
@@ -206,7 +203,7 @@ namespace PellaRa.DataLayer
 			// already stores the flag separately for that version.
 			if ( string.Compare ( version, "2017-08-17" ) <= 0 )
 			{
-				if ( JoinType == JoinType.JalvoNix )
+				if ( JoinType == JoinType.JalvoNixLeft )
 				{
 					IsJalvoNixJoin = true;
 					JoinType = JoinType.Left;

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using Alnonix.IZ.Data;
-using Alnonix.IZ.Data.Join;
-using Alnonix.IZ.Data.Query;
 
 namespace PellaRa.DataLayer
 {

@@ -491,8 +491,7 @@ namespace PellaRa.DataLayer
         }
         public bool Deserialize(SerializationReader _sr, string _strSerializeInfoVersion)
         {
-            // Because |= starts from true, failures from the child deserializers never clear
-            // fSuccess. Only an exception makes the result false.
+            // A failure of any child deserializer, or an exception, makes the result false.
             bool fSuccess = true;
             try
             {
@@ -502,13 +501,13 @@ namespace PellaRa.DataLayer
                 // A fresh DataSourceInfo replaces the one given to the constructor. Tables and
                 // joins are appended to the existing lists and not cleared first.
                 DataSourceInfo = PellaRaFactory.CreateDataSourceInfo(this.JoinDesignerManager);
-                fSuccess |= DataSourceInfo.Deserialize(_sr, _strSerializeInfoVersion);
+                fSuccess &= DataSourceInfo.Deserialize(_sr, _strSerializeInfoVersion);
 
                 int cnTableInfos = ((BinaryReader)_sr).ReadInt32();
                 for (int iTable = 0; iTable < cnTableInfos; iTable++)
                 {
                     IDataTableInfo tableInfo = PellaRaFactory.CreateDataTableInfo(this.JoinDesignerManager, DataSourceInfo);
-                    fSuccess |= tableInfo.Deserialize(_sr, _strSerializeInfoVersion);
+                    fSuccess &= tableInfo.Deserialize(_sr, _strSerializeInfoVersion);
 
                     // The table's data source is pointed at the newly read one again after its own
                     // Deserialize runs.
@@ -523,7 +522,7 @@ namespace PellaRa.DataLayer
 
                     // Joins are read after all tables because each one is given this query,
                     // presumably to resolve its tables.
-                    fSuccess |= joinInfo.Deserialize(_sr, _strSerializeInfoVersion, this);
+                    fSuccess &= joinInfo.Deserialize(_sr, _strSerializeInfoVersion, this);
 
                     this.DataJoinInfoList.Add(joinInfo);
                 }

@@ -2,14 +2,12 @@ using System;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using System.Windows;
 
 using PrinoNex;
 using PrinoNex.Implementation;
 
 using IZLocalization;
 
-using PellaRa.JoinDesigner;
 
 namespace PellaRa.DataLayer
 {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using System.Windows;
 using System.Collections.Specialized;
 using System.Diagnostics;
 
@@ -131,13 +130,13 @@ namespace PellaRa.DataLayer
             if( fIsCompositeKey )
             {
               IDataCompositeKeyColumnInfo dataCompositeKeyColumnInfo = PellaRaFactory.CreateDataCompositeKeyColumnInfo( JoinDesignerManager, this );
-              fRet |= dataCompositeKeyColumnInfo.Deserialize( _sr, _strSerializeInfoVersion );
+              fRet &= dataCompositeKeyColumnInfo.Deserialize( _sr, _strSerializeInfoVersion );
               this.DataColumnInfoList.Add( dataCompositeKeyColumnInfo );
             }
             else
             {
               IDataColumnInfo dataColumnInfo = PellaRaFactory.CreateDataColumnInfo( JoinDesignerManager, this );
-              fRet |= dataColumnInfo.Deserialize( _sr, _strSerializeInfoVersion );
+              fRet &= dataColumnInfo.Deserialize( _sr, _strSerializeInfoVersion );
               this.DataColumnInfoList.Add( dataColumnInfo );
             }
           }
@@ -147,7 +146,7 @@ namespace PellaRa.DataLayer
         if( fHasDataFilterInfo )
         {
           this.DataFilterInfo = PellaRaFactory.CreateDataFilterInfo( JoinDesignerManager, this );
-          fRet |= this.DataFilterInfo.Deserialize( _sr, _strSerializeInfoVersion );
+          fRet &= this.DataFilterInfo.Deserialize( _sr, _strSerializeInfoVersion );
         }
 
         // Streams before 2016-09-05 get -1 for position and size, the same as "not yet placed" in

@@ -842,24 +842,24 @@ namespace PellaRa.DataLayer
 		public List<IProviderInfo> GetProviderInfoList(bool _fOnlySqlProvider)
         {
             List<IProviderInfo> lstProviderInfos = new List<IProviderInfo>();
-            lstProviderInfos.Add(new ProviderInfo(ProviderType.SqlServer, IZResourceManager.GetString("Database.ProviderTypeMSSqlServer")));
+            lstProviderInfos.Add(new ProviderInfo(ProviderType.MSSqlServer, IZResourceManager.GetString("Database.ProviderTypeMSSqlServer")));
             lstProviderInfos.Add(new ProviderInfo(ProviderType.Oracle, IZResourceManager.GetString("Database.ProviderTypeOracle")));
-            lstProviderInfos.Add(new ProviderInfo(ProviderType.Postgre, IZResourceManager.GetString("Database.ProviderTypeMySQL")));
-            lstProviderInfos.Add(new ProviderInfo(ProviderType.Access, IZResourceManager.GetString("Database.ProviderTypeMSAccess")));
+            lstProviderInfos.Add(new ProviderInfo(ProviderType.MySQL, IZResourceManager.GetString("Database.ProviderTypeMySQL")));
+            lstProviderInfos.Add(new ProviderInfo(ProviderType.MSAccess, IZResourceManager.GetString("Database.ProviderTypeMSAccess")));
 
             if (!_fOnlySqlProvider)
             {
                 lstProviderInfos.Add(new ProviderInfo(ProviderType.CsvFile, IZResourceManager.GetString("Database.ProviderTypeCsvFile")));
             }
 
-            lstProviderInfos.Add(new ProviderInfo(ProviderType.Excel, IZResourceManager.GetString("Database.ProviderTypeMSExcel")));
+            lstProviderInfos.Add(new ProviderInfo(ProviderType.MSExcel, IZResourceManager.GetString("Database.ProviderTypeMSExcel")));
             lstProviderInfos.Add(new ProviderInfo(ProviderType.JalvoNixFox, IZResourceManager.GetString("Database.ProviderTypeJalvoNixFox")));
 
-			lstProviderInfos.Add(new ProviderInfo(ProviderType.Odbc, IZResourceManager.GetString("Database.ProviderTypeODBC")));
+			lstProviderInfos.Add(new ProviderInfo(ProviderType.ODBC, IZResourceManager.GetString("Database.ProviderTypeODBC")));
 
-            lstProviderInfos.Add(new ProviderInfo(ProviderType.Xml, IZResourceManager.GetString("Database.ProviderTypeXml")));
+            lstProviderInfos.Add(new ProviderInfo(ProviderType.XmlFile, IZResourceManager.GetString("Database.ProviderTypeXml")));
 
-            lstProviderInfos.Add(new ProviderInfo(ProviderType.Json, IZResourceManager.GetString("Database.ProviderTypeJson")));
+            lstProviderInfos.Add(new ProviderInfo(ProviderType.JsonFile, IZResourceManager.GetString("Database.ProviderTypeJson")));
 
             lstProviderInfos.Add(new ProviderInfo(ProviderType.GalvelioApi, IZResourceManager.GetString("Database.ProviderTypeGalvelioApi")));
 
@@ -876,9 +876,9 @@ namespace PellaRa.DataLayer
         public bool IsJoinableDataType(ColumnDataType _type)
         {
             bool fJoinable = true;
-            // XmlKey, MultimediaKey and CandG can never be used in a join. Every other type is
+            // Object, ByteArray and Unknown can never be used in a join. Every other type is
             // joinable.
-            if (_type == ColumnDataType.XmlKey || _type == ColumnDataType.MultimediaKey || _type == ColumnDataType.CandG)
+            if (_type == ColumnDataType.Object || _type == ColumnDataType.ByteArray || _type == ColumnDataType.Unknown)
                 fJoinable = false;
 
             return fJoinable;
@@ -898,29 +898,29 @@ namespace PellaRa.DataLayer
             bool fType1IsLongKey = false;
             bool fType2IsLongKey = false;
             // This relies on the declared order of ColumnDataType. Every value up to and including
-            // ByteKey counts as an integer-like key, and any two of them may be joined with each
-            // other. For example, IntKey against ByteKey is compatible, while IntKey against
-            // TrueFloat is not.
-            if (_type1 <= ColumnDataType.ByteKey)
+            // Int8 counts as an integer-like key, and any two of them may be joined with each
+            // other. For example, Int32 against Int8 is compatible, while Int32 against
+            // Double is not.
+            if (_type1 <= ColumnDataType.Int8)
                 fType1IsLongKey = true;
-            if (_type2 <= ColumnDataType.ByteKey)
+            if (_type2 <= ColumnDataType.Int8)
                 fType2IsLongKey = true;
             if (fType1IsLongKey && fType2IsLongKey)
                 fCompatible = true;
             else
             {
-                // The same two flags are reused for the second family: every value from TrueFloat
-                // through FormattedFloat in enum order. Two members of that range are compatible
+                // The same two flags are reused for the second family: every value from Double
+                // through Decimal in enum order. Two members of that range are compatible
                 // with each other, but a float is never compatible with an integer key.
                 fType1IsLongKey = false;
                 fType2IsLongKey = false;
-                if (_type1 >= ColumnDataType.TrueFloat && _type1 <= ColumnDataType.FormattedFloat)
+                if (_type1 >= ColumnDataType.Double && _type1 <= ColumnDataType.Decimal)
                     fType1IsLongKey = true;
-                if (_type2 >= ColumnDataType.TrueFloat && _type2 <= ColumnDataType.FormattedFloat)
+                if (_type2 >= ColumnDataType.Double && _type2 <= ColumnDataType.Decimal)
                     fType2IsLongKey = true;
                 if (fType1IsLongKey && fType2IsLongKey)
                     fCompatible = true;
-                else if (_type1 == _type2 && _type1 != ColumnDataType.CandG)
+                else if (_type1 == _type2 && _type1 != ColumnDataType.Unknown)
                     fCompatible = true;
             }
 
@@ -1468,23 +1468,23 @@ namespace PellaRa.DataLayer
             bool fCompatible = true;
             try
             {
-                if (_type == ColumnDataType.IntKey)
+                if (_type == ColumnDataType.Int32)
                 {
                     Convert.ToInt32(_objValue);
                 }
-                else if (_type == ColumnDataType.LongKey)
+                else if (_type == ColumnDataType.Int64)
                 {
                     Convert.ToInt64(_objValue);
                 }
-                else if (_type == ColumnDataType.ShortKey)
+                else if (_type == ColumnDataType.Int16)
                 {
                     Convert.ToInt16(_objValue);
                 }
-                else if (_type == ColumnDataType.ByteKey)
+                else if (_type == ColumnDataType.Int8)
                 {
                     Convert.ToByte(_objValue);
                 }
-                else if (_type == ColumnDataType.YesNoKey)
+                else if (_type == ColumnDataType.Boolean)
                 {
                     if (_objValue != null)
                     {
@@ -1498,24 +1498,24 @@ namespace PellaRa.DataLayer
                         }
                     }
                 }
-                else if (_type == ColumnDataType.Day || _type == ColumnDataType.YearWeek || _type == ColumnDataType.Date)
+                else if (_type == ColumnDataType.DateTime || _type == ColumnDataType.Date)
                 {
-                    // All three date-like types are probed the same way, as DateTime, with the
-                    // current culture's parsing rules.
+                    // Both date types are probed the same way, as DateTime, with the current
+                    // culture's parsing rules.
                     Convert.ToDateTime(_objValue);
                 }
-                else if (_type == ColumnDataType.TrueFloat)
+                else if (_type == ColumnDataType.Double)
                 {
                     Convert.ToDouble(_objValue);
                 }
-                else if (_type == ColumnDataType.FormattedFloat)
+                else if (_type == ColumnDataType.Decimal)
                 {
-                    // Formatted floats are probed as decimal, not double. A value like 1e300
-                    // passes as TrueFloat but throws an overflow here and is reported
+                    // Decimals are probed as decimal, not double. A value like 1e300
+                    // passes as Double but throws an overflow here and is reported
                     // incompatible.
                     Convert.ToDecimal(_objValue);
                 }
-                else if (_type == ColumnDataType.FormattedTime)
+                else if (_type == ColumnDataType.Float)
                 {
                     Convert.ToSingle(_objValue);
                 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using PrinoNex;
-using PrinoNex.Contracts;
 using IZLocalization;
 
 namespace PellaRa.DataLayer
@@ -43,7 +42,7 @@ namespace PellaRa.DataLayer
 		public static string GetSqlJoinTypeText(IDataJoinInfo dataJoinInfo, bool _fFirstToSecond, SqlCreationFlags _flagsSqlCreation, bool fFirstToSecond)
 		{
 			StringBuilder sb = new StringBuilder();
-			if (_flagsSqlCreation.TestFlag(SqlCreationFlags.IndentLines))
+			if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseIndention))
 			{
 				sb.Append("\t");
 			}
@@ -53,19 +52,19 @@ namespace PellaRa.DataLayer
 				case JoinType.Inner:
 					sb.Append("INNER");
 					break;
-				case JoinType.PrimaryToSecondary:
+				case JoinType.Left:
 					// The LEFT/RIGHT choice depends on which side is written first, so the same
 					// join type gives opposite keywords when the join is reversed.
 					sb.Append(_fFirstToSecond ? "LEFT" : "RIGHT");
 					break;
-				case JoinType.SecondaryToPrimary:
+				case JoinType.Right:
 					sb.Append(_fFirstToSecond ? "RIGHT" : "LEFT");
 					break;
 				case JoinType.Full:
 					sb.Append("FULL");
 					break;
-				// None and unknown types give a bare " JOIN " with no keyword.
-				case JoinType.None:
+				// Unknown and other types give a bare " JOIN " with no keyword.
+				case JoinType.Unknown:
 				default:
 					break;
 			}
@@ -101,7 +100,7 @@ namespace PellaRa.DataLayer
 					if (iIndexInJoinInfoList == 0)
 					{
 						sb.Append("\r\n");
-						if (_flagsSqlCreation.TestFlag(SqlCreationFlags.IndentLines))
+						if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseIndention))
 						{
 							sb.Append("\t");
 						}
@@ -158,7 +157,7 @@ namespace PellaRa.DataLayer
 					if (iIndexInJoinInfoList == 0)
 					{
 						sb.Append("\r\n");
-						if (_flagsSqlCreation.TestFlag(SqlCreationFlags.IndentLines))
+						if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseIndention))
 						{
 							sb.Append("\t");
 						}
@@ -232,7 +231,7 @@ namespace PellaRa.DataLayer
 			StringBuilder sb = new StringBuilder();
 			try
 			{
-				bool fUseAs = _flagsSqlCreation.TestFlag(SqlCreationFlags.UseAsForAlias);
+				bool fUseAs = SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseAsForAlias);
 				bool fFirstColumnAppended = true;
 				// Columns follow the data source's display order. IDs that no longer resolve to a
 				// column are skipped.
@@ -249,7 +248,7 @@ namespace PellaRa.DataLayer
 					fAppendThisColumn = column.VisibleInJalvoNix && !column.SchemaRefreshRemovedColumn;
 					if (column.IsCompositeKey)
 					{
-						if (_flagsSqlCreation.TestFlag(SqlCreationFlags.JalvoNixFieldNotation))
+						if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.JalvoNixFieldNotation))
 						{
 						}
 						else
@@ -364,7 +363,7 @@ namespace PellaRa.DataLayer
 
         private static void AppendIndentation(SqlCreationFlags _flagsSqlCreation, StringBuilder sb)
         {
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.IndentLines))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseIndention))
             {
                 sb.Append("\t");
             }
@@ -422,9 +421,9 @@ namespace PellaRa.DataLayer
 			
 			try
 			{
-				bool fSpecifyTableQuoteChar = _flagsSqlCreation.TestFlag(SqlCreationFlags.UseTableQuoteChar);
-				bool fSpecifyColumnQuoteChar = _flagsSqlCreation.TestFlag(SqlCreationFlags.UseColumnQuoteChar);
-				bool fUseASForAlias = _flagsSqlCreation.TestFlag(SqlCreationFlags.UseAsForAlias);
+				bool fSpecifyTableQuoteChar = SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyTableQuoteChar);
+				bool fSpecifyColumnQuoteChar = SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyColumnQuoteChar);
+				bool fUseASForAlias = SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseAsForAlias);
 				sb.Append("SELECT ");
 				// _nSelectMaxRowsIndex picks the limit style: 0 is TOP, 1 is LIMIT, 2 is ROWNUM
 				// and 3 is FETCH FIRST. Any other value writes no limit.
@@ -463,11 +462,11 @@ namespace PellaRa.DataLayer
 				sb.Append("\r\n");
 				sb.Append("FROM ");
                 sb.Append(CreateTableName(astrTableName[0], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-				if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+				if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
 				{
 					sb.Append(" ");
 					sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-					if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+					if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
 					{
 						// Without brackets the preview shows the "n<source>_" form built by
 						// GetTablePrefixWithSourcePrefix, using source number 1.
@@ -477,11 +476,11 @@ namespace PellaRa.DataLayer
 					sb.Append(fSpecifyTableQuoteChar ? _strTableEndQuoteChar : "");
 				}
 
-				if (_flagsSqlCreation.TestFlag(SqlCreationFlags.JoinsAsWhere))
+				if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.CreateJoinsAsWhereStatement))
 				{
                     sb.Append(CreateJoinsAsWhereStatement(_flagsSqlCreation, strCatalog, strSchema, astrTableName, aastrColumnName, astrTablePrefixName, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar, fSpecifyColumnQuoteChar, _strColumnBeginQuoteChar, _strColumnEndQuoteChar));
 				}
-				else if (_flagsSqlCreation.TestFlag(SqlCreationFlags.SQLServerLike))
+				else if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.CreateSqlServerLikeJoinStatement))
 				{
                     sb.Append(CreateSqlServerLikeJoinStatement(_flagsSqlCreation, strCatalog, strSchema, astrTableName, aastrColumnName, astrTablePrefixName, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar, fSpecifyColumnQuoteChar, _strColumnBeginQuoteChar, _strColumnEndQuoteChar));
 				}
@@ -502,7 +501,7 @@ namespace PellaRa.DataLayer
 					{
 						// ROWNUM extends the join-as-WHERE condition with AND. In the other styles
 						// it starts its own WHERE.
-						if (_flagsSqlCreation.TestFlag(SqlCreationFlags.JoinsAsWhere))
+						if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.CreateJoinsAsWhereStatement))
 						{
 							sb.Append("\r\n");
 							sb.Append("AND (");
@@ -543,11 +542,11 @@ namespace PellaRa.DataLayer
             sb.Append("\r\n");
             sb.Append("INNER JOIN (");
             sb.Append(CreateTableName(astrTableName[1], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(" ");
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -556,11 +555,11 @@ namespace PellaRa.DataLayer
             }
             sb.Append(" INNER JOIN ");
             sb.Append(CreateTableName(astrTableName[2], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(" ");
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -583,11 +582,11 @@ namespace PellaRa.DataLayer
             StringBuilder sb = new StringBuilder();
             sb.Append(", ");
             sb.Append(CreateTableName(astrTableName[1], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(" ");
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -596,11 +595,11 @@ namespace PellaRa.DataLayer
             }
             sb.Append(", ");
             sb.Append(CreateTableName(astrTableName[2], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(" ");
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -629,11 +628,11 @@ namespace PellaRa.DataLayer
             StringBuilder sb = new StringBuilder();
             sb.Append("\r\nINNER JOIN ");
             sb.Append(CreateTableName(astrTableName[2], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(" ");
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -646,11 +645,11 @@ namespace PellaRa.DataLayer
             sb.Append(CreateColumnName(_flagsSqlCreation, aastrColumnName[2][0], astrTableName[2], strCatalog, strSchema, astrTablePrefixName[2], fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar, fSpecifyColumnQuoteChar, _strColumnBeginQuoteChar, _strColumnEndQuoteChar));
             sb.Append("\r\nINNER JOIN ");
             sb.Append(CreateTableName(astrTableName[1], strCatalog, strSchema, _flagsSqlCreation, fSpecifyTableQuoteChar, _strTableBeginQuoteChar, _strTableEndQuoteChar));
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(" ");
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -673,10 +672,10 @@ namespace PellaRa.DataLayer
             StringBuilder sb = new StringBuilder();
             bool fCatalogOrSchema = false;
 
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
             {
                 sb.Append(fSpecifyTableQuoteChar ? _strTableBeginQuoteChar : "");
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
                 {
                     sb.Append("n1_");
                 }
@@ -684,7 +683,7 @@ namespace PellaRa.DataLayer
                 sb.Append(fSpecifyTableQuoteChar ? _strTableEndQuoteChar : "");
                 sb.Append(".");
             }
-            else if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseCurrentTableName))
+            else if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyColumnTableName))
             {
                 if (fSpecifyTableQuoteChar)
                 {
@@ -697,9 +696,9 @@ namespace PellaRa.DataLayer
                 }
                 sb.Append(".");
             }
-            else if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseFullyQualifiedTableName))
+            else if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseDBSettingsForColumnPrefix))
             {
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseCatalogName))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyTableCatalogName))
                 {
                     if (fSpecifyTableQuoteChar)
                     {
@@ -712,7 +711,7 @@ namespace PellaRa.DataLayer
                     }
                     fCatalogOrSchema = true;
                 }
-                if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSchemaName))
+                if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyTableSchemaName))
                 {
                     if (fSpecifyTableQuoteChar)
                     {
@@ -760,7 +759,7 @@ namespace PellaRa.DataLayer
         {
             StringBuilder sb = new StringBuilder();
             bool fCatalogOrSchema = false;
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseCatalogName))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyTableCatalogName))
             {
                 if (fSpecifyTableQuoteChar)
                 {
@@ -773,7 +772,7 @@ namespace PellaRa.DataLayer
                 }
                 fCatalogOrSchema = true;
             }
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSchemaName))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyTableSchemaName))
             {
                 if (fSpecifyTableQuoteChar)
                 {
@@ -1056,13 +1055,13 @@ namespace PellaRa.DataLayer
         public static string GetTablePrefixWithSourcePrefix(IDataTableInfo table, SqlCreationFlags sqlCreationFlags)
         {
             string tablePrefix = "";
-            bool useTableQuoteChar = sqlCreationFlags.TestFlag(SqlCreationFlags.UseTableQuoteChar);
+            bool useTableQuoteChar = SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyTableQuoteChar);
             if (useTableQuoteChar)
             {
                 tablePrefix += table.TableBeginQuoteChar;
             }
             string tablePrefixChar = table.TablePrefixChar;
-            if (sqlCreationFlags.TestFlag(SqlCreationFlags.DataSourcePrefixWithoutBrackets))
+            if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.DataSourcePrefixWithoutBrackets))
             {
                 // Turns a prefix such as "[#2]" with table alias "t1" into "n2_t1".
                 string dataSourcePrefix = table.DataSourceInfo.DataSourcePrefixName.Replace("[", "").Replace("]", "").Replace("#", "");
@@ -1090,7 +1089,7 @@ namespace PellaRa.DataLayer
 		{
 			// With a source prefix only the short alias is written, never the catalog, schema or
 			// table name.
-			if (sqlCreationFlags.TestFlag(SqlCreationFlags.UseSourcePrefix))
+			if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
 			{
                 string tablePrefix = GetTablePrefixWithSourcePrefix(table, sqlCreationFlags);
 				sb.Append(tablePrefix);
@@ -1099,7 +1098,7 @@ namespace PellaRa.DataLayer
 
 			// Without DontUseInfoColumnInternalDataSourcePrefix nothing is written here, yet
 			// AppendColumn still writes the "." separator.
-			if (sqlCreationFlags.TestFlag(SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix))
+			if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix))
 			{
 				AppendTablePrefix(sb, sqlCreationFlags, table);
 				AppendQuotedTableName(sb, sqlCreationFlags, table);
@@ -1117,7 +1116,7 @@ namespace PellaRa.DataLayer
 		/// </summary>
 		internal static void AppendJoinSymbol(StringBuilder sb, JoinType joinType, bool isPrimary)
 		{
-			if (joinType == JoinType.None || joinType == JoinType.Inner)
+			if (joinType == JoinType.Unknown || joinType == JoinType.Inner)
 			{
 				return;
 			}
@@ -1125,11 +1124,11 @@ namespace PellaRa.DataLayer
 			{
 				sb.Append(" (+)");
 			}
-			else if (joinType == JoinType.SecondaryToPrimary && isPrimary)
+			else if (joinType == JoinType.Right && isPrimary)
 			{
 				sb.Append(" (+)");
 			}
-			else if (joinType == JoinType.PrimaryToSecondary && !isPrimary)
+			else if (joinType == JoinType.Left && !isPrimary)
 			{
 				sb.Append(" (+)");
 			}
@@ -1137,7 +1136,7 @@ namespace PellaRa.DataLayer
 
 		internal static void AppendColumnAlias(StringBuilder sb, IDataTableInfo table, IDataColumnInfo infoDataColumn, SqlCreationFlags sqlCreationFlags)
 		{
-			bool fUseAs = sqlCreationFlags.TestFlag(SqlCreationFlags.UseAsForAlias);
+			bool fUseAs = SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.UseAsForAlias);
 			if (string.IsNullOrEmpty(infoDataColumn.ColumnAlias))
 			{
 				return;
@@ -1156,7 +1155,7 @@ namespace PellaRa.DataLayer
 
 		internal static void AppendQuotedColumnName(StringBuilder sb, SqlCreationFlags sqlCreationFlags, IDataTableInfo dataTableInfo, IDataColumnInfo dataColumnInfo)
 		{
-			bool useColumnQuoteChar = sqlCreationFlags.TestFlag(SqlCreationFlags.UseColumnQuoteChar);
+			bool useColumnQuoteChar = SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyColumnQuoteChar);
 			if (useColumnQuoteChar)
 			{
 				sb.Append(dataTableInfo.ColumnBeginQuoteChar);
@@ -1171,16 +1170,16 @@ namespace PellaRa.DataLayer
 		internal static void AppendTablePrefix(StringBuilder sb, SqlCreationFlags sqlCreationFlags, IDataTableInfo table)
 		{
 			bool fAppendTheDot = false;
-			if (sqlCreationFlags.TestFlag(SqlCreationFlags.UseTablePrefix))
+			if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.UseDBSettingsForTablePrefix))
 			{
 				// Catalog takes priority over schema, so at most one qualifier is written before
 				// the table name.
-				if (sqlCreationFlags.TestFlag(SqlCreationFlags.UseCatalogName) && (table.DataSourceInfo != null))
+				if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyTableCatalogName) && (table.DataSourceInfo != null))
 				{
 					AppendCatalogName(sb, table, sqlCreationFlags);
 					fAppendTheDot = true;
 				}
-				else if (sqlCreationFlags.TestFlag(SqlCreationFlags.UseSchemaName) && (table.DataSourceInfo != null) && !string.IsNullOrEmpty(table.SchemaName))
+				else if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyTableSchemaName) && (table.DataSourceInfo != null) && !string.IsNullOrEmpty(table.SchemaName))
 				{
 					AppendSchemaName(sb, table, sqlCreationFlags);
 					fAppendTheDot = true;
@@ -1194,7 +1193,7 @@ namespace PellaRa.DataLayer
 
 		internal static void AppendSchemaName(StringBuilder sb, IDataTableInfo table, SqlCreationFlags sqlCreationFlags)
 		{
-			bool useTableQuoteChar = sqlCreationFlags.TestFlag(SqlCreationFlags.UseTableQuoteChar);
+			bool useTableQuoteChar = SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyTableQuoteChar);
 			if (useTableQuoteChar)
 			{
 				sb.Append(table.TableBeginQuoteChar);
@@ -1209,7 +1208,7 @@ namespace PellaRa.DataLayer
 		internal static void AppendCatalogName(StringBuilder sb, IDataTableInfo table
 			, SqlCreationFlags sqlCreationFlags)
 		{
-			bool useTableQuoteChar = sqlCreationFlags.TestFlag(SqlCreationFlags.UseTableQuoteChar);
+			bool useTableQuoteChar = SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyTableQuoteChar);
 			if (useTableQuoteChar)
 			{
 				sb.Append(table.TableBeginQuoteChar);
@@ -1223,7 +1222,7 @@ namespace PellaRa.DataLayer
 
 		internal static void AppendQuotedTableName(StringBuilder sb, SqlCreationFlags sqlCreationFlags, IDataTableInfo table)
 		{
-			bool useTableQuoteChar = sqlCreationFlags.TestFlag(SqlCreationFlags.UseTableQuoteChar);
+			bool useTableQuoteChar = SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.SpecifyTableQuoteChar);
 			if (useTableQuoteChar)
 			{
 				sb.Append(table.TableBeginQuoteChar);
@@ -1237,7 +1236,7 @@ namespace PellaRa.DataLayer
 
 		internal static void AppendIndentation(StringBuilder sb, SqlCreationFlags flagsSqlCreation)
 		{
-			if (flagsSqlCreation.TestFlag(SqlCreationFlags.IndentLines))
+			if (SqlCreationFlagsHelper.TestFlag(flagsSqlCreation, SqlCreationFlags.UseIndention))
 			{
 				sb.Append("\t");
 			}
@@ -1354,13 +1353,13 @@ namespace PellaRa.DataLayer
 					return "=";
 				case FilterOperation.NotEqual:
 					return "<>";
-				case FilterOperation.GreaterThan:
+				case FilterOperation.Greater:
 					return ">";
-				case FilterOperation.GreaterOrEqualThan:
+				case FilterOperation.GreaterEqual:
 					return ">=";
-				case FilterOperation.LessThan:
+				case FilterOperation.Less:
 					return "<";
-				case FilterOperation.LessOrEqualThan:
+				case FilterOperation.LessEqual:
 					return "<=";
 				case FilterOperation.IsNull:
 					return "IS NULL";
@@ -1372,9 +1371,9 @@ namespace PellaRa.DataLayer
 		}
 		internal static bool IsDateComparison(IDataFilterInfo filter)
 		{
-			return filter.ColumnFilter.DataType == ColumnDataType.SqlServerDateTime
-				|| filter.ColumnFilter.DataType == ColumnDataType.ADODateTime
-				|| filter.ColumnFilter.DataType == ColumnDataType.OleDBDateTime;
+			return filter.ColumnFilter.DataType == ColumnDataType.DateTime
+				|| filter.ColumnFilter.DataType == ColumnDataType.Date
+				|| filter.ColumnFilter.DataType == ColumnDataType.Time;
 		}
 
 
@@ -1385,7 +1384,7 @@ namespace PellaRa.DataLayer
 			AppendQuotedTableName(sb, _flagsSqlCreation, table);
 			// With a source prefix the table is followed by its alias, for example "Orders t1",
 			// matching the column qualifiers.
-			if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+			if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
 			{
 				sb.Append(' ');
                 string tablePrefix = GetTablePrefixWithSourcePrefix(table, _flagsSqlCreation);
@@ -1408,20 +1407,20 @@ namespace PellaRa.DataLayer
 		/// </summary>
 		private static void AppendTableName(StringBuilder sb, IDataTableInfo table, SqlCreationFlags _flagsSqlCreation)
 		{
-			if (_flagsSqlCreation.TestFlag(SqlCreationFlags.UseSourcePrefix))
+			if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix))
 			{
                 string tablePrefix = GetTablePrefixWithSourcePrefix(table, _flagsSqlCreation);
 				sb.Append(tablePrefix);
 				AppendSeperator(sb);
 			}
-			else if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix)
-				&& _flagsSqlCreation.TestFlag(SqlCreationFlags.UseCurrentTableName))
+			else if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix)
+				&& SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.SpecifyColumnTableName))
 			{
 				AppendQuotedTableName(sb, _flagsSqlCreation, table);
 				AppendSeperator(sb);
 			}
-			else if (_flagsSqlCreation.TestFlag(SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix)
-				&& _flagsSqlCreation.TestFlag(SqlCreationFlags.UseFullyQualifiedTableName))
+			else if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix)
+				&& SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.UseDBSettingsForColumnPrefix))
 			{
 				AppendTablePrefix(sb, _flagsSqlCreation, table);
 				AppendQuotedTableName(sb, _flagsSqlCreation, table);
@@ -1440,7 +1439,7 @@ namespace PellaRa.DataLayer
 				fAppendThisColumn = dataColumnInfo.VisibleInJalvoNix && !dataColumnInfo.SchemaRefreshRemovedColumn;
 				if (dataColumnInfo.IsCompositeKey)
 				{
-					if (_flagsSqlCreation.TestFlag(SqlCreationFlags.JalvoNixFieldNotation))
+					if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.JalvoNixFieldNotation))
 					{
 					}
 					else
@@ -1468,7 +1467,7 @@ namespace PellaRa.DataLayer
 		{
 			// TOP is written only for TOP-mode databases and a positive MaxRows. Zero or a missing
 			// data source means no limit.
-			if (HasMaxRows(query) && query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.WithTOP)
+			if (HasMaxRows(query) && query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.SelectTop)
 			{
 				sb.Append("TOP ");
 				sb.Append(query.DataSourceInfo.MaxRows.ToString());
@@ -1480,20 +1479,20 @@ namespace PellaRa.DataLayer
 		{
 			if (!HasMaxRows(query))
 				return;
-			if (query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.WithLIMIT)
+			if (query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.Limit)
 			{
 				AppendNewLine(sb);
 				sb.Append("LIMIT ");
 				sb.Append(query.DataSourceInfo.MaxRows.ToString());
 			}
-			else if (query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.WithFETCHFIRST)
+			else if (query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.FetchFirst)
 			{
 				AppendNewLine(sb);
 				sb.Append("FETCH FIRST ");
 				sb.Append(query.DataSourceInfo.MaxRows.ToString());
 				sb.Append(" ROWS ONLY ");
 			}
-			else if (query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.WithAndRowNumEqual)
+			else if (query.DataSourceInfo.Database.SelectMaxRowsMode == SelectMaxRowsMode.RowNum)
 			{
 				// ROWNUM must join an existing WHERE with AND, and may only start one when no
 				// filter or join condition has written it.
@@ -1540,7 +1539,7 @@ namespace PellaRa.DataLayer
 
 		internal static bool HasJoinAsWhereCondition(IDataQueryInfo query, SqlCreationFlags flagsSqlCreation)
 		{
-			return flagsSqlCreation.TestFlag(SqlCreationFlags.JoinsAsWhere) && query.DataJoinInfoList.Count > 0;
+			return SqlCreationFlagsHelper.TestFlag(flagsSqlCreation, SqlCreationFlags.CreateJoinsAsWhereStatement) && query.DataJoinInfoList.Count > 0;
 		}
 
 		/// <summary>
@@ -1606,7 +1605,7 @@ namespace PellaRa.DataLayer
 			// then adds the WHERE. In other modes the join text writes FROM itself.
 			if (query.DataJoinInfoList.Count > 0)
 			{
-				if (flagsSqlCreation.TestFlag(SqlCreationFlags.JoinsAsWhere))
+				if (SqlCreationFlagsHelper.TestFlag(flagsSqlCreation, SqlCreationFlags.CreateJoinsAsWhereStatement))
 				{
 					AppendNewLine(sbTheFROM);
 					sbTheFROM.Append("FROM ");
@@ -1653,17 +1652,17 @@ namespace PellaRa.DataLayer
             {
                 mergedSqlCreationFlags = query.DataSourceInfo.Database.SqlCreationFlags | _flagsSqlCreation;
             }
-            bool fUseSourcePrefix = mergedSqlCreationFlags.TestFlag(SqlCreationFlags.UseSourcePrefix);
+            bool fUseSourcePrefix = SqlCreationFlagsHelper.TestFlag(mergedSqlCreationFlags, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix);
             return mergedSqlCreationFlags;
         }
 
         public static string GetSqlJoinListText(IDataQueryInfo query, SqlCreationFlags _flagsSqlCreation)
         {
-            if (_flagsSqlCreation.TestFlag(SqlCreationFlags.JoinsAsWhere))
+            if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.CreateJoinsAsWhereStatement))
             {
                 return GetSqlJoinListJoinAsWhereText(_flagsSqlCreation, query.DataTableInfoList, query.DataJoinInfoList, query.TableVisitingRoute);
             }
-            else if (_flagsSqlCreation.TestFlag(SqlCreationFlags.SQLServerLike))
+            else if (SqlCreationFlagsHelper.TestFlag(_flagsSqlCreation, SqlCreationFlags.CreateSqlServerLikeJoinStatement))
             {
                 return GetSqlJoinListExplicitText(_flagsSqlCreation, query.DataTableInfoList, query.DataJoinInfoList, query.TableVisitingRoute);
             }

@@ -112,38 +112,36 @@ namespace PellaRa.DataLayer
         }
 
         /// <summary>
-        /// Binary, image, result and void columns can never take a filter. An enum value not listed
+        /// Byte array, object and DBNull columns can never take a filter. An enum value not listed
         /// here throws.
         /// </summary>
         internal static bool IsValidFilter(ColumnDataType datatype, string value)
         {
             switch (datatype)
             {
-                case ColumnDataType.StringDataType:
-                case ColumnDataType.ByteDataType:
-                case ColumnDataType.CharDataType:
-                case ColumnDataType.ShortDataType:
-                case ColumnDataType.LongLongDataType:
-                case ColumnDataType.IntDataType:
-                case ColumnDataType.DecimalDataType:
+                case ColumnDataType.String:
+                case ColumnDataType.Int8:
+                case ColumnDataType.Int16:
+                case ColumnDataType.Int64:
+                case ColumnDataType.Int32:
+                case ColumnDataType.Decimal:
                     return SqlInjectionDetector.IsValidNumericFilter(value);
 
-                case ColumnDataType.FloatDataType:
-                case ColumnDataType.DoubleDataType:
+                case ColumnDataType.Float:
+                case ColumnDataType.Double:
                     return SqlInjectionDetector.IsValidTextFilter(value);
 
-                case ColumnDataType.SolidDateTimeDataType:
-                case ColumnDataType.TimeDataType:
-                case ColumnDataType.DateDataType:
+                case ColumnDataType.DateTime:
+                case ColumnDataType.Time:
+                case ColumnDataType.Date:
                     return SqlInjectionDetector.IsValidTextFilter(value);
 
-                case ColumnDataType.BooleanDataType:
+                case ColumnDataType.Boolean:
                     return SqlInjectionDetector.IsValidBooleanFilter(value);
 
-                case ColumnDataType.BinaryDataType:
-                case ColumnDataType.DataResultDataType:
-                case ColumnDataType.ImageDataType:
-                case ColumnDataType.VoidDataType:
+                case ColumnDataType.ByteArray:
+                case ColumnDataType.Object:
+                case ColumnDataType.DBNull:
                     return false;
 
                 default:

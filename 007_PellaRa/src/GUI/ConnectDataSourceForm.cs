@@ -1,6 +1,5 @@
 using PrinoNex;
 using PellaRa.DataLayer;
-using PellaRa.GUI.GalvelioApi;
 using IZLocalization;
 using IZWinForms;
 using System;
@@ -162,7 +161,7 @@ namespace PellaRa.GUI
             _e.Page = WizardPageChainManager.GetWizardPageOnCloseFromNext(ConnectManager.ProviderType, (this.wpgConnectFoxFile));
             // Only the Fox provider ends on the page that follows. Other provider types that reach
             // this page continue past it.
-            if (ConnectManager.ProviderType == ProviderType.ptFoxFile)
+            if (ConnectManager.ProviderType == ProviderType.JalvoNixFox)
             {
                 _e.Page.IsFinishPage = true;
             }
@@ -177,7 +176,7 @@ namespace PellaRa.GUI
         {
             _e.Page = WizardPageChainManager.GetWizardPageOnCloseFromNext(ConnectManager.ProviderType, (this.wpgConnectXmlFile));
             // Only the XML provider ends on the page that follows.
-            if (ConnectManager.ProviderType == ProviderType.ptXmlFile)
+            if (ConnectManager.ProviderType == ProviderType.XmlFile)
             {
                 _e.Page.IsFinishPage = true;
             }
@@ -192,7 +191,7 @@ namespace PellaRa.GUI
         {
             _e.Page = WizardPageChainManager.GetWizardPageOnCloseFromNext(ConnectManager.ProviderType, (this.wpgConnectJsonFile));
             // Only the JSON provider ends on the page that follows.
-            if (ConnectManager.ProviderType == ProviderType.ptJsonFile)
+            if (ConnectManager.ProviderType == ProviderType.JsonFile)
             {
                 _e.Page.IsFinishPage = true;
             }
@@ -217,7 +216,7 @@ namespace PellaRa.GUI
         {
             _e.Page = WizardPageChainManager.GetWizardPageOnCloseFromNext(ConnectManager.ProviderType, (this.wpgEnterCsvFileProperties));
             // Only manual file data ends after the properties step. For CSV the chain continues.
-            if (ConnectManager.ProviderType == ProviderType.ptManualFileData)
+            if (ConnectManager.ProviderType == ProviderType.ManualFileData)
             {
                 _e.Page.IsFinishPage = true;
             }

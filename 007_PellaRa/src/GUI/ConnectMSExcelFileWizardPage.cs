@@ -4,7 +4,6 @@ using IZWinForms;
 using PellaRa.DataLayer;
 using IZLocalization;
 using PrinoNex;
-using PellaRa.GUI.Banner;
 
 namespace PellaRa.GUI
 {
@@ -62,7 +61,7 @@ namespace PellaRa.GUI
                 else
                 {
                     // Unlike the error on leaving the page, no catalog name is passed.
-                    PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(null));
+                    PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(null, false));
                 }
             }
 
@@ -220,7 +219,7 @@ namespace PellaRa.GUI
                 // CatalogName is set only on success, so this shows the previously accepted file,
                 // or is empty without an active source.
                 string csvObject = (ConnectManager.ActiveDataSource == null ? string.Empty : ConnectManager.ActiveDataSource.CatalogName);
-                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(csvObject));
+                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(csvObject, false));
                 etfExcelFilename.Focus();
                 return false;
             }

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 
-using BaseComponents.Wizard;
 
 using IZLocalization;
 using PrinoNex;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 
-using BaseComponents.Wizard;
 
 using IZLocalization;
 using PrinoNex;
@@ -113,8 +112,8 @@ namespace PellaRa.GUI
 				int	 iTimeout		= Convert.ToInt32(etfTimeout.Text);
 				SqlServerAuthenticationMode eAuthenticationMode = 
 						rbtnSqlServerAuthentification.Checked ? 
-							SqlServerAuthenticationMode.SqlServer :
-							SqlServerAuthenticationMode.Windows;
+							SqlServerAuthenticationMode.SqlServerAuthentication :
+							SqlServerAuthenticationMode.WindowsAuthentication;
 				
 				// Unlike the Progress page, an existing database object of the active data source
 				// is changed in place, so a test leaves the entered host, user and mode on it. The
@@ -206,7 +205,7 @@ namespace PellaRa.GUI
 			{
 				etfSqlServerHost.Text = iDatabaseNew.Host;
 
-				if (iDatabaseNew.AuthenticationMode == SqlServerAuthenticationMode.SqlServer)
+				if (iDatabaseNew.AuthenticationMode == SqlServerAuthenticationMode.SqlServerAuthentication)
 				{
 					etfUserID.Text		= iDatabaseNew.UserId;
 					// The password is never shown again and must be re-entered. The user ID and
@@ -246,9 +245,9 @@ namespace PellaRa.GUI
 			int	 iTimeout			= Convert.ToInt32(etfTimeout.Text);
 			SqlServerAuthenticationMode authentificationMode;
 			if(rbtnSqlServerAuthentification.Checked)
-				authentificationMode	= SqlServerAuthenticationMode.SqlServer;
+				authentificationMode	= SqlServerAuthenticationMode.SqlServerAuthentication;
 			else
-				authentificationMode	= SqlServerAuthenticationMode.Windows;
+				authentificationMode	= SqlServerAuthenticationMode.WindowsAuthentication;
 
 			IZSqlServerDatabase	iSqlDatabaseNew = m_mngrConnect.ActiveDataSource == null ? null : m_mngrConnect.ActiveDataSource.Database as IZSqlServerDatabase;
             

@@ -4,7 +4,6 @@ using IZWinForms;
 using PellaRa.DataLayer;
 using IZLocalization;
 using PrinoNex;
-using PellaRa.GUI.Banner;
 
 namespace PellaRa.GUI
 {
@@ -66,7 +65,7 @@ namespace PellaRa.GUI
                 }
                 else
                 {
-                    PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(null));
+                    PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(null, false));
                 }
             }
 
@@ -227,7 +226,7 @@ namespace PellaRa.GUI
                 // CatalogName is assigned only on success, so this names the previously accepted
                 // file. It is empty when there is no active source.
                 string csvObject = (ConnectManager.ActiveDataSource == null ? string.Empty : ConnectManager.ActiveDataSource.CatalogName);
-                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(csvObject));
+                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ConnectionError"), database.GetLastError(), database.GetDisplayInfo(csvObject, false));
                 txtXmlFilename.Focus();
                 return false;
             }

@@ -36,11 +36,10 @@ namespace PellaRa.GUI
             // runs.
             foreach (IDataColumnInfo oInfo in this.DataTableInfo.DataColumnInfoList)
             {
-                // XML, array, image and composite-key columns cannot be filtered here, so they are
+                // Object, byte array and composite-key columns cannot be filtered here, so they are
                 // not offered.
-                if (oInfo.DataType != PrinoNex.ColumnDataType.IC_XML 
-                    && oInfo.DataType != PrinoNex.ColumnDataType.IC_Array 
-                    && oInfo.DataType != PrinoNex.ColumnDataType.IC_Image
+                if (oInfo.DataType != PrinoNex.ColumnDataType.Object 
+                    && oInfo.DataType != PrinoNex.ColumnDataType.ByteArray 
                     && !oInfo.IsCompositeKey)
                 {
                     cbxColumn1.Items.Add(oInfo);
@@ -104,21 +103,21 @@ namespace PellaRa.GUI
             // check on OK.
             switch(_infoDataTable.DataSourceInfo.Database.DateTimeFilterSyntaxMode)
             {
-                case PrinoNex.DateTimeFilterSyntaxMode.Apostrophes:
+                case PrinoNex.DateTimeFilterSyntaxMode.SqlServerLike:
                     foreach (string sO in sDataFormats2NoNationals)     
                     {
                         cbxDateFormat1.Items.Add(sO);
                     }
                     break;
 
-                case PrinoNex.DateTimeFilterSyntaxMode.Hashes:
+                case PrinoNex.DateTimeFilterSyntaxMode.MSAccessLike:
                     foreach (string sO in sDataFormats3NoNationals)     
                     {
                         cbxDateFormat1.Items.Add(sO);
                     }
                     break;
 
-                case PrinoNex.DateTimeFilterSyntaxMode.ToDateTranslator:
+                case PrinoNex.DateTimeFilterSyntaxMode.OracleLike:
                     foreach (string sO in sDataFormats4NoNationals)
                     {
                         cbxDateFormat1.Items.Add(sO);
@@ -127,7 +126,7 @@ namespace PellaRa.GUI
 
                 // Automatic detection offers all three quoting styles, so 36 formats follow the
                 // placeholder.
-                case PrinoNex.DateTimeFilterSyntaxMode.DetectFormatsAutomatically:
+                case PrinoNex.DateTimeFilterSyntaxMode.AllOfThem:
                     foreach (string sO in sDataFormats2NoNationals)     
                     {
                         cbxDateFormat1.Items.Add(sO);
@@ -185,7 +184,7 @@ namespace PellaRa.GUI
             IDataFilterInfo oInfo2 =  _infoDataTable.DataFilterInfo;
             
             // check to see if the filter column is a DateTime column
-            bool dateTimeCol = oInfo2.ColumnFilter.DataType == PrinoNex.ColumnDataType.IC_DateTime || oInfo2.ColumnFilter.DataType == PrinoNex.ColumnDataType.IC_DateOnly || oInfo2.ColumnFilter.DataType == PrinoNex.ColumnDataType.IC_TimeOnly;
+            bool dateTimeCol = oInfo2.ColumnFilter.DataType == PrinoNex.ColumnDataType.DateTime || oInfo2.ColumnFilter.DataType == PrinoNex.ColumnDataType.Date || oInfo2.ColumnFilter.DataType == PrinoNex.ColumnDataType.Time;
 
             // The stored column is found among the listed items, and a change of selection runs
             // cbxColumn1_SelectedIndexChanged, which sets which value inputs are visible.
@@ -198,17 +197,17 @@ namespace PellaRa.GUI
             // cbxMode_SelectedIndexChanged, which applies the same rule.
             switch(oInfo2.FilterMode)
             {
-                case FilterMode.FM_None:
+                case FilterMode.None:
                     cbxMode.SelectedIndex = 0;
                     grpFilter2.Enabled    = false;
                     break;
 
-                case FilterMode.FM_And:
+                case FilterMode.And:
                     cbxMode.SelectedIndex = 1;
                     grpFilter2.Enabled    = true;
                     break;
 
-                case FilterMode.FM_Or:
+                case FilterMode.Or:
                     cbxMode.SelectedIndex = 2; 
                     grpFilter2.Enabled    = true;
                     break;
@@ -217,76 +216,76 @@ namespace PellaRa.GUI
             // because they take no value.
             switch(oInfo2.FilterOperation1)
             {
-                case FilterOperation.FO_Equal:
+                case FilterOperation.Equal:
                     cbxOperation1.SelectedIndex = 0;
                     break;
                    
-                case FilterOperation.FO_NotEqual:
+                case FilterOperation.NotEqual:
                     cbxOperation1.SelectedIndex = 1;
                     break;
                     
-                case FilterOperation.FO_Higher:
+                case FilterOperation.Greater:
                     cbxOperation1.SelectedIndex = 2;
                     break;
                     
                     
-                case FilterOperation.FO_HigherEqual:
+                case FilterOperation.GreaterEqual:
                     cbxOperation1.SelectedIndex = 3;
                     break;
 
 
-                case FilterOperation.FO_Lower:
+                case FilterOperation.Less:
                     cbxOperation1.SelectedIndex = 4;
                     break;
 
-                case FilterOperation.FO_LowerEqual:
+                case FilterOperation.LessEqual:
                     cbxOperation1.SelectedIndex = 5;
                     break;
 
-                case FilterOperation.FO_IsNull:
+                case FilterOperation.IsNull:
                     cbxOperation1.SelectedIndex = 6;
                     etfValue1.Enabled   = false;
                     break;
 
-                case FilterOperation.FO_IsNotNull:
+                case FilterOperation.IsNotNull:
                     cbxOperation1.SelectedIndex = 7;
                     etfValue1.Enabled   = false;
                     break;
             }
             switch(oInfo2.FilterOperation2)
             {
-                case FilterOperation.FO_Equal:
+                case FilterOperation.Equal:
                     cbxOperation2.SelectedIndex = 0;
                     break;
                    
-                case FilterOperation.FO_NotEqual:
+                case FilterOperation.NotEqual:
                     cbxOperation2.SelectedIndex = 1;
                     break;
                     
-                case FilterOperation.FO_Higher:
+                case FilterOperation.Greater:
                     cbxOperation2.SelectedIndex = 2;
                     break;
                     
                     
-                case FilterOperation.FO_HigherEqual:
+                case FilterOperation.GreaterEqual:
                     cbxOperation2.SelectedIndex = 3;
                     break;
 
 
-                case FilterOperation.FO_Lower:
+                case FilterOperation.Less:
                     cbxOperation2.SelectedIndex = 4;
                     break;
 
-                case FilterOperation.FO_LowerEqual:
+                case FilterOperation.LessEqual:
                     cbxOperation2.SelectedIndex = 5;
                     break;
 
-                case FilterOperation.FO_IsNull:
+                case FilterOperation.IsNull:
                     cbxOperation2.SelectedIndex = 6;
                     etfValue2.Enabled   = false;
                     break;
 
-                case FilterOperation.FO_IsNotNull:
+                case FilterOperation.IsNotNull:
                     cbxOperation2.SelectedIndex = 7;
                     etfValue2.Enabled   = false;
                     break;
@@ -416,7 +415,7 @@ namespace PellaRa.GUI
 
 				   // This is the same test for date types as in the constructor and in
 				   // btnOK_Click.
-				   bool dateTimeColumn = IResSelInfo.DataType == PrinoNex.ColumnDataType.IC_DateTime || IResSelInfo.DataType == PrinoNex.ColumnDataType.IC_DateOnly || IResSelInfo.DataType == PrinoNex.ColumnDataType.IC_TimeOnly;
+				   bool dateTimeColumn = IResSelInfo.DataType == PrinoNex.ColumnDataType.DateTime || IResSelInfo.DataType == PrinoNex.ColumnDataType.Date || IResSelInfo.DataType == PrinoNex.ColumnDataType.Time;
 
 				   dtpValue1.Visible         = dateTimeColumn;
 				   dtpValue2.Visible         = dateTimeColumn;
@@ -468,7 +467,7 @@ namespace PellaRa.GUI
              // This assumes a column is selected; with none, the cast yields null and reading
              // DataType throws.
              IDataColumnInfo oInfo  = (IDataColumnInfo)cbxColumn1.SelectedItem;
-            bool      blDateTime  = oInfo.DataType == PrinoNex.ColumnDataType.IC_DateTime || oInfo.DataType == PrinoNex.ColumnDataType.IC_DateOnly || oInfo.DataType == PrinoNex.ColumnDataType.IC_TimeOnly;
+            bool      blDateTime  = oInfo.DataType == PrinoNex.ColumnDataType.DateTime || oInfo.DataType == PrinoNex.ColumnDataType.Date || oInfo.DataType == PrinoNex.ColumnDataType.Time;
             string          sValue1 = etfValue1.Text;
             string sValue2 = etfValue2.Text;
             
@@ -482,7 +481,7 @@ namespace PellaRa.GUI
                 if (cbxOperation1.SelectedIndex < 6)
                 {
                     // Boolean columns may have an empty value; every other type must have text.
-                    if (oInfo.DataType != PrinoNex.ColumnDataType.IC_Boolean && string.IsNullOrEmpty(sValue1))
+                    if (oInfo.DataType != PrinoNex.ColumnDataType.Boolean && string.IsNullOrEmpty(sValue1))
                     {
                         IZErrorManager.ShowErrorMessageBox(string.Format(IZResourceManager.GetString("Database.FilterValueMustNotBeEmpty"), 1));
                         etfValue1.Focus();
@@ -505,7 +504,7 @@ namespace PellaRa.GUI
                 // takes a value.
                 if (cbxMode.SelectedIndex != 0 && cbxOperation2.SelectedIndex < 6)
                 {
-                    if (oInfo.DataType != PrinoNex.ColumnDataType.IC_Boolean && string.IsNullOrEmpty(sValue2))
+                    if (oInfo.DataType != PrinoNex.ColumnDataType.Boolean && string.IsNullOrEmpty(sValue2))
                     {
                         IZErrorManager.ShowErrorMessageBox(string.Format(IZResourceManager.GetString("Database.FilterValueMustNotBeEmpty"), 2));
                         etfValue2.Focus();
@@ -562,41 +561,41 @@ namespace PellaRa.GUI
             switch (cbxMode.SelectedIndex)
             {
                 case 0:
-                    DataTableInfo.DataFilterInfo.FilterMode = FilterMode.FM_None;
+                    DataTableInfo.DataFilterInfo.FilterMode = FilterMode.None;
                     break;
                 case 1:
-                    DataTableInfo.DataFilterInfo.FilterMode = FilterMode.FM_And;
+                    DataTableInfo.DataFilterInfo.FilterMode = FilterMode.And;
                     break;
                 case 2:
-                    DataTableInfo.DataFilterInfo.FilterMode = FilterMode.FM_Or;
+                    DataTableInfo.DataFilterInfo.FilterMode = FilterMode.Or;
                     break;               
             }
 
             switch (cbxOperation1.SelectedIndex)
             {
                 case 0:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_Equal;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.Equal;
                     break;
                 case 1:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_NotEqual;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.NotEqual;
                     break;
                 case 2:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_Higher;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.Greater;
                     break;
                 case 3:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_HigherEqual;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.GreaterEqual;
                     break;
                 case 4:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_Lower;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.Less;
                     break;
                 case 5:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_LowerEqual;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.LessEqual;
                     break;
                 case 6:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_IsNull;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.IsNull;
                     break;
                 case 7:
-                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.FO_IsNotNull;
+                    DataTableInfo.DataFilterInfo.FilterOperation1      = FilterOperation.IsNotNull;
                     break;
             }
             // The second operation is saved even when the mode is none; FilterValue2 is cleared
@@ -604,28 +603,28 @@ namespace PellaRa.GUI
             switch (cbxOperation2.SelectedIndex)
             {
                 case 0:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_Equal;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.Equal;
                     break;
                 case 1:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_NotEqual;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.NotEqual;
                     break;
                 case 2:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_Higher;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.Greater;
                     break;
                 case 3:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_HigherEqual;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.GreaterEqual;
                     break;
                 case 4:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_Lower;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.Less;
                     break;
                 case 5:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_LowerEqual;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.LessEqual;
                     break;
                 case 6:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_IsNull;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.IsNull;
                     break;
                 case 7:
-                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.FO_IsNotNull;
+                    DataTableInfo.DataFilterInfo.FilterOperation2      = FilterOperation.IsNotNull;
                     break;
             }
 
@@ -680,7 +679,7 @@ namespace PellaRa.GUI
             }
             // No second value is kept when there is no second condition or its operation is IS
             // NULL or IS NOT NULL.
-            if (DataTableInfo.DataFilterInfo.FilterMode == FilterMode.FM_None || cbxOperation2.SelectedIndex >= 6)
+            if (DataTableInfo.DataFilterInfo.FilterMode == FilterMode.None || cbxOperation2.SelectedIndex >= 6)
             {
                 DataTableInfo.DataFilterInfo.FilterValue2           = null;
             }

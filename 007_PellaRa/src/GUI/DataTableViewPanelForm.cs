@@ -506,20 +506,19 @@ namespace PellaRa.GUI
                {
                   mniToggleVisible.Enabled = false;
                }
-               // Changing the data type is offered only for original types other than Text, Bool
-               // and YesNo. Binary is offered only when BinaryIsString is set.
-               if (infoDataColumn.DataTypeOriginal != ColumnDataType.Text &&
-                   infoDataColumn.DataTypeOriginal != ColumnDataType.Bool &&
-                   infoDataColumn.DataTypeOriginal != ColumnDataType.YesNo)
+               // Changing the data type is offered only for original types other than String and
+               // Boolean. ByteArray is offered only when BinaryIsString is set.
+               if (infoDataColumn.DataTypeOriginal != ColumnDataType.String &&
+                   infoDataColumn.DataTypeOriginal != ColumnDataType.Boolean)
                {
-                  if (infoDataColumn.DataTypeOriginal == ColumnDataType.Binary && !infoDataColumn.BinaryIsString)
+                  if (infoDataColumn.DataTypeOriginal == ColumnDataType.ByteArray && !infoDataColumn.BinaryIsString)
                   {
                      mniChangeDataType.Enabled = false;
                      return;
                   }
-                  // When the column currently shows as Text, the caption names the original type
+                  // When the column currently shows as String, the caption names the original type
                   // it would return to.
-                  if (infoDataColumn.DataType == ColumnDataType.Text)
+                  if (infoDataColumn.DataType == ColumnDataType.String)
                   {
                      mniChangeDataType.Text = string.Format(IZResourceManager.GetString("DataBase.ChangeDataTypeToOriginal"),
                                                             ColumnDataTypeInfo.GetJoinDataTypeAbbr(infoDataColumn.DataTypeOriginal));
@@ -703,23 +702,22 @@ namespace PellaRa.GUI
             IDataColumnInfo infoDataColumn = lbxDataColumn.Items[iItem] as IDataColumnInfo;
             if (infoDataColumn != null)
             {
-               // Toggles between the original type and Text. A Binary column stays Binary but is
-               // marked a valid JalvoNix type.
-               if (infoDataColumn.DataType != ColumnDataType.Text)
+               // Toggles between the original type and String. A ByteArray column stays ByteArray
+               // but is marked a valid JalvoNix type.
+               if (infoDataColumn.DataType != ColumnDataType.String)
                {
-                  infoDataColumn.DataType = infoDataColumn.DataType == ColumnDataType.Binary
-                                                   ? ColumnDataType.Binary
-                                                   : ColumnDataType.Text;
+                  infoDataColumn.DataType = infoDataColumn.DataType == ColumnDataType.ByteArray
+                                                   ? ColumnDataType.ByteArray
+                                                   : ColumnDataType.String;
                   infoDataColumn.ValidJalvoNixDataType = true;
                }
                else
                {
                   infoDataColumn.DataType = infoDataColumn.DataTypeOriginal;
-                  // When going back to the original type, Bool, Binary and YesNo are not valid
+                  // When going back to the original type, Boolean and ByteArray are not valid
                   // JalvoNix types, so their visibility toggle is disabled below.
-                  infoDataColumn.ValidJalvoNixDataType = infoDataColumn.DataType != ColumnDataType.Bool &&
-                                                         infoDataColumn.DataType != ColumnDataType.Binary &&
-                                                         infoDataColumn.DataType != ColumnDataType.YesNo;
+                  infoDataColumn.ValidJalvoNixDataType = infoDataColumn.DataType != ColumnDataType.Boolean &&
+                                                         infoDataColumn.DataType != ColumnDataType.ByteArray;
                }
                mniToggleVisible.Enabled = infoDataColumn.ValidJalvoNixDataType;
                JoinDesignerManager.SignalJoinChanged();
@@ -1277,11 +1275,9 @@ namespace PellaRa.GUI
             {
                if (!infDataColumn.IsCompositeKey)
                {
-                  if ((infDataColumn.DataType != ColumnDataType.Memo) &&
-                      (infDataColumn.DataType != ColumnDataType.Picture) &&
-                      (infDataColumn.DataType != ColumnDataType.OLE) &&
-                      (infDataColumn.DataType != ColumnDataType.Bool) &&
-                      (infDataColumn.DataType != ColumnDataType.YesNo))
+                  if ((infDataColumn.DataType != ColumnDataType.ByteArray) &&
+                      (infDataColumn.DataType != ColumnDataType.Object) &&
+                      (infDataColumn.DataType != ColumnDataType.Boolean))
                   {
                      fIsFilterable = true;
                      break;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using IZWinForms;
-using BaseComponents.Wizard;
 using IZLocalization;
 using PellaRa.DataLayer;
 using PellaRa.Properties;

@@ -146,8 +146,8 @@ namespace PellaRa.GUI
 					(ConnectManager.ActiveDataSource.Database != null)
 					)
 				{
-					if ((SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.UseJoinsWhere) == true) ||
-						(SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.UseJoinsExplicit) == true)
+					if ((SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.CreateJoinsAsWhereStatement) == true) ||
+						(SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.CreateSqlServerLikeJoinStatement) == true)
 						)
 					{
 						ShowMessageBoxDifferentResultSetsWhenChangingJoinSyntax();
@@ -168,7 +168,7 @@ namespace PellaRa.GUI
 				if ((rbtnJoinsWhere.Checked == true) &&
 					(m_fMessageBoxHasBeenShown == false) &&
 					(ConnectManager.ActiveDataSource.Database != null) &&
-					(SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.UseJoinsExplicit) == false)
+					(SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.CreateSqlServerLikeJoinStatement) == false)
 					)
 				{
 					ShowMessageBoxDifferentResultSetsWhenChangingJoinSyntax();
@@ -185,7 +185,7 @@ namespace PellaRa.GUI
 				if ((rbtnJoinsExplicit.Checked == true) &&
 					(m_fMessageBoxHasBeenShown == false) &&
 					(ConnectManager.ActiveDataSource.Database != null) &&
-					(SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.UseJoinsWhere) == false)
+					(SqlCreationFlagsHelper.TestFlag(ConnectManager.ActiveDataSource.Database.SqlCreationFlags, SqlCreationFlags.CreateJoinsAsWhereStatement) == false)
 					)
 				{
 					ShowMessageBoxDifferentResultSetsWhenChangingJoinSyntax();
@@ -423,47 +423,47 @@ namespace PellaRa.GUI
 			// group with no checked button gives the same result as "None".
 			if (rbtnTablePrefixCatalog.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseCatalogPrefixForTable;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyTableCatalogName;
 			}
 			else if (rbtnTablePrefixSchema.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseSchemeNamePrefixForTable;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyTableSchemaName;
 			}
 
 			if (rbtnColumnPrefixTable.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseTablePrefixForColumn;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyColumnTableName;
 			}
 			else if (rbtnColumnPrefixTablePrefix.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseTablePrefixPrefixForColumn;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyColumnTablePrefix;
 			}
 
 			if (chkTableQuoteChar.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseTableQuoteChar;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyTableQuoteChar;
 			}
 			if (chkColumnQuoteChar.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseColumnQuoteChar;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyColumnQuoteChar;
 			}
 			if (chkAliasQuoteChar.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseAliasQuoteChar;
+				eSqlCreationFlags |= SqlCreationFlags.SpecifyAliasQuoteChar;
 			}
 
 			if (rbtnJoinsWhere.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseJoinsWhere;
+				eSqlCreationFlags |= SqlCreationFlags.CreateJoinsAsWhereStatement;
 			}
 			else if (rbtnJoinsExplicit.Checked)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseJoinsExplicit;
+				eSqlCreationFlags |= SqlCreationFlags.CreateSqlServerLikeJoinStatement;
 			}
 
 			if (chkSmallLetter.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseSmallAlias;
+				eSqlCreationFlags |= SqlCreationFlags.UseTablePrefixCharAsColumnPrefix;
 			}
 
 			// UseSourcePrefix counts only while its checkbox is visible, which
@@ -471,7 +471,7 @@ namespace PellaRa.GUI
 			// checked state is therefore dropped once small aliases are switched off.
 			if (chkUseSourcePrefix.Visible == true && chkUseSourcePrefix.Checked == true)
 			{
-				eSqlCreationFlags |= SqlCreationFlags.UseSourcePrefix;
+				eSqlCreationFlags |= SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix;
 			}
 
 			return (eSqlCreationFlags);
@@ -520,11 +520,11 @@ namespace PellaRa.GUI
 			if (iPrinoNex != null)
 			{
 				#region Table
-				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseCatalogPrefixForTable) == true)
+				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyTableCatalogName) == true)
 				{
 					rbtnTablePrefixCatalog.Checked = true;
 				}
-				else if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseSchemeNamePrefixForTable) == true)
+				else if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyTableSchemaName) == true)
 				{
 					rbtnTablePrefixSchema.Checked = true;
 				}
@@ -535,11 +535,11 @@ namespace PellaRa.GUI
 				#endregion
 
 				#region Column
-				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseTablePrefixForColumn) == true)
+				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyColumnTableName) == true)
 				{
 					rbtnColumnPrefixTable.Checked = true;
 				}
-				else if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseTablePrefixPrefixForColumn) == true)
+				else if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyColumnTablePrefix) == true)
 				{
 					rbtnColumnPrefixTablePrefix.Checked = true;
 				}
@@ -550,11 +550,11 @@ namespace PellaRa.GUI
 				#endregion
 
 				#region Joins
-				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseJoinsWhere) == true)
+				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.CreateJoinsAsWhereStatement) == true)
 				{
 					rbtnJoinsWhere.Checked = true;
 				}
-				else if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseJoinsExplicit) == true)
+				else if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.CreateSqlServerLikeJoinStatement) == true)
 				{
 					rbtnJoinsExplicit.Checked = true;
 				}
@@ -565,10 +565,10 @@ namespace PellaRa.GUI
 				#endregion
 
 				#region Source-Prefix
-				if (SqlCreationFlagsHelper.TestFlag(	iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseSmallAlias) == true)
+				if (SqlCreationFlagsHelper.TestFlag(	iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseTablePrefixCharAsColumnPrefix) == true)
 				{
 					chkSmallLetter.Checked = true;
-					chkUseSourcePrefix.Checked = SqlCreationFlagsHelper.TestFlag(	iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseSourcePrefix);
+					chkUseSourcePrefix.Checked = SqlCreationFlagsHelper.TestFlag(	iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix);
 				}
 				// Visibility follows chkSmallLetter whether or not the flag branch above ran, so
 				// GetSqlCreationFlags sees the same rule as after a user click.
@@ -576,7 +576,7 @@ namespace PellaRa.GUI
 				#endregion
 				
 				#region QuoteChars
-				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseTableQuoteChar) == true)
+				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyTableQuoteChar) == true)
 				{
 					this.chkTableQuoteChar.Checked = true;
 				}
@@ -589,7 +589,7 @@ namespace PellaRa.GUI
 					etfTableBeginQuoteChar.Enabled = false;
 					etfTableEndQuoteChar.Enabled = false;
 				}
-				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseColumnQuoteChar) == true)
+				if (SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyColumnQuoteChar) == true)
 				{
 					this.chkColumnQuoteChar.Checked = true;
 				}
@@ -599,7 +599,7 @@ namespace PellaRa.GUI
 					etfColumnBeginQuoteChar.Enabled = false;
 					etfColumnEndQuoteChar.Enabled = false;
 				}
-				if(SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.UseAliasQuoteChar) == true)
+				if(SqlCreationFlagsHelper.TestFlag(iPrinoNex.SqlCreationFlags, SqlCreationFlags.SpecifyAliasQuoteChar) == true)
 				{
 					this.chkAliasQuoteChar.Checked = true;
 				}
@@ -633,12 +633,12 @@ namespace PellaRa.GUI
 
 			// With no database the combo box falls back to index 0, the TOP form. Any mode not
 			// listed here also shows as index 0.
-			switch (iPrinoNex != null ? iPrinoNex.SelectMaxRowsMode : SelectMaxRowsMode.Top)
+			switch (iPrinoNex != null ? iPrinoNex.SelectMaxRowsMode : SelectMaxRowsMode.SelectTop)
 			{
 				case SelectMaxRowsMode.Limit:
 					cbxSelectMaxRowsMode.SelectedIndex = 1;
 					break;
-				case SelectMaxRowsMode.WhereRowNum:
+				case SelectMaxRowsMode.RowNum:
 					cbxSelectMaxRowsMode.SelectedIndex = 2;
 					break;
 				case SelectMaxRowsMode.FetchFirst:
@@ -695,13 +695,13 @@ namespace PellaRa.GUI
 					switch (this.cbxSelectMaxRowsMode.SelectedIndex)
 					{
 						case 0:
-							iPrinoNex.SelectMaxRowsMode = SelectMaxRowsMode.Top;
+							iPrinoNex.SelectMaxRowsMode = SelectMaxRowsMode.SelectTop;
 							break;
 						case 1:
 							iPrinoNex.SelectMaxRowsMode = SelectMaxRowsMode.Limit;
 							break;
 						case 2:
-							iPrinoNex.SelectMaxRowsMode = SelectMaxRowsMode.WhereRowNum;
+							iPrinoNex.SelectMaxRowsMode = SelectMaxRowsMode.RowNum;
 							break;
 						case 3:
 							iPrinoNex.SelectMaxRowsMode = SelectMaxRowsMode.FetchFirst;

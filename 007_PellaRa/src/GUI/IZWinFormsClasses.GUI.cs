@@ -390,9 +390,9 @@ namespace PellaRa.GUI
 			// Adds the corners of the left half, so that half of the marker is drawn square. This
 			// happens for a full join, or for an outer join whose preserved side lies on the left
 			// as drawn. An inner join keeps the plain diamond.
-			if (DataJoinInfo.JoinType == JoinType.FullJoin ||
-				(_fFirstToSecond && DataJoinInfo.JoinType == JoinType.LeftJoin) ||
-				(!_fFirstToSecond && DataJoinInfo.JoinType == JoinType.RightJoin))
+			if (DataJoinInfo.JoinType == JoinType.Full ||
+				(_fFirstToSecond && DataJoinInfo.JoinType == JoinType.Left) ||
+				(!_fFirstToSecond && DataJoinInfo.JoinType == JoinType.Right))
 			{
 				Point[] pointlist2 = new Point[6];
 				pointlist2[0] = new Point(ptMid.X,         ptMid.Y -nHeight) ;
@@ -406,9 +406,9 @@ namespace PellaRa.GUI
 			                              
 			// Mirror of the block above for the right half. A full join therefore squares both
 			// halves.
-			if (DataJoinInfo.JoinType == JoinType.FullJoin ||
-				(_fFirstToSecond && DataJoinInfo.JoinType == JoinType.RightJoin) ||
-				(!_fFirstToSecond && DataJoinInfo.JoinType == JoinType.LeftJoin))
+			if (DataJoinInfo.JoinType == JoinType.Full ||
+				(_fFirstToSecond && DataJoinInfo.JoinType == JoinType.Right) ||
+				(!_fFirstToSecond && DataJoinInfo.JoinType == JoinType.Left))
 			{
 				Point[] pointlist3 = new Point[6];
 				pointlist3[0] = new Point(ptMid.X,         ptMid.Y -nHeight) ;
@@ -443,16 +443,16 @@ namespace PellaRa.GUI
 				{
 					switch (DataJoinInfo.JoinType)
 					{
-						case JoinType.LeftJoin:
+						case JoinType.Left:
 							strText += "LEFT" ;
 							break ;
-						case JoinType.RightJoin:
+						case JoinType.Right:
 							strText += "RIGHT" ;
 							break ;
-						case JoinType.FullJoin:
+						case JoinType.Full:
 							strText += "FULL" ;
 							break ;
-						case JoinType.InnerJoin:
+						case JoinType.Inner:
 							strText += "INNER" ;
 							break ;
 						default:

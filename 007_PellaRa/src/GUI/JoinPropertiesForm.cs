@@ -46,24 +46,24 @@ namespace PellaRa.GUI
 
             switch (DataJoinInfo.JoinType)
             {
-                case JoinType.INNERJOIN:
+                case JoinType.Inner:
                     rbtnInnerJoin.Checked = true;
                     break;
-                case JoinType.LEFTJOIN:
+                case JoinType.Left:
                     // When reversed, the stored left join appears as a right join, because the
                     // left combo shows the secondary table.
                     if (DataJoinInfo.IsReversed) rbtnRightJoin.Checked = true;
                     else rbtnLeftJoin.Checked = true;
                     break;
-                case JoinType.RIGHTJOIN:
+                case JoinType.Right:
                     if (DataJoinInfo.IsReversed) rbtnLeftJoin.Checked = true;
                     else rbtnRightJoin.Checked = true;
                     break;
-                case JoinType.FULLJOIN:
+                case JoinType.Full:
                     rbtnFullJoin.Checked = true;
                     break;
                 // An app-side join is shown as a left join with the checkbox ticked.
-                case JoinType.JALVONIXJOIN:
+                case JoinType.JalvoNixLeft:
                     rbtnLeftJoin.Checked = true;
                     cbJalvoNixJoin.Checked = true;
                     break;
@@ -267,12 +267,12 @@ namespace PellaRa.GUI
 
             // A left or right choice is stored mirrored when reversed, matching InitData. An
             // unchecked group keeps the old type.
-            if (rbtnInnerJoin.Checked) DataJoinInfo.JoinType = JoinType.INNERJOIN;
+            if (rbtnInnerJoin.Checked) DataJoinInfo.JoinType = JoinType.Inner;
             else if (rbtnLeftJoin.Checked)
-                DataJoinInfo.JoinType = DataJoinInfo.IsReversed ? JoinType.RIGHTJOIN : JoinType.LEFTJOIN;
+                DataJoinInfo.JoinType = DataJoinInfo.IsReversed ? JoinType.Right : JoinType.Left;
             else if (rbtnRightJoin.Checked)
-                DataJoinInfo.JoinType = DataJoinInfo.IsReversed ? JoinType.LEFTJOIN : JoinType.RIGHTJOIN;
-            else if (rbtnFullJoin.Checked) DataJoinInfo.JoinType = JoinType.FULLJOIN;
+                DataJoinInfo.JoinType = DataJoinInfo.IsReversed ? JoinType.Left : JoinType.Right;
+            else if (rbtnFullJoin.Checked) DataJoinInfo.JoinType = JoinType.Full;
 
             if (cbJalvoNixJoin.Checked)
             {

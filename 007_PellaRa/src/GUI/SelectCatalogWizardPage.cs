@@ -92,7 +92,7 @@ namespace PellaRa.GUI
             {
                 PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.CatalogsReadError"),
                     joinDB.GetLastError(),
-                    joinDB.GetDisplayInfo());
+                    joinDB.GetDisplayInfo(null, false));
                 return false;
             }
 

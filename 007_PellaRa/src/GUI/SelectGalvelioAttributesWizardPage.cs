@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using PrinoNex;
-using PrinoNex.Contracts;
 using PellaRa.DataLayer;
 using PellaRa.Properties;
 using IZLocalization;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BaseComponents;
 using PrinoNex;
 using PellaRa.DataLayer;
 using IZLocalization;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using BaseComponents.WinForms;
 using IZLocalization;
 using IZWinForms;
 using System;

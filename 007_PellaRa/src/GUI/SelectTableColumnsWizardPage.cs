@@ -1,4 +1,3 @@
-using BaseComponents.WinForms;
 using PrinoNex;
 using PrinoNex.Implementation;
 using PellaRa.DataLayer;
@@ -490,9 +489,9 @@ namespace PellaRa.GUI
                     if (dci != null) {
                         iIndex++;
 
-                        // Custom fields always start unchecked, and so does any column with an
+                        // Columns of unknown type always start unchecked, and so does any column with an
                         // invalid data type.
-                        bool blnJalvoNixVisible = dci.ValidJalvoNixDataType && dci.VisibleInJalvoNix && (dci.DataType != ColumnDataType.CustomField);
+                        bool blnJalvoNixVisible = dci.ValidJalvoNixDataType && dci.VisibleInJalvoNix && (dci.DataType != ColumnDataType.Unknown);
                         string strColumnName = dci.ColumnName;
                         string strTableName = dci.DataTableInfo.DataTableNameWithAlias;
                         string strAlias = string.IsNullOrEmpty(dci.ColumnAlias) ? string.Empty : dci.ColumnAlias;
@@ -544,7 +543,7 @@ namespace PellaRa.GUI
                 }
 
                 // The checkbox reflects the flag that is currently set on the database.
-                chkAddTableAndSourcePrefix.Checked = db.SqlCreationFlags.HasFlag(SqlCreationFlags.AddTableAndSourcePrefix);
+                chkAddTableAndSourcePrefix.Checked = db.SqlCreationFlags.HasFlag(SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix);
                 m_fDuringItemCheck = false;
             }
             catch (Exception _ex){
@@ -599,11 +598,11 @@ namespace PellaRa.GUI
                 // The prefix flag also sets NewJoinStyle. Unchecking clears only the prefix flag,
                 // so NewJoinStyle remains set.
                 if (chkAddTableAndSourcePrefix.Checked == true) {
-                    db.SqlCreationFlags |= SqlCreationFlags.NewJoinStyle; // need new join style
-                    db.SqlCreationFlags |= SqlCreationFlags.AddTableAndSourcePrefix;
+                    db.SqlCreationFlags |= SqlCreationFlags.CreateSqlServerLikeJoinStatement; // need new join style
+                    db.SqlCreationFlags |= SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix;
                 }
                 else {
-                    db.SqlCreationFlags &= ~SqlCreationFlags.AddTableAndSourcePrefix;
+                    db.SqlCreationFlags &= ~SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix;
                 }
             }
             catch (Exception _ex){

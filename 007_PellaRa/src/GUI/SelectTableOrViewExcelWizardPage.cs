@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using BaseComponents;
 
 using PrinoNex;
 using PrinoNex.Implementation;
@@ -168,7 +167,7 @@ namespace PellaRa.GUI
             if (!db.ReadDataTables(ds.CatalogName, ref alTables, ds.SystemTablesIncluded))
             {
                 var datasourceId = ConnectManager.ActiveDataSource == null ? string.Empty : ConnectManager.ActiveDataSource.CatalogName;
-                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.TablesReadError"), db.GetLastError(), db.GetDisplayInfo(datasourceId));
+                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.TablesReadError"), db.GetLastError(), db.GetDisplayInfo(datasourceId, false));
 
                 this.Cursor = Cursors.Arrow;
                 return false;
@@ -212,7 +211,7 @@ namespace PellaRa.GUI
             if (!db.ReadDataViews(ds.CatalogName, ref alViews, ds.SystemTablesIncluded))
             {
                 var datasourceId = ConnectManager.ActiveDataSource == null ? string.Empty : ConnectManager.ActiveDataSource.CatalogName;
-                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ViewsReadError"), db.GetLastError(), db.GetDisplayInfo(datasourceId));
+                PellaRaErrorManager.ShowErrorMessageForm(IZResourceManager.GetString("Database.ViewsReadError"), db.GetLastError(), db.GetDisplayInfo(datasourceId, false));
 
                 this.Cursor = Cursors.Arrow;
                 return false;
@@ -273,7 +272,7 @@ namespace PellaRa.GUI
             // Runs before the selection is rebuilt, and only in wizard mode.
             if (ConnectManager.WizardMode)
             {
-                SqlGenerator.InitializeNextTablePrefixChar(ConnectManager.ActiveDataSource);
+                SqlGenerator.InitializeNextTablePrefixChar(ConnectManager.ActiveDataSource, 0);
             }
 
             // Replaced on every call, so the result holds only what is checked on this page now.

@@ -64,12 +64,12 @@ namespace PellaRa.GUI
                                                     _frm.wpgEditSqlStatement
                                                     };
 
-                m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_SQLSERVER, IZWizardPage_SqlServer);
-                m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ORACLE, IZWizardPage_Oracle);
-                m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ACCESS, IZWizardPage_MSAccess);
-                m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_PROGRESS, IZWizardPage_Progress);
-                m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ODBC, IZWizardPage_ODBC);
-                m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_MYSQL, IZWizardPage_MySQL);
+                m_htPageChain.Add(PrinoNex.ProviderType.MSSqlServer, IZWizardPage_SqlServer);
+                m_htPageChain.Add(PrinoNex.ProviderType.Oracle, IZWizardPage_Oracle);
+                m_htPageChain.Add(PrinoNex.ProviderType.MSAccess, IZWizardPage_MSAccess);
+                m_htPageChain.Add(PrinoNex.ProviderType.Progress, IZWizardPage_Progress);
+                m_htPageChain.Add(PrinoNex.ProviderType.ODBC, IZWizardPage_ODBC);
+                m_htPageChain.Add(PrinoNex.ProviderType.MySQL, IZWizardPage_MySQL);
             }
             else      // Kein SQL Edit Mode
             {
@@ -132,17 +132,17 @@ namespace PellaRa.GUI
                                                        };
 
                     // MySQL has no entry in this mode, so looking it up returns null.
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_SQLSERVER, IZWizardPage_SqlServer);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ORACLE, IZWizardPage_Oracle);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ACCESS, IZWizardPage_MSAccess);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_CSVFILE, IZWizardPage_CSVFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_PROGRESS, IZWizardPage_Progress);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ODBC, IZWizardPage_ODBC);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_FOXPROFILE, IZWizardPage_FoxProFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_XMLFILE, IZWizardPage_XMLFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_JSONFILE, IZWizardPage_JSONFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_MSEXCELFILE, IZWizardPage_MSExcel);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_GALVELIO_API, IZWizardPage_GalvelioApi);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MSSqlServer, IZWizardPage_SqlServer);
+                    m_htPageChain.Add(PrinoNex.ProviderType.Oracle, IZWizardPage_Oracle);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MSAccess, IZWizardPage_MSAccess);
+                    m_htPageChain.Add(PrinoNex.ProviderType.CsvFile, IZWizardPage_CSVFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.Progress, IZWizardPage_Progress);
+                    m_htPageChain.Add(PrinoNex.ProviderType.ODBC, IZWizardPage_ODBC);
+                    m_htPageChain.Add(PrinoNex.ProviderType.JalvoNixFox, IZWizardPage_FoxProFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.XmlFile, IZWizardPage_XMLFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.JsonFile, IZWizardPage_JSONFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MSExcel, IZWizardPage_MSExcel);
+                    m_htPageChain.Add(PrinoNex.ProviderType.GalvelioApi, IZWizardPage_GalvelioApi);
                 }
                 else   // Kein Edit Properties Only
                 {
@@ -236,18 +236,18 @@ namespace PellaRa.GUI
                                     _frm.wpgSelectAttributesGalvelioApi
                                 };
 
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_SQLSERVER, IZWizardPage_SqlServer);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ORACLE, IZWizardPage_Oracle);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ACCESS, IZWizardPage_MSAccess);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_CSVFILE, IZWizardPage_CSVFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_PROGRESS, IZWizardPage_Progress);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_ODBC, IZWizardPage_ODBC);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_MYSQL, IZWizardPage_MySQL);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_FOXPROFILE, IZWizardPage_FoxProFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_XMLFILE, IZWizardPage_XMLFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_JSONFILE, IZWizardPage_JSONFile);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_MSEXCELFILE, IZWizardPage_MSExcel);
-                    m_htPageChain.Add(PrinoNex.ProviderType.PROVIDER_GALVELIO_API, IZWizardPage_GalvelioApi);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MSSqlServer, IZWizardPage_SqlServer);
+                    m_htPageChain.Add(PrinoNex.ProviderType.Oracle, IZWizardPage_Oracle);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MSAccess, IZWizardPage_MSAccess);
+                    m_htPageChain.Add(PrinoNex.ProviderType.CsvFile, IZWizardPage_CSVFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.Progress, IZWizardPage_Progress);
+                    m_htPageChain.Add(PrinoNex.ProviderType.ODBC, IZWizardPage_ODBC);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MySQL, IZWizardPage_MySQL);
+                    m_htPageChain.Add(PrinoNex.ProviderType.JalvoNixFox, IZWizardPage_FoxProFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.XmlFile, IZWizardPage_XMLFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.JsonFile, IZWizardPage_JSONFile);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MSExcel, IZWizardPage_MSExcel);
+                    m_htPageChain.Add(PrinoNex.ProviderType.GalvelioApi, IZWizardPage_GalvelioApi);
                 }
             }
         }
