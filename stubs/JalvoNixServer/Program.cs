@@ -17,6 +17,7 @@ namespace JalvoNixServer
             }
             using (var server = new ServerHost(port))
             {
+                Sdk.SdkServices.Register(server);
                 server.Open();
                 Console.WriteLine("JalvoNixServer listening on {0}", server.Address);
                 Thread.Sleep(Timeout.Infinite);
