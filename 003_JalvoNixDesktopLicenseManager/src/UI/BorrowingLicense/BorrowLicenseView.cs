@@ -36,8 +36,6 @@ namespace JalvoNix.Desktop.LicenseManager.UI.BorrowingLicense
         protected override void InitializeBindings()
         {
             this.bindingSource1.DataSource = this.ViewModel;
-
-            MvvmUtils.BindClick(this.refreshButton, () => this.ViewModel.RefreshAvailableLicensesOrShowErrorAsync());
         }
 
         protected override void SubscribeEvents()

@@ -156,6 +156,11 @@ namespace JalvoNix.Desktop.LicenseManager.UI.DeactivatingLicense
             get => TicketHelper.Obfuscate(_ticket);
             set
             {
+                // The masked text is what the box shows, not a new ticket; a binding that writes
+                // the shown text back (Mono's does) must not replace the licence's ticket with it.
+                if (_ticket != null && value == Ticket)
+                    return;
+
                 _ticket = value;
                 // Only the Can* flags are notified here; Ticket itself is not.
                 UpdateButtons();

@@ -80,8 +80,7 @@ namespace JalvoNix.Desktop.LicenseManager.Wibu.Handlers
             log.AppendLine(IZResourceManager.GetString("LicenseManager.SendingUpdateConfirmation"));
 
             returnType = GatewayCall.ConfirmLicenseUpdate(remoteContext, out WibuLcGatewayApi.JsonConfirmation confirmation);
-            // The message checked here comes from the download, not from the confirmation.
-            error = GetError(returnType, update.ReturnMessage);
+            error = GetError(returnType, confirmation?.ReturnMessage);
             if (!string.IsNullOrEmpty(error))
             {
                 throw CreateException(error);

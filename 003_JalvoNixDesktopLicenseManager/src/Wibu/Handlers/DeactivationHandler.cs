@@ -79,8 +79,7 @@ namespace JalvoNix.Desktop.LicenseManager.Wibu.Handlers
             log.AppendLine(IZResourceManager.GetString("LicenseManager.SendingUpdateConfirmation"));
 
             returnType = GatewayCall.ConfirmLicenseUpdate(remoteContext, out WibuLcGatewayApi.JsonConfirmation confirmation);
-            // As in activation, the download message is checked, not the confirmation message.
-            error = GetError(returnType, update.ReturnMessage);
+            error = GetError(returnType, confirmation?.ReturnMessage);
             if (!string.IsNullOrEmpty(error))
             {
                 throw CreateException(error);
