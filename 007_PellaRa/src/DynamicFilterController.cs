@@ -123,7 +123,7 @@ namespace PellaRa
 
       if (SqlInjectionDetector.IsValidBooleanFilter(values[1]))
       {
-        filterInfo.FilterValue1 = values[1];
+        filterInfo.FilterValue2 = values[1];
       }
       else
       {
@@ -154,7 +154,7 @@ namespace PellaRa
 
       if (SqlInjectionDetector.IsValidDateTimeFilter(values[1]))
       {
-        filterInfo.FilterValue1 = values[1];
+        filterInfo.FilterValue2 = values[1];
       }
       else
       {
@@ -185,7 +185,7 @@ namespace PellaRa
 
       if (SqlInjectionDetector.IsValidTextFilter(values[1]))
       {
-        filterInfo.FilterValue1 = values[1];
+        filterInfo.FilterValue2 = values[1];
       }
       else
       {
@@ -217,7 +217,7 @@ namespace PellaRa
 
       if (SqlInjectionDetector.IsValidNumericFilter(values[1]))
       {
-        filterInfo.FilterValue1 = values[1];
+        filterInfo.FilterValue2 = values[1];
       }
       else
       {

@@ -119,7 +119,6 @@ namespace PellaRa.DataLayer
         {
             switch (datatype)
             {
-                case ColumnDataType.String:
                 case ColumnDataType.Int8:
                 case ColumnDataType.Int16:
                 case ColumnDataType.Int64:
@@ -127,6 +126,7 @@ namespace PellaRa.DataLayer
                 case ColumnDataType.Decimal:
                     return SqlInjectionDetector.IsValidNumericFilter(value);
 
+                case ColumnDataType.String:
                 case ColumnDataType.Float:
                 case ColumnDataType.Double:
                     return SqlInjectionDetector.IsValidTextFilter(value);
