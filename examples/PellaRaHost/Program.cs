@@ -23,8 +23,8 @@ namespace PellaRaHost
             "          | odbc DSN=<name> <user> <password> <catalog> [<table>…] | saved <file with a serialized definition>   (life needs no source)\n" +
             "  options: --join <table>.<column>=<table>.<column>   --filter <table>.<column>=<v1>[|<v2>] (a dynamic filter)\n" +
             "           --sql <statement> (user SQL)   --dynamic <table>:<v1>[|<v2>]   --login <user> <password>\n" +
-            "           --save <file>   --dump <file>   --page <rows>   --lcid <lcid>   --workpath <dir>\n" +
-            "           --gui (dialogs visible)   --answer <answer>… (the user's answers to the dialogs; implies --gui)";
+            "           --save <file>   --dump <file>   --lcid <lcid>   --workpath <dir>\n" +
+            "           --answer <answer>… (the user's answers to the dialogs, which are then visible)";
 
         private static readonly Dictionary<string, List<string>> s_options = new Dictionary<string, List<string>>();
         private static IDataSourceInfo s_sourceLast;
@@ -40,7 +40,7 @@ namespace PellaRaHost
             List<string> lstSource = ParseOptions(_args.Skip(1));
             var user = new DialogUser(Option("--answer"));
             int nLcid = Option("--lcid").Count > 0 ? int.Parse(Option("--lcid")[0]) : 1033;
-            bool fGui = s_options.ContainsKey("--gui") || s_options.ContainsKey("--answer");
+            bool fGui = s_options.ContainsKey("--answer");
 
             PellaRaController ctrl = PellaRaController.GetPellaRaController();
             bool fCreated = ctrl.CreatePellaRaController(nLcid, "PellaRaHost", !fGui, true, true);
@@ -362,7 +362,7 @@ namespace PellaRaHost
 
         private static void Fetch(PellaRaController _ctrl)
         {
-            int cnPage = Option("--page").Count > 0 ? int.Parse(Option("--page")[0]) : 2;
+            const int c_cnPage = 2;
             for (int iQuery = 0; iQuery < _ctrl.GetNumQueries(); iQuery++)
             {
                 int nHandle = _ctrl.PreExecuteQuery(iQuery);
@@ -378,7 +378,7 @@ namespace PellaRaHost
                 int cnRead;
                 for (int iStart = 0; ; iStart += cnRead)
                 {
-                    if (!_ctrl.ExecuteQuery(iQuery, nHandle, iStart, cnPage, out cnRead))
+                    if (!_ctrl.ExecuteQuery(iQuery, nHandle, iStart, c_cnPage, out cnRead))
                     {
                         Console.WriteLine("GetLastError: {0}", _ctrl.GetLastError(iQuery));
                         break;

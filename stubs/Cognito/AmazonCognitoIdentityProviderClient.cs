@@ -1,26 +1,18 @@
 // Stand-in for the client of the Cognito user pool sign-in service (Amazon.CognitoIdentityProvider).
-// There is no sign-in service on this machine: the client holds the credentials and the region it is
-// given and answers every sign-in with a refusal (see CognitoUser).
-using System;
+// There is no sign-in service on this machine: the client holds the region it is given, and every
+// sign-in is answered with a refusal (see CognitoUser).
 using Amazon.Runtime;
 
 namespace Amazon.CognitoIdentityProvider
 {
-    public class AmazonCognitoIdentityProviderClient : IDisposable
+    public class AmazonCognitoIdentityProviderClient
     {
         public AmazonCognitoIdentityProviderClient(AWSCredentials credentials, RegionEndpoint region)
         {
-            Credentials = credentials;
             Region = region;
         }
 
-        public AWSCredentials Credentials { get; }
-
         public RegionEndpoint Region { get; }
-
-        public void Dispose()
-        {
-        }
     }
 
     /// <summary>
@@ -42,7 +34,5 @@ namespace Amazon.CognitoIdentityProvider.Model
     public class AuthenticationResultType
     {
         public string IdToken { get; set; }
-
-        public string AccessToken { get; set; }
     }
 }

@@ -13,18 +13,9 @@ namespace Amazon.Extensions.CognitoAuthentication
         public CognitoUserPool(string poolID, string clientID, AmazonCognitoIdentityProviderClient provider, string clientSecret)
         {
             PoolID = poolID;
-            ClientID = clientID;
-            Provider = provider;
-            ClientSecret = clientSecret;
         }
 
         public string PoolID { get; }
-
-        public string ClientID { get; }
-
-        public string ClientSecret { get; }
-
-        internal AmazonCognitoIdentityProviderClient Provider { get; }
     }
 
     public class InitiateSrpAuthRequest
@@ -34,11 +25,6 @@ namespace Amazon.Extensions.CognitoAuthentication
 
     public class AuthFlowResponse
     {
-        public AuthFlowResponse(AuthenticationResultType authenticationResult)
-        {
-            AuthenticationResult = authenticationResult;
-        }
-
         public AuthenticationResultType AuthenticationResult { get; }
     }
 
@@ -47,14 +33,11 @@ namespace Amazon.Extensions.CognitoAuthentication
         public CognitoUser(string userID, string clientID, CognitoUserPool pool, AmazonCognitoIdentityProviderClient provider)
         {
             UserID = userID;
-            ClientID = clientID;
             UserPool = pool;
             Provider = provider;
         }
 
         public string UserID { get; }
-
-        public string ClientID { get; }
 
         public CognitoUserPool UserPool { get; }
 

@@ -16,7 +16,6 @@ namespace PellaRa.GUI
         public JoinDesignerForm(PellaRaController _ctrllr, IJoinDesignerManager _mngr, bool _fChangeMode)
         {
             InitializeComponent();
-            Controller = _ctrllr;
             JoinDesignerManager = _mngr;
             ChangeMode = _fChangeMode;
 
@@ -28,8 +27,6 @@ namespace PellaRa.GUI
             chkManageAllJoinsByJalvoNix.Checked = _mngr.ManageAllJoinsByJalvoNix;
             chkOwnGroupForEachTable.Checked = _mngr.HasOwnGroupForEachTable;
         }
-
-        public PellaRaController Controller { get; }
 
         public IJoinDesignerManager JoinDesignerManager { get; }
 

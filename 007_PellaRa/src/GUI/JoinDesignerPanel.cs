@@ -178,7 +178,7 @@ namespace PellaRa.GUI
         /// Rebuilds the drawing information from the manager's joins: one entry per key pair whose
         /// two tables are shown.
         /// </summary>
-        public void RefreshJoins()
+        private void RefreshJoins()
         {
             m_lstJoinDrawInfos.Clear();
             m_infoJoinDrawHover = null;
@@ -206,7 +206,7 @@ namespace PellaRa.GUI
             Invalidate();
         }
 
-        public DataTableViewPanelForm FindPanel(IDataTableInfo _infoDataTable)
+        private DataTableViewPanelForm FindPanel(IDataTableInfo _infoDataTable)
         {
             if (_infoDataTable == null)
                 return null;

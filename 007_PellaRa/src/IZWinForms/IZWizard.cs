@@ -44,12 +44,6 @@ namespace IZWinForms
             get { return m_colPages; }
         }
 
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public IZWizardPage ActivePage
-        {
-            get { return m_pageActive; }
-        }
-
         [DefaultValue(true)]
         public bool BackEnabled
         {
