@@ -556,7 +556,7 @@ namespace PrinoNex
 
     /// <summary>
     /// Matching ignores case. Names not listed fall back to String, except names containing "for
-    /// bit data", which map to Binary. A null argument throws.
+    /// bit data", which map to ByteArray. A null argument throws.
     /// </summary>
     public	ColumnDataType MapOdbcTypeToColumnDataType (string _strOdbcDataType)
     {

@@ -18,27 +18,6 @@ namespace PrinoNex.Tests
             File.Delete(m_strFilename);
         }
 
-        /// <summary>
-        /// Reads the columns, then the rows of the visible columns in pages, as 007 does.
-        /// </summary>
-        private static List<object[]> ReadAllRows(IPrinoNex database, List<int> visibleColumns, out DataTable schema)
-        {
-            int nHandle = database.PreExecuteSqlStatement(null, "SELECT * FROM data", null, visibleColumns, out schema);
-            Assert.NotEqual(0, nHandle);
-
-            List<object[]> rows = new List<object[]>();
-            DataRecordTable page;
-            do
-            {
-                page = database.ExecuteSqlStatement(nHandle, null, rows.Count, 2);
-                Assert.NotNull(page);
-                rows.AddRange(page);
-            }
-            while (page.RowCount > 0);
-            database.PostExecuteSqlStatement(nHandle, null);
-            return rows;
-        }
-
         [Fact]
         public void DelimitedFile_WithTextQualifierAndHeader_IsRead()
         {
@@ -65,7 +44,7 @@ namespace PrinoNex.Tests
             Assert.Equal(ColumnDataType.Int32, columns[2].DataType);
 
             DataTable schema;
-            List<object[]> rows = ReadAllRows(database, new List<int> { 0, 2 }, out schema);
+            List<object[]> rows = DatabaseJob.ReadAllRows(database, null, "SELECT * FROM data", null, new List<int> { 0, 2 }, out schema);
 
             Assert.Equal(2, schema.Rows.Count);
             Assert.Equal(3, rows.Count);
@@ -109,7 +88,7 @@ namespace PrinoNex.Tests
             Assert.Equal(ColumnDataType.Double, columns[2].DataType);
 
             DataTable schema;
-            List<object[]> rows = ReadAllRows(database, new List<int> { 0, 1, 2 }, out schema);
+            List<object[]> rows = DatabaseJob.ReadAllRows(database, null, "SELECT * FROM data", null, new List<int> { 0, 1, 2 }, out schema);
 
             Assert.Equal(2, rows.Count);
             Assert.Equal(new object[] { "1", "Apple", "1.50" }, rows[0]);

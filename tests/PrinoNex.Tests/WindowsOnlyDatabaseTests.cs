@@ -23,7 +23,7 @@ namespace PrinoNex.Tests
         public void SqlServer_WithoutServer()
         {
             // Port 1 of this machine: nothing listens there.
-            IPrinoNex database = PrinoNexFactory.CreateSqlServerDatabase(SqlServerAuthenticationMode.SqlServerAuthentication, "127.0.0.1,1", "sa", "secret", 2);
+            IPrinoNex database = PrinoNexFactory.CreateSqlServerDatabase(SqlServerAuthenticationMode.SqlServerAuthentication, "localhost,1", "sa", "secret", 2);
             AssertFailsToConnect(database);
             Assert.Equal("'O''Neil'", database.FormatString("O'Neil"));
             Assert.Equal(" CONVERT (datetime, '15.01.2020 13:05:00', 104) ", database.FormatDateTime(s_dtm));

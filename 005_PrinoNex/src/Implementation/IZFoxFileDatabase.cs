@@ -215,7 +215,7 @@ namespace PrinoNex.Implementation
         }
 
         /// <summary>
-        /// With UniqueColumnNames set, the name is built from the data source prefix with '[', ']'
+        /// With SpecifyColumnTablePrefix set, the name is built from the data source prefix with '[', ']'
         /// and '#' stripped, then the table prefix character. For example, a data source prefix
         /// "[#A]", table prefix "T" and attribute "Price" give "nA_T.Price". Column infos are
         /// looked up by the attribute index i.
