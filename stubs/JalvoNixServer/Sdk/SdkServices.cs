@@ -133,8 +133,8 @@ namespace JalvoNixServer.Sdk
             host.Handle<ISDKImportService_CreateCoupledGroupRequest>((m, s) => Locked(store, () =>
             {
                 SdkTable table = store.Table(m.TableKey);
-                IList<AttributeKey> coupled = m.CoupledAttributes.Select(k => table.Attribute(k).Key).ToList();
-                table.CoupledGroups.Add(m.SortedReverse ? coupled.Reverse().ToList() : coupled);
+                foreach (AttributeKey coupled in m.CoupledAttributes)
+                    table.Attribute(coupled);
                 return new ISDKImportService_CreateCoupledGroupResponse();
             }));
             host.Handle<ISDKImportService_SetDerivedAttributeReferences1Request>((m, s) => Locked(store, () =>
@@ -157,7 +157,6 @@ namespace JalvoNixServer.Sdk
                 SdkAttribute derived = store.Attribute(m.DerivedAttribute);
                 if (derived.Kind != SdkAttributeKind.Formula)
                     throw new ArgumentException(string.Format("The attribute {0} has no formula.", derived.Name));
-                derived.AlwaysCompute = true;
                 return new ISDKImportService_SetFormulaAlwaysToComputeResponse();
             }));
             host.Handle<ISDKImportService_AddRecordsRequest>((m, s) => Locked(store, () =>
@@ -185,7 +184,6 @@ namespace JalvoNixServer.Sdk
                 throw new ArgumentException(string.Format("The attribute {0} is not derived.", derived.Name));
             foreach (AttributeKey reference in references)
                 table.Attribute(reference);
-            derived.References = references.ToList();
             if (derived.Kind == SdkAttributeKind.Summary && source.HasValue)
             {
                 derived.Summary.SourceAttribute = source.Value;

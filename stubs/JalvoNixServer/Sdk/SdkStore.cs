@@ -38,8 +38,6 @@ namespace JalvoNixServer.Sdk
         public AttributeKey? LinkSource;
         public SummaryParametersDto Summary;
         public string Formula;
-        public IList<AttributeKey> References = new List<AttributeKey>();
-        public bool AlwaysCompute;
     }
 
     internal class SdkRecord
@@ -56,7 +54,6 @@ namespace JalvoNixServer.Sdk
         public DateTime? PublicationTimestamp;
         public readonly List<SdkAttribute> Attributes = new List<SdkAttribute>();
         public readonly List<SdkRecord> Records = new List<SdkRecord>();
-        public readonly List<IList<AttributeKey>> CoupledGroups = new List<IList<AttributeKey>>();
 
         public IEnumerable<SdkAttribute> DataAttributes
         {
