@@ -13,12 +13,9 @@ namespace CodeMeter
     /// </summary>
     public sealed class HCMSysEntry
     {
-        internal HCMSysEntry(string server)
+        internal HCMSysEntry()
         {
-            Server = server;
         }
-
-        internal string Server { get; }
     }
 
     public class Api
@@ -45,7 +42,7 @@ namespace CodeMeter
 
             if ((access.Ctrl & CmAccess.Option.CM_ACCESS_SUBSYSTEM) != 0)
             {
-                var handle = new HCMSysEntry(Localhost);
+                var handle = new HCMSysEntry();
                 lock (_openHandles)
                 {
                     _openHandles.Add(handle);

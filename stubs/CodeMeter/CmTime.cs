@@ -56,7 +56,8 @@ namespace CodeMeter
 
         /// <summary>
         /// Seconds since 01.01.2000 computed from the calendar fields; without fields the stored
-        /// seconds count. A time before 2000 gives 0.
+        /// seconds count. A time at or before 01.01.2000 gives 1, the earliest count there is, since
+        /// 0 stands for no time at all (no expiry).
         /// </summary>
         public uint GetTime()
         {
@@ -70,9 +71,9 @@ namespace CodeMeter
                 .AddMinutes(Minutes)
                 .AddSeconds(Seconds);
             double seconds = (value - Epoch).TotalSeconds;
-            if (seconds <= 0)
+            if (seconds < 1)
             {
-                return 0;
+                return 1;
             }
 
             return seconds >= uint.MaxValue ? uint.MaxValue : (uint)seconds;

@@ -8,7 +8,7 @@ namespace JalvoNix.Desktop.LicenseManager.Tests
     {
         private static CmLicense CreateLicense(DateTime expiration)
         {
-            var container = new CmContainer(130, 1234567, new CmServer("127.0.0.1"), new Version(3, 0));
+            var container = new CmContainer(130, 1234567, new CmServer(Definitions.Localhost), new Version(3, 0));
             var license = new CmLicense(container, 6000402, 1, 1, 5, CmLicenseBorrowType.StandardLicense, 0, "Product", 0);
             license.SetLicenseStatus(5, 3, new string[0], 2);
             license.SetExpirationTime(new CmTimeExtended(expiration));

@@ -66,7 +66,7 @@ namespace JalvoNix.Desktop.LicenseManager.Tests
             containerList.SelectLicense(item.Licenses[0].Id);
         }
 
-        private static CmContainer LocalContainer() => new CmContainer(130, 1234567, new CmServer("127.0.0.1"), new Version(3, 0));
+        private static CmContainer LocalContainer() => new CmContainer(130, 1234567, new CmServer(Definitions.Localhost), new Version(3, 0));
 
         [Fact]
         public void ActivateRejectsAMalformedTicketAndEndsAtTheGatewaysRefusal()

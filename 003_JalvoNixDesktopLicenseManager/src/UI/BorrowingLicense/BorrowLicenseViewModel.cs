@@ -21,10 +21,6 @@ namespace JalvoNix.Desktop.LicenseManager.UI.BorrowingLicense
 
         private string _filter;
 
-        public BorrowLicenseViewModel()
-        {
-        }
-
         internal BorrowableLicenseListViewModel AvailableLicenses { get; private set; }
 
         internal SelectContainerForActivationViewModel Container { get; private set; }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
 using JalvoNix.Desktop.LicenseManager.Core;
+using JalvoNix.Desktop.LicenseManager.Extensions;
 using JalvoNix.Desktop.LicenseManager.UI.Mvvm;
 
 namespace JalvoNix.Desktop.LicenseManager.UI.BorrowingLicense
@@ -80,7 +81,7 @@ namespace JalvoNix.Desktop.LicenseManager.UI.BorrowingLicense
             // The picker keeps seconds the view model drops; only a different minute is written
             // back, so typing is not disturbed.
             DateTime? value = ViewModel.Value;
-            if (value.HasValue && value.Value != new DateTime(dateTimePicker1.Value.Ticks - dateTimePicker1.Value.Ticks % TimeSpan.TicksPerMinute))
+            if (value.HasValue && value.Value != dateTimePicker1.Value.FloorSeconds())
             {
                 dateTimePicker1.Value = value.Value;
             }

@@ -19,13 +19,8 @@ namespace JalvoNix.Desktop.LicenseManager.UI.BorrowingLicense
         public DateTimeEditViewModel()
         {
             // Starts one day ahead.
-            _value = GetNow().AddDays(1).FloorSeconds();
+            _value = Program.Now.AddDays(1).FloorSeconds();
         }
-
-        /// <summary>
-        /// The clock the value is measured against.
-        /// </summary>
-        public Func<DateTime> GetNow { get; set; } = () => Program.Now;
 
         /// <summary>
         /// Attaches the timer whose minute ticks refresh the time left.
@@ -98,20 +93,20 @@ namespace JalvoNix.Desktop.LicenseManager.UI.BorrowingLicense
         /// <summary>
         /// The latest allowed value, measured from now.
         /// </summary>
-        public DateTime? Maximum => _maximumPeriod.HasValue ? GetNow() + _maximumPeriod.Value : (DateTime?)null;
+        public DateTime? Maximum => _maximumPeriod.HasValue ? Program.Now + _maximumPeriod.Value : (DateTime?)null;
 
         /// <summary>
         /// The time left until the value, e.g. "2 days, 3 hours"; empty without a value or once it
         /// has passed.
         /// </summary>
-        public string RemainingTime => _value.HasValue ? (_value.Value - GetNow()).Format() : string.Empty;
+        public string RemainingTime => _value.HasValue ? (_value.Value - Program.Now).Format() : string.Empty;
 
         /// <summary>
         /// Null when the value lies ahead and within the longest period; otherwise the reason.
         /// </summary>
         public string ValidateValue()
         {
-            DateTime now = GetNow();
+            DateTime now = Program.Now;
             if (!_value.HasValue || _value.Value <= now)
             {
                 return IZResourceManager.GetString("LicenseManager.BorrowEndMustBeInTheFuture");
