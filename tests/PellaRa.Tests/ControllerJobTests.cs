@@ -481,6 +481,25 @@ namespace PellaRa.Tests
         }
 
         [Fact]
+        public void FetchData_OdbcTablesJoinedWithoutSourcePrefix()
+        {
+            PellaRaController ctrl = CreateController(false);
+            HostUser.Run(() =>
+            {
+                IJoinDesignerManager mngr = ctrl.JoinDesignerManager;
+                IPrinoNex database = PrinoNexFactory.CreateOdbcDatabase("DSN=PrinoNexTest");
+                database.SetCredentials("prinonex", "prinonex-pw");
+                AddSource(mngr, ProviderType.ODBC, database, "prinonex_test", false, "orders", "customers");
+                // The user leaves out the ids, a name both tables have.
+                Column(mngr, "orders", "id").VisibleInJalvoNix = false;
+                Column(mngr, "customers", "id").VisibleInJalvoNix = false;
+                Join(mngr, Column(mngr, "orders", "customer_id"), Column(mngr, "customers", "id"));
+                Assert.True(mngr.CreateQueryInfoList(), mngr.LastError);
+            });
+            Assert.Equal(new[] { "O'Neil 30.25", "Smith 12.50", "Smith 7.00" }, FetchText(ctrl, 0).Select(r => r[2] + " " + r[1]).OrderBy(s => s));
+        }
+
+        [Fact]
         public void Diagnostics_DumpFileOfTheHost()
         {
             PellaRaController ctrl = CreateController(false);

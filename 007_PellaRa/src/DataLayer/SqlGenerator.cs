@@ -1096,13 +1096,8 @@ namespace PellaRa.DataLayer
 				return;
 			}
 
-			// Without DontUseInfoColumnInternalDataSourcePrefix nothing is written here, yet
-			// AppendColumn still writes the "." separator.
-			if (SqlCreationFlagsHelper.TestFlag(sqlCreationFlags, SqlCreationFlags.DontUseInfoColumnInternalDataSourcePrefix))
-			{
-				AppendTablePrefix(sb, sqlCreationFlags, table);
-				AppendQuotedTableName(sb, sqlCreationFlags, table);
-			}
+			AppendTablePrefix(sb, sqlCreationFlags, table);
+			AppendQuotedTableName(sb, sqlCreationFlags, table);
 		}
 
 		internal static void AppendTableColumnSeparator(StringBuilder sb)
