@@ -179,6 +179,24 @@ namespace JalvoNix.SDK.Tests
         }
 
         [Fact]
+        public void ImportsTheAttributesDefinedSinceThePreviousImport()
+        {
+            using (var server = new SdkServer())
+            {
+                var table = Wait(server.Connection.CreateTable<Sale>("Sales"));
+                var importer = table.CreateImporter();
+                Wait(importer.CreateAttribute(x => x.Product));
+                Wait(importer.Import(Sales.Take(2)));
+                var quantity = Wait(importer.CreateAttribute(x => x.Quantity));
+
+                Wait(importer.Import(Sales.Skip(2)));
+
+                var exporter = Wait(table.CreateInfoscape()).CreateExporter();
+                Assert.Equal(new[] { " 2", "5 1", "12 1" }, Wait(exporter.ExportValueList(quantity)).Select(v => v.Value + " " + v.Frequency));
+            }
+        }
+
+        [Fact]
         public void ImportFailsOnARecordTheMappingsCannotFormat()
         {
             using (var server = new SdkServer())

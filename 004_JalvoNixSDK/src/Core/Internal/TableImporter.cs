@@ -14,8 +14,8 @@ namespace JalvoNix.SDK.Core.Internal
 {
     /// <summary>
     /// Defines the attributes of one table and imports records into it. Every attribute created
-    /// here is added to the table's attribute list, and a member-bound one to its mappings; an
-    /// import sends the mapped attributes known at its first call, in the table's attribute order,
+    /// here is added to the table's attribute list, and a member-bound one to its mappings; each
+    /// import sends the mapped attributes the table has at its call, in the table's attribute order,
     /// in batches through AddRecords.
     /// </summary>
     public class TableImporter<TRecord> : ITableImporter<TRecord> where TRecord : new()
@@ -25,8 +25,6 @@ namespace JalvoNix.SDK.Core.Internal
         private readonly ISDKTable<TRecord> _table;
         private readonly ISDKImportService _sdkImportService;
         private readonly object _syncRoot = new object();
-        private List<AttributeKey> _recordKeys;
-        private RecordTransformer<TRecord> _recordTransformer;
 
         public TableImporter(ISDKTable<TRecord> table, ISDKImportService sdkImportService)
         {
@@ -96,16 +94,13 @@ namespace JalvoNix.SDK.Core.Internal
 
         private void ImportInBatches(IEnumerable<TRecord> records, long? recordCount, object userState)
         {
+            List<AttributeKey> recordKeys;
+            var recordTransformer = new RecordTransformer<TRecord>(_table.Mappings);
             lock (_syncRoot)
             {
-                // The columns are fixed by the first import: attributes defined later are not
-                // imported by this importer.
-                if (_recordKeys == null)
-                {
-                    _recordKeys = RecordTransformer<TRecord>.GetRecordKeys(_table.Mappings, _table.AttributeList);
-                    _recordTransformer = new RecordTransformer<TRecord>(_table.Mappings);
-                    _recordTransformer.CacheMappings();
-                }
+                // The columns are those of the table at this import.
+                recordKeys = RecordTransformer<TRecord>.GetRecordKeys(_table.Mappings, _table.AttributeList);
+                recordTransformer.CacheMappings();
             }
 
             long importedRecordCount = 0;
@@ -113,7 +108,7 @@ namespace JalvoNix.SDK.Core.Internal
             var batch = new List<string[]>(BatchSize);
             foreach (TRecord record in records)
             {
-                batch.Add(_recordTransformer.RecordToStringArray(_recordKeys, record));
+                batch.Add(recordTransformer.RecordToStringArray(recordKeys, record));
                 if (batch.Count == BatchSize)
                 {
                     importedRecordCount += SendBatch(batch);
