@@ -139,6 +139,26 @@ namespace JalvoNix.SDK.Tests
         }
 
         [Fact]
+        public void ProjectsSummaryAndFormulaAttributesInTheirDataType()
+        {
+            using (var server = new SdkServer())
+            {
+                var table = Wait(server.Connection.CreateTable<Sale>("Sales"));
+                var importer = table.CreateImporter();
+                var product = Wait(importer.CreateAttribute(x => x.Product));
+                var quantity = Wait(importer.CreateAttribute(x => x.Quantity));
+                var perProduct = Wait(importer.CreateSummaryAttribute<int>(
+                    new SummaryParameters { SummaryFunction = SummaryFunction.Sum, SourceAttribute = quantity, PerAttribute = product }, "Per product", new NumericFormat("0")));
+                var twice = Wait(importer.CreateFormulaAttribute<int>("Twice", new FormulaParameters { Formula = "[Quantity] * 2" }, new NumericFormat("0")));
+                Wait(importer.Import(Sales));
+
+                var exporter = Wait(table.CreateInfoscape()).CreateExporter();
+                Assert.Equal(new[] { "15/6", "7/14", "15/24", "5/10" }, Wait(exporter.ProjectOn(perProduct, twice, (s, t) => s + "/" + t)));
+                Assert.Equal(new[] { typeof(int), typeof(int) }, Wait(exporter.ProjectOn(perProduct, twice)).First().Select(v => v.GetType()));
+            }
+        }
+
+        [Fact]
         public void ExportsObjectAndStringArraysAllPartialAndProjected()
         {
             using (var server = new SdkServer())

@@ -84,6 +84,10 @@ namespace JalvoNix.SDK.Core.Internal
         /// </summary>
         Func<TRecord> CreateRecordFunction { get; set; }
         Dictionary<AttributeKey, MappingInfo> Mappings { get; }
+        /// <summary>
+        /// The value types of attributes without a member, such as summary and formula attributes.
+        /// </summary>
+        Dictionary<AttributeKey, Type> ValueTypes { get; }
         void AddPropertyMapping<TValue>(LambdaExpression mapping, string attributeName, AttributeKey attributeKey);
         /// <summary>
         /// Maps a single list element at a fixed index, so each element needs its own mapping.

@@ -26,6 +26,8 @@ namespace JalvoNix.SDK.Core.Internal
             get { return _mappings; }
         }
 
+        public Dictionary<AttributeKey, Type> ValueTypes { get; } = new Dictionary<AttributeKey, Type>();
+
         public void AddPropertyMapping<TValue>(LambdaExpression mapping, string attributeName, AttributeKey attributeKey)
         {
             var record = Expression.Parameter(typeof(TRecord), "record");

@@ -36,9 +36,12 @@ namespace JalvoNix.SDK.Core.Internal
             {
                 getters[mapping.AttributeKey] = (Func<TRecord, string>)mapping.GetValueExpression.Compile();
                 setters[mapping.AttributeKey] = (RecordValueSetter<TRecord>)mapping.SetValueExpression.Compile();
+            }
+            foreach (var dataType in _mappings.Mappings.ToDictionary(m => m.Key, m => m.Value.DataType).Concat(_mappings.ValueTypes))
+            {
                 var text = Expression.Parameter(typeof(string), "text");
-                converters[mapping.AttributeKey] = Expression.Lambda<Func<string, object>>(
-                    Expression.Convert(ConvertExpression.CreateStringToValueExpression(text, mapping.DataType), typeof(object)),
+                converters[dataType.Key] = Expression.Lambda<Func<string, object>>(
+                    Expression.Convert(ConvertExpression.CreateStringToValueExpression(text, dataType.Value), typeof(object)),
                     text).Compile();
             }
             _getters = getters;
@@ -102,8 +105,8 @@ namespace JalvoNix.SDK.Core.Internal
         }
 
         /// <summary>
-        /// Converts each text to the value type of its attribute's mapping; an attribute without a
-        /// mapping keeps its text.
+        /// Converts each text to the value type of its attribute's mapping or value type; an
+        /// attribute without either keeps its text.
         /// </summary>
         public object[] StringArrayToObjectArray(AttributeKey[] keys, string[] values)
         {

@@ -404,8 +404,8 @@ namespace JalvoNix.SDK.Core.Internal
         }
 
         /// <summary>
-        /// Adds the created attribute to the table's attribute list and, when a mapping is given,
-        /// to its mappings.
+        /// Adds the created attribute to the table's attribute list and, when a mapping or value
+        /// type is given, to its mappings.
         /// </summary>
         private Task<ILeafAttribute<TValue>> Register<TValue>(Task<JalvoNixAttribute<TValue>> createTask, FormatDataType formatDataType, IAttributeGroup parent, Action<JalvoNixAttribute<TValue>> addMapping)
         {
@@ -566,7 +566,7 @@ namespace JalvoNix.SDK.Core.Internal
             };
             var t = _table.AttributeFactory.CreateSummaryAttribute<TDataType>(_table.TableKey, parametersDto, summaryAttributeName,
                 AttributeFactory.ToFormatDto(formatDataType, format), hide, parent, referenceGuid);
-            return Register(t, formatDataType, parent, null);
+            return Register(t, formatDataType, parent, attribute => _table.Mappings.ValueTypes[attribute.AttributeKey] = typeof(TDataType));
         }
 
         public Task<ILeafAttribute<string>> CreateFormulaAttribute(string name, FormulaParameters formulaParameters,
@@ -599,7 +599,7 @@ namespace JalvoNix.SDK.Core.Internal
             var parametersDto = new FormulaParametersDto { Formula = formulaParameters.Formula };
             var t = _table.AttributeFactory.CreateFormulaAttribute<TDataType>(_table.TableKey, name, parametersDto,
                 AttributeFactory.ToFormatDto(formatDataType, format), hide, parent, referenceGuid);
-            return Register(t, formatDataType, parent, null);
+            return Register(t, formatDataType, parent, attribute => _table.Mappings.ValueTypes[attribute.AttributeKey] = typeof(TDataType));
         }
 
         #endregion
