@@ -80,6 +80,9 @@ namespace PellaRa.GUI
                                     IDataTableInfo _infoDataTable)
       {
          InitializeComponent();
+         // Mono lays a tool strip text box out at the width of its text, so the search box keeps
+         // the width of its resources through the minimum width of its text box.
+         filterTextBox.TextBox.MinimumSize = new Size(filterTextBox.Width, 0);
          hlpProvider.HelpNamespace = IZHelpManager.GetJalvoNixHelpUrl(typeof(DataTableViewPanelForm));
          // TopLevel must be false before Parent is assigned, because WinForms rejects adding a
          // top-level form as a child control. This makes the form a movable panel inside the
