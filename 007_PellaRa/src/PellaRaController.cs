@@ -35,7 +35,7 @@ namespace PellaRa
 		public static PellaRaController GetPellaRaController()
 		{
 			// A single shared instance is created lazily. RemovePellaRaController disposes its
-			// manager so the next call starts fresh.
+			// last join designer form and its manager so the next call starts fresh.
 			if (s_ctrllr == null)
 				s_ctrllr = new PellaRaController();
 
@@ -46,6 +46,7 @@ namespace PellaRa
 		{
 			if (s_ctrllr != null)
 			{
+				s_ctrllr.m_frm?.Dispose();
 				if (s_ctrllr.JoinDesignerManager != null)
 					s_ctrllr.JoinDesignerManager.Dispose();
 			}
@@ -83,6 +84,8 @@ namespace PellaRa
 				bool fShowSqlStatement = false;
 				if (!fUseSqlEdit)
 				{
+					// The form of the last call is kept for GetFormHandle until the next one.
+					m_frm?.Dispose();
 					m_frm = new JoinDesignerForm(this, JoinDesignerManager, _fChangeMode);
 					DialogResult res = m_frm.ShowDialog(win);
 

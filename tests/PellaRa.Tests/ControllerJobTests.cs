@@ -244,6 +244,32 @@ namespace PellaRa.Tests
             Assert.Contains("JALVONIX INNER JOIN", strSql);
         }
 
+        /// <summary>
+        /// The designer and its table windows are disposed when the next designer opens and when the
+        /// host removes the controller; left to the finalizer, Mono lays them out with images and
+        /// fonts already finalized, and the process dies.
+        /// </summary>
+        [Fact]
+        public void DesignJoins_NextDesignerAndRemoveDisposeTheForms()
+        {
+            PellaRaController ctrl = CreateController(true);
+            BuildOrdersAndCustomers(ctrl);
+            var lstForms = new List<Form>();
+            Action<Form> answer = frm =>
+            {
+                lstForms.Add(frm);
+                lstForms.AddRange(HostUser.Controls(frm).OfType<DataTableViewPanelForm>());
+                HostUser.Click("btnOK")(frm);
+            };
+
+            HostUser.Run(() => ctrl.OpenJoinDialog(0, true), answer);
+            HostUser.Run(() => ctrl.OpenJoinDialog(0, true), answer);
+            Assert.Equal(6, lstForms.Count);
+            Assert.All(lstForms.Take(3), f => Assert.True(f.IsDisposed, f.Text));
+            HostUser.Run(() => PellaRaController.RemovePellaRaController());
+            Assert.All(lstForms, f => Assert.True(f.IsDisposed, f.Text));
+        }
+
         [Fact]
         public void EditSql_StatementIsTakenOver_NonQueryIsRefused()
         {
