@@ -51,6 +51,8 @@ namespace JalvoNixServer
             ServiceEndpoint endpoint = _host.AddServiceEndpoint(typeof(IMessageBusChannel), (System.ServiceModel.Channels.Binding)Activator.CreateInstance(bindingType, true), Address);
             endpoint.Contract.Behaviors.Add(new AutoContractBehavior());
             endpoint.Contract.Behaviors.Add(new DataContractBehavior());
+            // The server ends the session when it has answered Disconnect.
+            endpoint.Contract.Operations.Find("Disconnect").IsTerminating = true;
         }
 
         public Uri Address { get; private set; }
@@ -206,6 +208,9 @@ namespace JalvoNixServer
         public void Disconnect()
         {
             _session = null;
+            // Disconnect is terminating: once the reply is sent, this channel is closed. Under Mono only
+            // Abort also closes the TCP session beneath it.
+            OperationContext.Current.Channel.Closing += (sender, e) => ((ICommunicationObject)sender).Abort();
         }
     }
 }

@@ -59,6 +59,19 @@ namespace JalvoNix.SDK.Tests
         }
 
         [Fact]
+        public void ConnectsAndDisconnectsTwelveTimesInARow()
+        {
+            using (var server = new SdkServer(connect: false))
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    Wait(server.Connection.Connect());
+                    Wait(server.Connection.Disconnect());
+                }
+            }
+        }
+
+        [Fact]
         public void ListsTablesAndClassesAndGetsATableByKey()
         {
             using (var server = new SdkServer())
