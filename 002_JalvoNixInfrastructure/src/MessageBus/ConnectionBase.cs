@@ -183,6 +183,11 @@ namespace JalvoNix.Infrastructure.MessageBus
                     throw new ConnectionException(
                         string.Format("Timeout exceeded while waiting for Disconnect to complete. Timeout: {0}.", timeout));
 
+                // The server has ended the session. Under Mono the channel stays open and its receive loop
+                // keeps a pool thread, so it is aborted here; Disconnected is raised once, below.
+                IContextChannel channel = (IContextChannel)_channel;
+                channel.Closed -= OnChannelClosed;
+                channel.Abort();
                 OnDisconnected();
             });
         }
