@@ -6,9 +6,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 using JalvoNix.Infrastructure;
 using JalvoNix.Infrastructure.Exceptions;
 using JalvoNix.Infrastructure.MessageBus;
@@ -66,6 +69,28 @@ namespace JalvoNixServer
         public void Open()
         {
             _host.Open();
+            KeepNoAcceptedChannelsUnderMono();
+        }
+
+        /// <summary>
+        /// Mono's net.tcp listener walks the list of the channels it has accepted, without a lock, each time
+        /// it accepts a client; a session that closes meanwhile makes it drop that client, whose Connect
+        /// then times out. Under Mono the listener is given a list that keeps nothing: its receive loop
+        /// closes each session itself.
+        /// </summary>
+        private void KeepNoAcceptedChannelsUnderMono()
+        {
+            const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+            foreach (ChannelDispatcherBase dispatcher in _host.ChannelDispatchers)
+            {
+                object listener = dispatcher.Listener;
+                FieldInfo inner;
+                while ((inner = listener.GetType().GetField("inner_listener", Private)) != null)
+                    listener = inner.GetValue(listener);
+                FieldInfo accepted = listener.GetType().GetField("accepted_channels", Private);
+                if (accepted != null)
+                    accepted.SetValue(listener, new UnlistedChannels());
+            }
         }
 
         /// <summary>
@@ -163,6 +188,13 @@ namespace JalvoNixServer
                     message.MessageNumber = ++_messageNumber;
                 _callback.Receive(message);
             }
+        }
+    }
+
+    internal class UnlistedChannels : SynchronizedCollection<IDuplexSessionChannel>
+    {
+        protected override void InsertItem(int index, IDuplexSessionChannel item)
+        {
         }
     }
 
