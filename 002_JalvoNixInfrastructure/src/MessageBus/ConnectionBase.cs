@@ -119,6 +119,8 @@ namespace JalvoNix.Infrastructure.MessageBus
                     }
                 }
 
+                if (_sendMessageToServerSubscription != null)
+                    _sendMessageToServerSubscription.Dispose();
                 _sendMessageToServerSubscription = _messageBus.OutputMessages.Subscribe(SendMessageToServer);
                 OnConnected();
             });
@@ -154,6 +156,8 @@ namespace JalvoNix.Infrastructure.MessageBus
                     }
                 }
 
+                if (_sendMessageToServerSubscription != null)
+                    _sendMessageToServerSubscription.Dispose();
                 _sendMessageToServerSubscription = _messageBus.OutputMessages.Subscribe(SendMessageToServer);
                 OnConnected();
             });
@@ -216,10 +220,10 @@ namespace JalvoNix.Infrastructure.MessageBus
                 if (message != null)
                 {
                     var faultException = message.InnerException as FaultException;
-                    // The fault code "Invalid Security" means rejected credentials. Other
+                    // The fault code "InvalidSecurity" means rejected credentials. Other
                     // communication errors are rethrown as they are, and anything else gives the
                     // invalid token, which Connect turns into a SecurityException.
-                    if (faultException != null && faultException.Code.Name == "Invalid Security")
+                    if (faultException != null && faultException.Code.Name == "InvalidSecurity")
                     {
                         throw new SecurityException("Authentication failed");
                     }
