@@ -450,17 +450,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // A CorrelationId that was never issued by this proxy, or whose entry was already
-            // removed, is ignored. The same applies in every response handler below.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             object taskObject;
             // The entry is removed as it is taken, so a second reply or error with the same id
             // finds nothing and is ignored.
             lock (_requests)
             {
-                taskObject = _requests[response.CorrelationId];
+                // A CorrelationId that was never issued by this proxy, or whose entry was already
+                // removed, is ignored. The same applies in every response handler below.
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
            
@@ -469,16 +467,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_SetViewportResponse_ResponseMessageHandler(IAttributeService_SetViewportResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs;
             // Taking and removing the entry happens under the lock. Completing the task happens
             // after the lock is released, so continuations that run synchronously on SetResult do
             // not run while _requests is held.
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // This cast holds because SetViewport registers a TaskCompletionSource<object>
                 // under this id.
@@ -491,13 +488,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_SetAttributesTemporarilyHiddenResponse_ResponseMessageHandler(IAttributeService_SetAttributesTemporarilyHiddenResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // SetAttributesTemporarilyHidden registers a TaskCompletionSource<object>. The
                 // reply carries no value, so the task completes with null.
@@ -509,13 +505,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_SetAttributeGroupsExpandedResponse_ResponseMessageHandler(IAttributeService_SetAttributeGroupsExpandedResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // SetAttributeGroupsExpanded registers a TaskCompletionSource<object>, which
                 // completes with null.
@@ -527,13 +522,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_StartSelectionResponse_ResponseMessageHandler(IAttributeService_StartSelectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // StartSelection registers a TaskCompletionSource<object>, which completes with
                 // null.
@@ -545,13 +539,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_AddToSelectionResponse_ResponseMessageHandler(IAttributeService_AddToSelectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // AddToSelection registers a TaskCompletionSource<object>, which completes with
                 // null.
@@ -563,13 +556,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_ExtendSelectionFromAnchorResponse_ResponseMessageHandler(IAttributeService_ExtendSelectionFromAnchorResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // ExtendSelectionFromAnchor registers a TaskCompletionSource<object>, which
                 // completes with null.
@@ -581,13 +573,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         
         private void IAttributeService_IsAttributeGroupExpandedResponse_ResponseMessageHandler(IAttributeService_IsAttributeGroupExpandedResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<bool> tcs;
             lock (_requests)
             {
-                object taskObject = _requests[response.CorrelationId];
+                object taskObject;
+                if (!_requests.TryGetValue(response.CorrelationId, out taskObject))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 // IsAttributeGroupExpanded registers a TaskCompletionSource<bool>, so this cast
                 // matches it.
