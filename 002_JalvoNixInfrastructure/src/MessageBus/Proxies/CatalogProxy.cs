@@ -58,17 +58,16 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose CorrelationId is not pending are ignored, such as ones meant for other
-            // proxies on the same bus.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             // dynamic lets one error handler fault any TaskCompletionSource type without knowing
             // its result type.
             dynamic requestTaskCompletionSource;
             lock (_requests)
             {
-                var request = _requests[response.CorrelationId];
+                // Replies whose CorrelationId is not pending are ignored, such as ones meant for other
+                // proxies on the same bus.
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 // Removing the entry means a duplicate reply for the same id is ignored instead of
                 // completing the task twice.
                 _requests.Remove(response.CorrelationId);
@@ -80,13 +79,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ICatalogService_GetCatalogItemsResponse_ResponseMessageHandler(ICatalogService_GetCatalogItemsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<IEnumerable<TableDto>> requestTaskCompletionSource;
             lock (_requests)
             {
-                var request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 requestTaskCompletionSource = (TaskCompletionSource<IEnumerable<TableDto>>)request;
             }
