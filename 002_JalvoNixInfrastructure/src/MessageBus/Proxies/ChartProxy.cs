@@ -275,14 +275,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
             dynamic obj;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             obj = null;
             lock (_requests)
             {
-              obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              obj = entry;
               _requests.Remove(response.CorrelationId);
             }
             var exception = new JalvoNixServerException(response.Error);
@@ -298,16 +299,17 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_InitializeResponse_ResponseMessageHandler(IChartService_InitializeResponse response)
         {
             TaskCompletionSource<object> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
               // The entry is read and removed in one locked step, so a later reply or error with
               // the same id finds nothing and returns early.
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               // Converting the dynamic value checks at run time that the stored entry is a
               // TaskCompletionSource<object>, which holds because Initialize registered it.
@@ -321,14 +323,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_InitializeLayoutResponse_ResponseMessageHandler(IChartService_InitializeLayoutResponse response)
         {
             TaskCompletionSource<object> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               source = obj;
             }
@@ -338,14 +341,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_ZoomInResponse_ResponseMessageHandler(IChartService_ZoomInResponse response)
         {
             TaskCompletionSource<object> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               source = obj;
             }
@@ -355,14 +359,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_ZoomOutResponse_ResponseMessageHandler(IChartService_ZoomOutResponse response)
         {
             TaskCompletionSource<object> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               source = obj;
             }
@@ -372,14 +377,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_SelectValuesResponse_ResponseMessageHandler(IChartService_SelectValuesResponse response)
         {
             TaskCompletionSource<object> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               source = obj;
             }
@@ -389,14 +395,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_ChangeChartTypeResponse_ResponseMessageHandler(IChartService_ChangeChartTypeResponse response)
         {
             TaskCompletionSource<object> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               source = obj;
             }
@@ -411,14 +418,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void IChartService_GetFormattedAxisTextResponse_ResponseMessageHandler(IChartService_GetFormattedAxisTextResponse response)
         {
             TaskCompletionSource<string> source;
-            if (!_requests.ContainsKey(response.CorrelationId))
-            {
-                return;
-            }
             source = null;
             lock (_requests)
             {
-              dynamic obj = _requests[response.CorrelationId];
+              object entry;
+              if (!_requests.TryGetValue(response.CorrelationId, out entry))
+              {
+                  return;
+              }
+              dynamic obj = entry;
               _requests.Remove(response.CorrelationId);
               source = obj;
             }
