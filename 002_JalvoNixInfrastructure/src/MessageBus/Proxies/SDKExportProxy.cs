@@ -399,17 +399,17 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		/// </summary>
 		private void ResponseErrorMessageHandler(ResponseErrorMessage response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			dynamic requestItem = null;
 			// The lookup and the removal happen together under the lock, so one reply removes
 			// exactly one pending entry.
 			lock(_requests)
 			{
-				requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object item;
+				if (!_requests.TryGetValue(response.CorrelationId, out item))
+					return;
+				requestItem = item;
 				_requests.Remove(response.CorrelationId);
 			}
 			
@@ -420,17 +420,16 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKExportService_ExportRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			// Cast inside the lock. If the stored source had another type, this throws
 			// InvalidCastException after the entry has already been removed.
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -441,15 +440,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportSelectedRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportSelectedRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -457,15 +455,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportQualifiedRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportQualifiedRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -473,15 +470,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportObjectRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportObjectRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -489,15 +485,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportSelectedObjectRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportSelectedObjectRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -505,15 +500,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportQualifiedObjectRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportQualifiedObjectRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -521,15 +515,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportPartialObjectRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportPartialObjectRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -537,15 +530,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportPartialStringRecordsResponse_ResponseMessageHandler(ISDKExportService_ExportPartialStringRecordsResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -553,15 +545,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_ExportValueListResponse_ResponseMessageHandler(ISDKExportService_ExportValueListResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<IEnumerable<ValueListItemDto>> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<IEnumerable<ValueListItemDto>>)requestItem;
 			}
@@ -571,15 +562,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_GetProjectionResponse_ResponseMessageHandler(ISDKExportService_GetProjectionResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<IEnumerable<String[]>> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<IEnumerable<String[]>>)requestItem;
 			}
@@ -587,15 +577,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_GetStringArrayProjectionResponse_ResponseMessageHandler(ISDKExportService_GetStringArrayProjectionResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
@@ -603,15 +592,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ISDKExportService_GetObjectArrayProjectionResponse_ResponseMessageHandler(ISDKExportService_GetObjectArrayProjectionResponse response)
 		{
-			// check is request is in list of active requests
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			// remove request from list of active requests and resolve response
 			TaskCompletionSource<object> completionSource;
 			lock(_requests)
 			{
-				var requestItem = _requests[response.CorrelationId];
+				// check is request is in list of active requests
+				object requestItem;
+				if (!_requests.TryGetValue(response.CorrelationId, out requestItem))
+					return;
 				_requests.Remove(response.CorrelationId);
 				completionSource = (TaskCompletionSource<object>)requestItem;
 			}
