@@ -69,17 +69,16 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose correlation id is not pending here, such as ones already completed,
-            // are ignored.
-            if(_requests.ContainsKey(response.CorrelationId) == false) return;
-
             // Declared dynamic so that one error handler can fail a completion source of any
             // result type, since the map stores them as Object.
             dynamic tcs = null;
             
             lock(_requests)
             {
-                object o = _requests[response.CorrelationId];
+                // Replies whose correlation id is not pending here, such as ones already completed,
+                // are ignored.
+                object o;
+                if(_requests.TryGetValue(response.CorrelationId, out o) == false) return;
 
                 // Removing the entry means each request completes only once, and any later reply
                 // with the same id is ignored.
@@ -95,13 +94,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISchemaService_GetAttributesResponse_ResponseMessageHandler(ISchemaService_GetAttributesResponse response)
         {
-            if(_requests.ContainsKey(response.CorrelationId) == false) return;
-
             TaskCompletionSource<IEnumerable<AttributeDto>> tcs = null;
             
             lock(_requests)
             {
-                object o = _requests[response.CorrelationId];
+                object o;
+                if(_requests.TryGetValue(response.CorrelationId, out o) == false) return;
 
                 _requests.Remove(response.CorrelationId);
 
