@@ -114,20 +114,19 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		//Exception proxy code
 		private void ResponseErrorMessageHandler(ResponseErrorMessage response)
 		{
-			// A reply whose id is not pending here is ignored, since another listener on the same
-			// bus may own it.
-			if (!_requests.ContainsKey(response.CorrelationId))
-			{
-				//Take no action, it probably was handled be some other system.
-				return;
-			}
-
 			// The pending entry's result type is unknown here, so SetException is bound at runtime
 			// against whatever source was stored.
 			dynamic tcs = null;
 			lock (_requests)
 			{
-				var r = _requests[response.CorrelationId];
+				// A reply whose id is not pending here is ignored, since another listener on the same
+				// bus may own it.
+				object r;
+				if (!_requests.TryGetValue(response.CorrelationId, out r))
+				{
+					//Take no action, it probably was handled be some other system.
+					return;
+				}
 				// Removing the entry means a request completes once. A later reply with the same
 				// id hits the early return above.
 				_requests.Remove(response.CorrelationId);
@@ -142,16 +141,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISearchService_SearchResponse_ResponseMessageHandler(ISearchService_SearchResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-			{
-				//Take no action, it probably was handled be some other system.
-				return;
-			}
-
 			TaskCompletionSource<SearchResult> tcs = null;
 			lock (_requests)
 			{
-				var r = _requests[response.CorrelationId];
+				object r;
+				if (!_requests.TryGetValue(response.CorrelationId, out r))
+				{
+					//Take no action, it probably was handled be some other system.
+					return;
+				}
 				_requests.Remove(response.CorrelationId);
 				// Both Search and SearchWithRegEx store TaskCompletionSource<SearchResult>, so
 				// this cast matches either registration.
@@ -166,16 +164,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISearchService_SearchWithRegExResponse_ResponseMessageHandler(ISearchService_SearchWithRegExResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-			{
-				//Take no action, it probably was handled be some other system.
-				return;
-			}
-
 			TaskCompletionSource<SearchResult> tcs = null;
 			lock (_requests)
 			{
-				var r = _requests[response.CorrelationId];
+				object r;
+				if (!_requests.TryGetValue(response.CorrelationId, out r))
+				{
+					//Take no action, it probably was handled be some other system.
+					return;
+				}
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<SearchResult>)r;
 			}
