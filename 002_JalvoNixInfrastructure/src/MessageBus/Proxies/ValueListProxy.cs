@@ -369,11 +369,6 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Only replies whose CorrelationId matches a request sent by this proxy are handled;
-            // errors meant for other proxies on the same bus are ignored here.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             // The value stays typed as object, so the call to SetException binds at run time.
             // Every entry this proxy adds is a TaskCompletionSource<object>, so that is what the
             // call reaches.
@@ -381,9 +376,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
             lock (_requests)
             {
+                // Only replies whose CorrelationId matches a request sent by this proxy are handled;
+                // errors meant for other proxies on the same bus are ignored here.
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
+
                 // The entry is read and removed inside one lock, so each pending request is
                 // completed only once, even if a reply and an error reply arrive for the same id.
-                taskCompletion = _requests[response.CorrelationId];
+                taskCompletion = request;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -398,16 +399,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_InitializeResponse_ResponseMessageHandler(IValueListService_InitializeResponse response)
         {
-            // This check runs outside the lock, so only the read-and-remove inside the lock
-            // decides which handler owns the entry.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                // This check runs inside the lock with the read-and-remove, which decides which
+                // handler owns the entry.
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 // The cast holds because every request method stores a
@@ -422,14 +422,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_GetValueListItemsCountResponse_ResponseMessageHandler(IValueListService_GetValueListItemsCountResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -442,14 +441,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_GetValueListItemsResponse_ResponseMessageHandler(IValueListService_GetValueListItemsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -461,14 +459,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_SortResponse_ResponseMessageHandler(IValueListService_SortResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -481,14 +478,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_ClearSelectionResponse_ResponseMessageHandler(IValueListService_ClearSelectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -499,14 +495,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_SelectValuesResponse_ResponseMessageHandler(IValueListService_SelectValuesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -517,14 +512,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_DeselectValuesResponse_ResponseMessageHandler(IValueListService_DeselectValuesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -535,14 +529,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_HasDistinctValuesResponse_ResponseMessageHandler(IValueListService_HasDistinctValuesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
@@ -553,14 +546,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IValueListService_HasEmptyValuesResponse_ResponseMessageHandler(IValueListService_HasEmptyValuesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletion;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 taskCompletion = (TaskCompletionSource <object>) request;
