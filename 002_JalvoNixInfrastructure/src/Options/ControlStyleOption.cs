@@ -4,7 +4,7 @@ namespace JalvoNix.Infrastructure.Options
   {
     public ControlStyle ControlStyle { get; set; }
 
-    public override bool Equals(object obj) => base.Equals(obj);
+    public override bool Equals(object obj) => Equals(obj as ControlStyleOption);
 
     /// <summary>
     /// Compares ControlStyle only; no other member takes part.
