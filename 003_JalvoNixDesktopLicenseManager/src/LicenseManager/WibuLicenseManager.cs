@@ -114,9 +114,16 @@ namespace LicenseManager
             {
                 logging.WriteEntry("Get handle subsystem for IP '" + ipAddress + "'.");
                 CmServer cmServer = new CmServer(ipAddress);
-                var hcmseSystem = GetHandleSubsystem(cmServer);
-                // Any server whose subsystem cannot be opened makes GetHandleSubsystem throw,
-                // which stops the whole listing.
+                CodeMeter.HCMSysEntry hcmseSystem;
+                try
+                {
+                    hcmseSystem = GetHandleSubsystem(cmServer);
+                }
+                catch (Exception)
+                {
+                    // Any server whose subsystem cannot be opened is no more available and is skipped.
+                    continue;
+                }
                 Version version = this.cmApi.CmGetVersion(hcmseSystem);
                 this.cmApi.CmRelease(hcmseSystem);
 
@@ -761,7 +768,7 @@ namespace LicenseManager
                         cmAccess2.ProductItemReference = server.ProductItemReference;
                         cmAccess2.Ctrl |= CmAccess.Option.CM_ACCESS_USEHTTPS;
                         cmAccess2.Ctrl |= CmAccess.Option.CM_ACCESS_DEACTIVATELOCALACCESS;
-                        CmAccessOption option = CmAccessOption.CMAPI_CM_ACCESS_LOCAL;
+                        CmAccessOption option = server.CmContainer.Server.IpAddress != "127.0.0.1" ? CmAccessOption.CMAPI_CM_ACCESS_NETWORKSEARCH : default(CmAccessOption);
 
                         var hcmseLicServer = this.cmApi.CmAccess2(option, cmAccess2);
                         CmLtHistory[] cmLtHistory = (CmLtHistory[])this.cmApi.CmGetInfo(hcmseLicServer, CmGetInfoOption.CM_GETINFO_LTHISTORY);
@@ -1298,9 +1305,9 @@ namespace LicenseManager
                     int entryOption = (int)CmConvert.ToGlobalEntryOption(entryData.Ctrl);
                     if (entryOption == EntryOptionText)
                     {
-                        // The data is decoded as UTF-16, and then DataLen characters are taken.
-                        // This throws if DataLen is larger than the decoded length.
-                        productText = System.Text.Encoding.Unicode.GetString(entryData.Data).Substring(0, (int)entryData.DataLen);
+                        // The data is decoded as UTF-16, and then DataLen / 2 characters are taken,
+                        // since DataLen counts bytes.
+                        productText = System.Text.Encoding.Unicode.GetString(entryData.Data).Substring(0, (int)entryData.DataLen / 2);
                     }
 
                     // Only extended protected data of base type with exactly 29 bytes is read as
