@@ -40,8 +40,8 @@ namespace JalvoNix.Desktop.LicenseManager.Wibu.Handlers
             // einer Container-Lizenz. Diese Container-Lizenz wird von CodeMeter benötigt um
             // eine Zertifikat und ein Remote Look zu schreiben
             var returnType = GatewayCall.GetLicenseInformationFile(Config.FirmCode, Config.CmActId, out WibuLcGatewayApi.JsonUpdate update);
-            // update is read here without a null check, unlike in the other handlers.
-            string error = GetError(returnType, update.ReturnMessage);
+            // update may be null when the call fails.
+            string error = GetError(returnType, update?.ReturnMessage);
             if (!string.IsNullOrEmpty(error))
             {
                 throw CreateException(error);
