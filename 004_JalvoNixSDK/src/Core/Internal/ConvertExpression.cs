@@ -49,6 +49,7 @@ namespace JalvoNix.SDK.Core.Internal
             // text.
             if (typeof(TValue) == typeof(double) && value == "") return (TValue)(object)double.NaN;
             if (typeof(TValue) == typeof(float) && value == "") return (TValue)(object)float.NaN;
+            if (typeof(TValue) == typeof(BigInteger)) return (TValue)(object)BigInteger.Parse(value, CultureInfo.InvariantCulture);
             return (TValue)Convert.ChangeType(value, typeof(TValue), CultureInfo.InvariantCulture);
         }
 
