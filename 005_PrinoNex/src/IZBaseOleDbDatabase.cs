@@ -215,6 +215,10 @@ namespace PrinoNex
         m_strLastError = _err.Message;
         g_table = null;
       }
+      finally
+      {
+        CloseConnection();
+      }
       return g_table;
     }
 
@@ -326,7 +330,10 @@ namespace PrinoNex
         {
           g_Reader.Close();
         }
-        CloseConnection();
+        else
+        {
+          CloseConnection();
+        }
 
         // The entry is set to null but its key stays in the table. The handle number is never
         // handed out again, because the counter only grows.
@@ -579,6 +586,10 @@ namespace PrinoNex
         m_strLastError = _err.Message;
         dtTable = null;
       }
+      finally
+      {
+        CloseConnection();
+      }
       return dtTable;
     }
 
@@ -739,9 +750,12 @@ namespace PrinoNex
     /// <param name="_strConnection">Der Connection-String</param>
     public void OpenConnection(string _strConnection)
     {
-      // Every call creates a new OleDbConnection and replaces the previous reference. Any earlier
-      // connection that is still open is no longer reachable through m_conn.
-      m_conn = new OleDbConnection(_strConnection);  
+      // Unless a transaction is active, every call creates a new OleDbConnection and replaces the
+      // previous reference. Any earlier connection that is still open is no longer reachable through m_conn.
+      if (m_transaction == null)
+      {
+        m_conn = new OleDbConnection(_strConnection);  
+      }
       if (m_conn.State != ConnectionState.Open)
       {
         m_conn.Open();
@@ -893,9 +907,9 @@ namespace PrinoNex
             g_Command.Parameters.Add(g_Param);
           }
         }
-        // CommandBehavior.CloseConnection ties the connection to the reader. Closing the returned
-        // reader also closes m_conn, so the caller must close the reader and not the connection.
-        g_Reader = g_Command.ExecuteReader(CommandBehavior.CloseConnection);  
+        // Outside a transaction CommandBehavior.CloseConnection ties the connection to the reader.
+        // Closing the returned reader also closes m_conn, so the caller must close the reader and not the connection.
+        g_Reader = m_transaction != null ? g_Command.ExecuteReader() : g_Command.ExecuteReader(CommandBehavior.CloseConnection);  
         // The parameters are removed after execution. The copies exist only for this call.
         g_Command.Parameters.Clear();
       }
@@ -933,9 +947,9 @@ namespace PrinoNex
         {
           g_Command.Transaction = m_transaction as OleDbTransaction;
         }
-        // With CloseConnection, closing this reader closes m_conn. PostExecuteSqlStatement and
+        // Outside a transaction, closing this reader closes m_conn. PostExecuteSqlStatement and
         // ReadTableNumberOfRows rely on this when they close the reader.
-        g_Reader = g_Command.ExecuteReader(CommandBehavior.CloseConnection);
+        g_Reader = m_transaction != null ? g_Command.ExecuteReader() : g_Command.ExecuteReader(CommandBehavior.CloseConnection);
       }
       catch (Exception _err)
       {
