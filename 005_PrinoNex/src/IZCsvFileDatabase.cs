@@ -740,9 +740,9 @@ namespace PrinoNex
       }
 
       _parser.SpecificRowHasHeader = SpecificRowHasHeader;
-      // SkipHeaderRows is passed only when a header row is expected. Otherwise the parser keeps
-      // its own default.
-      if (SpecificRowHasHeader)
+      // SkipHeaderRows is passed only when a specific skip count is enabled and a header row is
+      // expected. Otherwise the parser keeps its own default.
+      if (UseSpecificSkipHeaderRows && SpecificRowHasHeader)
       {
         _parser.SkipHeaderRows = SkipHeaderRows;
       }
