@@ -651,6 +651,10 @@ namespace PrinoNex
                 m_strLastError = _ex.Message;
                 dtbl = null;
             }
+            finally
+            {
+                CloseConnection();
+            }
 
             return dtbl;
         }
@@ -743,8 +747,10 @@ namespace PrinoNex
                 {
                     dr.Close();
                 }
-
-                CloseConnection();
+                else
+                {
+                    CloseConnection();
+                }
                 // The entry is set to null rather than removed, so the key stays in both tables
                 // and the schema table remains referenced.
                 s_htExecuteReader[_nExecuteHandle] = null;
@@ -933,8 +939,8 @@ namespace PrinoNex
         public string FormatString(string _str)
         {
             // Every single quote inside the value is doubled and the result is wrapped in single
-            // quotes. For example, O'Neil becomes 'O''Neil'.
-            return QuoteChar + _str.Replace(QuoteChar, QuoteReplaceChar) + QuoteChar;
+            // quotes. For example, O'Neil becomes 'O''Neil'. Every backslash is doubled as well.
+            return QuoteChar + _str.Replace("\\", "\\\\").Replace(QuoteChar, QuoteReplaceChar) + QuoteChar;
         }
 
         /// <summary>
@@ -946,8 +952,8 @@ namespace PrinoNex
             System.Globalization.CultureInfo culInfo = new System.Globalization.CultureInfo("en-US");
             // Only year, month and day are written, in that order, and the time of day is dropped.
             // The fixed culture keeps the digits and separators independent of the thread culture,
-            // and the value is wrapped in '#'.
-            return "#" + _dtm.ToString("yyyy-MM-dd", culInfo) + "#";
+            // and the value is wrapped in single quotes.
+            return QuoteChar + _dtm.ToString("yyyy-MM-dd", culInfo) + QuoteChar;
         }
 
         /// <summary>
@@ -1049,6 +1055,12 @@ namespace PrinoNex
             exception = null;
             var connected = false;
             try {
+                if (m_transaction != null && m_conn != null && m_conn.State == ConnectionState.Open) {
+                    if (!String.IsNullOrEmpty(_strCatalog) && m_conn.Database != _strCatalog) {
+                        m_conn.ChangeDatabase(_strCatalog);
+                    }
+                    return true;
+                }
                 string strConn = GetConnectionString(_strDriver, _strCatalog);
                 m_conn = new OdbcConnection(strConn);
                 if (m_conn.State != ConnectionState.Open) {

@@ -41,6 +41,16 @@ namespace PrinoNex.Tests
 
             DataTable count = database.ExecuteSqlStatement("SELECT COUNT(*) AS CalculatedNumRows FROM orders", catalog);
             Assert.Equal(3, System.Convert.ToInt32(count.Rows[0]["CalculatedNumRows"]));
+
+            // Finishing one prepared query leaves another one that is still open readable.
+            int first = database.PreExecuteSqlStatement(null, "SELECT id FROM orders", catalog, null, out schema);
+            int second = database.PreExecuteSqlStatement(null, "SELECT id FROM customers", catalog, null, out schema);
+            Assert.True(first != 0 && second != 0, database.GetLastError());
+            database.PostExecuteSqlStatement(first, null);
+            DataRecordTable page = database.ExecuteSqlStatement(second, null, 0, 10);
+            Assert.True(page != null, database.GetLastError());
+            Assert.Equal(3, page.RowCount);
+            database.PostExecuteSqlStatement(second, null);
         }
     }
 }

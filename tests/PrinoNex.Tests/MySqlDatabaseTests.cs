@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Specialized;
+using System.Data;
 using Xunit;
 
 namespace PrinoNex.Tests
@@ -24,6 +26,11 @@ namespace PrinoNex.Tests
 
             IPrinoNex restored = DatabaseJob.Restore(database, ProviderType.MySQL);
             MariaDbSource.ReadCustomers(restored, MariaDbSource.Catalog);
+
+            DataTable joined = restored.ExecuteSqlStatement(
+                "SELECT name FROM customers WHERE joined = " + restored.FormatDateTime(new DateTime(2020, 1, 15)), MariaDbSource.Catalog);
+            Assert.True(joined != null, restored.GetLastError());
+            Assert.Equal("Smith", joined.Rows[0][0]);
         }
     }
 }
