@@ -95,7 +95,7 @@ namespace PrinoNex
         public Hashtable GetConnectInfo(bool _fIncludePassword)
         {
             Hashtable htData = new Hashtable();
-            string strConnectionString = ConnectionString;
+            string strConnectionString = _fIncludePassword ? ConnectionString : string.Empty;
             htData.Add("DSN", this.DSN);
             htData.Add("Connection", strConnectionString);
             htData.Add("DriverName", this.DriverName);
@@ -656,7 +656,7 @@ namespace PrinoNex
                 {
                     odbcWrapper = new OdbcWrapper(this.ConnectionString);
                     odbcWrapper.Open();
-                    foreach (string strInfo in odbcWrapper.ReadTableNames(this.HasMultipleCatalogs ? _strCatalog : string.Empty, "SYSTEM VIEW"))
+                    foreach (string strInfo in odbcWrapper.ReadTableNames(this.HasMultipleCatalogs ? _strCatalog : string.Empty, "VIEW"))
                     {
                         TableInfo tblAdd = new TableInfo();
                         tblAdd.DataTableName = strInfo;
@@ -1061,6 +1061,11 @@ namespace PrinoNex
                 m_strLastError = exc.Message;
                 dataTable = null;
             }
+            finally
+            {
+                // close database connection
+                CloseConnection();
+            }
 
             return dataTable;
         }
@@ -1153,8 +1158,10 @@ namespace PrinoNex
                 {
                     dataReader.Close();
                 }
-
-                CloseConnection(); // Connection should have been opened during PreExecute call.
+                else
+                {
+                    CloseConnection(); // Connection should have been opened during PreExecute call.
+                }
                 s_htExecuteReader[_nExecuteHandle] = null;
             }
             catch (Exception exc)
@@ -1447,12 +1454,15 @@ namespace PrinoNex
         #region DBMS access for ODBC Database
 
         /// <summary>
-        /// A new OdbcConnection is created on every call and replaces m_conn. Any connection object
-        /// held before is not reused.
+        /// Unless a transaction is active, a new OdbcConnection is created on every call and replaces
+        /// m_conn. Any connection object held before is not reused.
         /// </summary>
         public void OpenConnection(string _strConnection)
         {
-            m_conn = new OdbcConnection(_strConnection);
+            if (m_transaction == null)
+            {
+                m_conn = new OdbcConnection(_strConnection);
+            }
 
             if (m_conn.State != ConnectionState.Open)
             {
