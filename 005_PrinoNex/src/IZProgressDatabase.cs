@@ -311,6 +311,10 @@ namespace PrinoNex
 				m_strLastError = ex.Message;
 				dtbl = null;
 			}
+			finally
+			{
+				CloseConnection();
+			}
 
 			return dtbl;
 		}
@@ -328,8 +332,8 @@ namespace PrinoNex
 			{
 				OpenConnection();
 
-				// The reader is created with CommandBehavior.CloseConnection, so closing it in
-				// PostExecuteSqlStatement also closes m_conn.
+				// Outside a transaction the reader is created with CommandBehavior.CloseConnection, so
+				// closing it in PostExecuteSqlStatement also closes m_conn.
 				IDataReader dataReader = ExecuteSqlStatement(_strSql);
 				_dtSchema = dataReader.GetSchemaTable();
 
@@ -399,8 +403,8 @@ namespace PrinoNex
 
 				if (dataReader != null)
 					dataReader.Close();
-
-				CloseConnection();
+				else
+					CloseConnection();
 				s_htExecuteReader[_nExecuteHandle] = null;
 			}
 			catch (Exception ex)
@@ -633,6 +637,10 @@ namespace PrinoNex
 				m_strLastError = ex.Message;
 				dtblRetVal = null;
 			}
+			finally
+			{
+				CloseConnection();
+			}
 			return dtblRetVal;
 		}
 
@@ -810,6 +818,10 @@ namespace PrinoNex
 				"Progress OpenEdge 11 driver", // 44 1010110                    
 				"Progress OpenEdge 11.4 driver"	// 45 1111010 
 			};
+
+			// A pending transaction keeps using its open connection.
+			if (m_transaction != null && m_conn != null && m_conn.State == ConnectionState.Open)
+				return;
 
 			bool fConnection = false;
 			Exception exc = null;
@@ -993,9 +1005,8 @@ namespace PrinoNex
 					}
 				}
 
-				// With CloseConnection, closing the returned reader closes m_conn, even inside a
-				// transaction.
-				dataReader = command.ExecuteReader(CommandBehavior.CloseConnection);
+				// Outside a transaction, closing the returned reader closes m_conn.
+				dataReader = m_transaction != null ? command.ExecuteReader() : command.ExecuteReader(CommandBehavior.CloseConnection);
 				command.Parameters.Clear();
 			}
 
@@ -1028,7 +1039,7 @@ namespace PrinoNex
 					command.Transaction = m_transaction as OdbcTransaction;
 				}
 
-				dataReader = command.ExecuteReader(CommandBehavior.CloseConnection);
+				dataReader = m_transaction != null ? command.ExecuteReader() : command.ExecuteReader(CommandBehavior.CloseConnection);
 			}
 
 			catch (Exception ex)
@@ -1086,7 +1097,7 @@ namespace PrinoNex
 		#region Formatierungsvorschriften für SQL Teilstrings
 
 		/// <summary>
-		/// Keys are ODBC SQL type codes given as strings. Code "1" maps to DateTime, and any code
+		/// Keys are ODBC SQL type codes given as strings. Code "1" maps to String, and any code
 		/// not listed maps to Unknown.
 		/// </summary>
 		public ColumnDataType MapProgressTypeToColumnDataType(String _strProgressDataType)
@@ -1102,7 +1113,7 @@ namespace PrinoNex
 				case "2": return ColumnDataType.Float; // "FLOAT"
 				case "-3": return ColumnDataType.ByteArray; // "VARBINARY"
 				case "-7": return ColumnDataType.Boolean; // "BIT"
-				case "1": return ColumnDataType.DateTime; // "NCHAR
+				case "1": return ColumnDataType.String; // "NCHAR
 				case "91": return ColumnDataType.Date; // "DATE" 
 				case "92": return ColumnDataType.Time; // "TIME"
 				case "93": return ColumnDataType.DateTime; // "TIMESTAMP"
