@@ -432,6 +432,10 @@ namespace PrinoNex
                 m_strLastError = e.Message;
                 dt = null;
             }
+            finally
+            {
+                CloseConnection();
+            }
 
             return dt;
         }
@@ -521,8 +525,10 @@ namespace PrinoNex
                 {
                     reader.Close();
                 }
-
-                CloseConnection();
+                else
+                {
+                    CloseConnection();
+                }
 
                 s_htExecuteReader[_nExecuteHandle] = null;
             }
@@ -648,7 +654,10 @@ namespace PrinoNex
         /// </summary>
         public void OpenConnection(string _strConnection)
         {
-            m_conn = new SqlConnection(_strConnection);
+            if (m_transaction == null)
+            {
+                m_conn = new SqlConnection(_strConnection);
+            }
 
             if (m_conn.State != ConnectionState.Open)
             {
@@ -1218,6 +1227,10 @@ namespace PrinoNex
                 m_strLastError = e.Message;
                 dt = null;
             }
+            finally
+            {
+                CloseConnection();
+            }
 
             return dt;
         }
@@ -1266,6 +1279,10 @@ namespace PrinoNex
                 IZDumpManager.DumpException(e);
                 m_strLastError = e.Message;
                 dt = null;
+            }
+            finally
+            {
+                CloseConnection();
             }
 
             return dt;
@@ -1326,6 +1343,7 @@ namespace PrinoNex
                 strDefinition += (_strView ?? string.Empty).Replace("'", "''");
                 strDefinition += "'";
 
+                OpenConnection(GetConnectionString(_strCatalog));
                 IDataReader reader = this.ExecuteSqlStatement(strDefinition);
 
                 if (reader.Read())
@@ -1339,6 +1357,10 @@ namespace PrinoNex
                 IZDumpManager.DumpException(e);
 
                 m_strLastError = e.Message;
+            }
+            finally
+            {
+                CloseConnection();
             }
 
             return strViewSql;
