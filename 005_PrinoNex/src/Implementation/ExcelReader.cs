@@ -236,12 +236,12 @@ namespace PrinoNex.Implementation
             try
             {
                 // Only the worksheet captured in the constructor is searched: a match on its name
-                // returns the whole sheet, a match on its cell address returns those cells.
+                // returns the whole sheet, a valid cell address returns those cells.
                 if (worksheet.Name == tableName)
                 {
                     return worksheet.Range;
                 }
-                if (worksheet.Cells.Address == tableName)
+                if (worksheet.Cells[tableName] != null)
                 {
                     return worksheet.Cells[tableName];
                 }
@@ -260,7 +260,7 @@ namespace PrinoNex.Implementation
             var sheet = _workbook.Worksheets[selectedSheet];
             if (sheet == null)
             {
-                sheet = _workbook.Worksheets[GetDefinedName(selectedSheet).ToString()];
+                sheet = IsDefinedName(selectedSheet) ? _workbook.Worksheets[GetDefinedName(selectedSheet).ToString()] : null;
 
                 if (IsDefinedName(selectedSheet))
                 {
@@ -271,12 +271,12 @@ namespace PrinoNex.Implementation
                     return range.ToString().Substring(range.ToString().LastIndexOf("!", StringComparison.InvariantCulture)).TrimStart('!').Replace("$", "");
                 }
             }
-            if (sheet.UsedRange != null)
+            if (sheet?.UsedRange != null)
             {
                 var s = sheet.UsedRange.ToString();
                 return s.Substring(s.LastIndexOf("!", StringComparison.InvariantCulture)).TrimStart('!').Replace("$", "");
             }
-            // Only reached when the sheet's UsedRange is null.
+            // Only reached when no sheet is found or the sheet's UsedRange is null.
             return IsRange(selectedSheet) ? selectedSheet : null;
         }
 
