@@ -435,6 +435,7 @@ namespace PrinoNex.Implementation.Xml
         {
             // Uses a separate instance so this instance's loaded data and cursors stay untouched.
             var database = new IZXmlFileDatabase(Filename, CreateRecordsForEachEntity);
+            database.Format = Format;
             database.LoadXmlFile();
 
             var denomalizer = database.CreateDenormalizer();
