@@ -235,6 +235,7 @@ namespace IxroTo
 
         private void AddElements(XElement xml, Dictionary<string, string> record)
         {
+            var seenKeys = new HashSet<string>();
             foreach (var node in xml.Elements())
             {
                 if( !node.HasElements && !node.HasAttributes )
@@ -242,7 +243,8 @@ namespace IxroTo
                     var key = node.Name.LocalName;
                     // Value concatenates all descendant text, which for a leaf element is just its
                     // own text.
-                    record[key] = (node as XElement).Value;
+                    var value = (node as XElement).Value;
+                    record[key] = seenKeys.Add(key) ? value : record[key] + ", " + value;
                 }
             }
         }
