@@ -17,7 +17,7 @@ namespace PrinoNex
         //in future this could maybe be loaded from globals
         private const int MAX_CELLS_PER_DOWNLOAD_ITERATION = 4000000;
 
-        private readonly IApiProxy galvelioProxy;
+        private IApiProxy galvelioProxy;
 
         private string lastError;
 
@@ -37,7 +37,7 @@ namespace PrinoNex
             // chars are empty because no SQL is sent.
             return new Hashtable()
             {
-                {"Token",this.Token},
+                {"Token", _fIncludePassword ? this.Token : string.Empty},
                 {"ApiUrl", this.ApiUrl},
                 {"ProjectDto",JsonConvert.SerializeObject(this.ProjectDto)},
                 {"Attributes",JsonConvert.SerializeObject(this.Attributes)},
@@ -85,12 +85,14 @@ namespace PrinoNex
         {
             // Clearing the token removes the only credential this connection uses.
             Token = string.Empty;
+            galvelioProxy = new GalvelioProxy(ApiUrl, Token);
         }
 
         public void SetCredentials(string _strUserId, string _strPassword)
         {
             // The access token travels through the password slot, and the user id is ignored.
             Token = _strPassword;
+            galvelioProxy = new GalvelioProxy(ApiUrl, Token);
         }
 
         public int PreExecuteSqlStatement(IDataQueryInfo query, string _strSql, string _strCatalog, List<int> _anVisibleColumns, out DataTable _dtSchema)
@@ -233,12 +235,15 @@ namespace PrinoNex
                 content.Attributes.AddRange(chunkContent.Attributes);
                 for (int x = 0; x < chunkContent.Values.Count; x++)
                 {
+                    if (x >= recordValues.Count)
+                    {
+                        recordValues.Add(new string[attributeDtos.Count]);
+                    }
                     for (int z = 0; z < stepSize; z++)
                     {
                         // The chunk's column z is written into the overall column attributeIndex +
                         // z, so column order depends on the order of the requested range. A chunk
-                        // with more rows than numberOfRecords will throw an out-of-range exception
-                        // here.
+                        // with more rows than numberOfRecords gets extra rows added above.
                         recordValues[x][attributeIndex + z] = chunkContent.Values[x][z];
                     }
                 }

@@ -266,7 +266,7 @@ namespace PrinoNex
                     case ProviderType.GalvelioApi:
                         {
                             var apiUrl = _htConnectInfo["ApiUrl"].ToString();
-                            var token = _htConnectInfo["Token"].ToString();
+                            var token = (_htConnectInfo["Password"] ?? _htConnectInfo["Token"]).ToString();
 
                             database = CreateGalvelioApiDatabase(apiUrl, token);
 
