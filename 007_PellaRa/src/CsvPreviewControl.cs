@@ -394,6 +394,7 @@ namespace PellaRa
 
             // Fills m_arClmWidth with current values
             Size size = GetColumnWidth(g);
+            g.Dispose();
 
             // The scroll bars sit inside the panel, so their thickness is subtracted to get the
             // visible page.
