@@ -38,13 +38,13 @@ namespace PellaRa.DataLayer
 
       // HIER stehen jetzt die normalen Daten nach denen DataColumnInfo drinne steht...
       // wir fügen hier jetzt noch unsere eigenen Daten ein!
-      _sw.Write (this.BaseColumnList.Count);
+      _sw.Write (this.BaseColumnNameList.Count);
       foreach (string strColumnName in this.BaseColumnNameList)
         _sw.Write (strColumnName);
       if (_strSerializeInfoVersion.CompareTo ("2013-06-28") >= 0)
       {
-        foreach (Guid guid in this.BaseColumnList)
-          _sw.Write (guid);
+        for (int i = 0; i < this.BaseColumnNameList.Count; i++)
+          _sw.Write (i < this.BaseColumnList.Count ? this.BaseColumnList[i] : Guid.Empty);
       }
 
       return true;
@@ -102,6 +102,8 @@ namespace PellaRa.DataLayer
     private void CreateBaseColumnListFromBaseColumnNameList()
     {
       this.BaseColumnList = new List<Guid>();
+      // Names that are not found are dropped, so names and guids stay index-aligned.
+      StringCollection lstColumnNames = new StringCollection();
       foreach (string strColumnName in this.BaseColumnNameList)
       {
         IDataColumnInfo infoColumn = this.DataTableInfo.DataColumnInfoList.FindElementByColumnName (strColumnName);
@@ -109,8 +111,10 @@ namespace PellaRa.DataLayer
         {
           Guid guidUniqueID = infoColumn.UniqueID;
           BaseColumnList.Add (guidUniqueID);
+          lstColumnNames.Add (strColumnName);
         }
       }
+      this.BaseColumnNameList = lstColumnNames;
     }
 
     #endregion
