@@ -33,7 +33,7 @@ namespace PellaRa.Tests
             return column;
         }
 
-        private void BuildDefinition()
+        private IDataSourceInfo CreateSource()
         {
             IPrinoNex database = PrinoNexFactory.CreateMySQLDatabase("localhost", "3306", "reader", "secret",
                 SqlCreationFlags.SpecifyTableQuoteChar | SqlCreationFlags.SpecifyColumnQuoteChar | SqlCreationFlags.UseSourcePrefixCharAsColumnPrefix,
@@ -46,7 +46,12 @@ namespace PellaRa.Tests
             source.DisplayName = "shop";
             // The connect wizard's column page starts the column order of a new source.
             source.DataColumnInfoOrderList = new List<Guid>();
+            return source;
+        }
 
+        private void BuildDefinition()
+        {
+            IDataSourceInfo source = CreateSource();
             IDataTableInfo orders = AddTable(source, "orders",
                 Column("id", ColumnDataType.Int32), Column("customer_id", ColumnDataType.Int32), Column("amount", ColumnDataType.Decimal));
             IDataTableInfo customers = AddTable(source, "customers",
@@ -86,6 +91,22 @@ namespace PellaRa.Tests
             string strSql = SqlGenerator.GenerateSQLStatementForQuery(m_mngr.DataQueryInfoList[0], SqlCreationFlags.CreateForDataAccessLayer);
 
             Assert.Equal(c_strExpectedSql, strSql);
+        }
+
+        [Fact]
+        public void SqlGenerator_DateFilterInTheDefaultDateFormat()
+        {
+            IDataTableInfo customers = AddTable(CreateSource(), "customers", Column("joined", ColumnDataType.Date));
+            IDataFilterInfo filter = PellaRaFactory.CreateDataFilterInfo(m_mngr, customers);
+            filter.ColumnFilter = customers.FindDataColumnByName("joined");
+            filter.FilterOperation1 = FilterOperation.Equal;
+            filter.FilterValue1 = new DateTime(2024, 5, 7);
+            customers.DataFilterInfo = filter;
+            Assert.True(m_mngr.CreateQueryInfoList(), m_mngr.LastError);
+
+            string strSql = SqlGenerator.GenerateSQLStatementForQuery(m_mngr.DataQueryInfoList[0], SqlCreationFlags.CreateForDataAccessLayer);
+
+            Assert.EndsWith("WHERE (`t1`.`joined` = '2024-05-07')", strSql);
         }
 
         [Fact]

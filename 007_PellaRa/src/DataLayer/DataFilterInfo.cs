@@ -5,7 +5,7 @@ namespace PellaRa.DataLayer
 {
   public class DataFilterInfo : IDataFilterInfo
   {
-    public string DateFormat { get; set; } = "'yyyy-MM-dd'";
+    public string DateFormat { get; set; } = "'YYYY-MM-DD'";
 
     public string TimeFormat { get; set; } = "'HH:MI'";
 
@@ -142,6 +142,8 @@ namespace PellaRa.DataLayer
         FilterOperation2 = this.FilterOperation2,
         FilterValue2 = this.FilterValue2,
         DateFormat = this.DateFormat,
+        TimeFormat = this.TimeFormat,
+        UsingTimeFormat = this.UsingTimeFormat,
         IsDynamicFilter = this.IsDynamicFilter
       };
     }
