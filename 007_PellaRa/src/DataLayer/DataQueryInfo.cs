@@ -195,19 +195,22 @@ namespace PellaRa.DataLayer
             string strSqlStatement = string.Empty;
             try
             {
-                // Keys are the visible-column positions of the composite keys. Two keys that
-                // resolve to the same index, including both at -1, make Add throw, and the outer
-                // catch then reports a SQL error.
+                // Keys are the visible-column positions of the composite keys. Keys that resolve
+                // to -1 are only counted, since they get no slot to fill below.
                 Dictionary<int, IDataCompositeKeyColumnInfo> infoCompositeKeyDictionary = new Dictionary<int, IDataCompositeKeyColumnInfo>();
+                int cnUnplacedCompositeKeys = 0;
                 foreach (IDataTableInfo tableList in DataTableInfoList)
                 {
                     foreach (IDataCompositeKeyColumnInfo infoCompositeKey in tableList.GetCompositeKeyColumns())
                     {
                         int nClmCompositeKeyIndex = this.GetClmCompositeKeyIndex(infoCompositeKey);
-                        infoCompositeKeyDictionary.Add(nClmCompositeKeyIndex, infoCompositeKey);
+                        if (nClmCompositeKeyIndex < 0)
+                            cnUnplacedCompositeKeys++;
+                        else
+                            infoCompositeKeyDictionary.Add(nClmCompositeKeyIndex, infoCompositeKey);
                     }
                 }
-                int cnCompositeKeys = infoCompositeKeyDictionary.Count;
+                int cnCompositeKeys = infoCompositeKeyDictionary.Count + cnUnplacedCompositeKeys;
                 IPrinoNex iDatabase = DataSourceInfo.Database;
                 // The composite-key count is passed on, presumably so each record has room for the
                 // extra key columns filled in below.
