@@ -85,7 +85,7 @@ namespace PellaRa.GUI
             }
             // Setting SelectedIndex raises SelectedIndexChanged and ShowPreview. With all boxes
             // unchecked, the preview stays empty.
-            cbxColumn1.SelectedIndex = 0;
+            cbxColumn1.SelectedIndex = Math.Min(0, nCount - 1);
             // With fewer than five eligible columns the extra boxes repeat the last one. With 3
             // columns, boxes 1 to 5 get indexes 0, 1, 2, 2, 2.
             cbxColumn2.SelectedIndex = Math.Min(1, nCount - 1);
@@ -547,7 +547,7 @@ namespace PellaRa.GUI
         }
 
         /// <summary>
-        /// Compares names case-insensitively against every column of the table.
+        /// Compares names case-insensitively against every column of the table and every key in Keys.
         /// </summary>
         private bool CheckIfColumnNameExists(String strColumnName)
         {
@@ -556,6 +556,13 @@ namespace PellaRa.GUI
                 if (String.Compare(strColumnName, colInfo.ColumnName, true) == 0)
                 {
                     // Column name already exists in DataTableInfo
+                    return true;
+                }
+            }
+            foreach (IDataCompositeKeyColumnInfo keyInfo in Keys)
+            {
+                if (String.Compare(strColumnName, keyInfo.ColumnName, true) == 0)
+                {
                     return true;
                 }
             }
