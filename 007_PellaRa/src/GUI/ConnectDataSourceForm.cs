@@ -81,6 +81,9 @@ namespace PellaRa.GUI
         /// </summary>
         private void wpgSelectDataSource_CloseFromNext(object _sender, IZWizardPageEventArgs _e)
         {
+            // The Excel, Fox, XML and JSON chains mark the column page as finish page; a newly chosen
+            // provider starts without that mark.
+            this.wpgSelectTableColumns.IsFinishPage = false;
             _e.Page = WizardPageChainManager.GetWizardPageOnCloseFromNext(ConnectManager.ProviderType, (this.wpgSelectDataSource));
         }
 
@@ -121,8 +124,8 @@ namespace PellaRa.GUI
         private void wpgselectTableOrViewExcel_CloseFromNext(object _sender, IZWizardPageEventArgs _e)
         {
             _e.Page = WizardPageChainManager.GetWizardPageOnCloseFromNext(ConnectManager.ProviderType, (this.wpgselectTableOrViewExcel));
-            // Whatever page follows the Excel table selection is marked as the finish page, for
-            // every provider type. Nothing in this form sets the flag back to false.
+            // Whatever page follows the Excel table selection is marked as the finish page. The mark
+            // is removed again when the provider type is chosen anew.
             _e.Page.IsFinishPage = true;
         }
 
