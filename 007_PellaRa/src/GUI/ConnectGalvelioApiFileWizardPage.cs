@@ -143,7 +143,7 @@ namespace PellaRa.GUI
             catch (Exception msg)
             {
                 Console.WriteLine(msg.Message ?? "");
-                return msg.Message;
+                return string.Empty;
             }
         }
 
