@@ -171,6 +171,7 @@ namespace PellaRa.GUI
                 this.dtpValue2.Visible = false;
                 this.dtpTimeValue1.Visible = false;
                 this.dtpTimeValue2.Visible = false;
+                cbxColumn1_SelectedIndexChanged(cbxColumn1, EventArgs.Empty);
                 this.btnRemoveFilter.Enabled = false;
 
                 // fill the check box for dynamic filtering
@@ -628,11 +629,14 @@ namespace PellaRa.GUI
                     break;
             }
 
-            // UsingTimeFormat is written only for date columns; for other columns the previous
-            // value stays.
+            // UsingTimeFormat, DateFormat and TimeFormat are written for every date column, whatever
+            // the first operation is; for other columns the previous values stay.
             if (blDateTime)
             {
                 DataTableInfo.DataFilterInfo.UsingTimeFormat = this.chkUseTimeFormat.Checked;
+                DataTableInfo.DataFilterInfo.DateFormat      = cbxDateFormat1.SelectedItem.ToString();
+                DataTableInfo.DataFilterInfo.TimeFormat      = chkUseTimeFormat.Checked ? 
+                    cbxTimeFormat.SelectedItem.ToString() : null;
             }
 
             if (cbxOperation1.SelectedIndex < 6)
@@ -659,12 +663,6 @@ namespace PellaRa.GUI
                             dateTime1 = dateTime1.AddSeconds(this.dtpTimeValue1.Value.Second);
                     }
                     DataTableInfo.DataFilterInfo.FilterValue1       = dateTime1;
-                    // DateFormat and TimeFormat are stored only when the first operation takes a
-                    // value; with IS NULL or IS NOT NULL first they keep whatever was stored
-                    // before.
-                    DataTableInfo.DataFilterInfo.DateFormat         = cbxDateFormat1.SelectedItem.ToString();
-                    DataTableInfo.DataFilterInfo.TimeFormat          = chkUseTimeFormat.Checked ? 
-                        cbxTimeFormat.SelectedItem.ToString() : null;
 
                 }
                 else
