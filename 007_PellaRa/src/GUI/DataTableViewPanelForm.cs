@@ -105,6 +105,7 @@ namespace PellaRa.GUI
          // needs the list's handle, so it is done on Load rather than in the constructor.
          Graphics dataTypeGraphics = lbxDataColumn.CreateGraphics();
          SizeF dataTypeTextSize = dataTypeGraphics.MeasureString("Guid", lbxDataColumn.Font);
+         dataTypeGraphics.Dispose();
          m_cxDataType = Convert.ToInt32(dataTypeTextSize.Width) + 1;
          InitData(filterTextBox.Text, filterActiv);
          
@@ -153,7 +154,10 @@ namespace PellaRa.GUI
                     {
                         foreach (IDataColumnInfo infoCol in DataTableInfo.DataColumnInfoList)
                         {
-                            lbxDataColumn.Items.Add(infoCol);
+                            if (filterActiv == false || regex.IsMatch(infoCol.ColumnName))
+                            {
+                                lbxDataColumn.Items.Add(infoCol);
+                            }
                         }
                     }
                     else
@@ -504,6 +508,7 @@ namespace PellaRa.GUI
                if (infoDataColumn.ValidJalvoNixDataType)
                {
                   mniToggleVisible.Checked = infoDataColumn.VisibleInJalvoNix;
+                  mniToggleVisible.Enabled = true;
                }
                else
                {
@@ -551,6 +556,10 @@ namespace PellaRa.GUI
          if (JoinDesignerManager.DataTableInfoList.Count < 2)
          {
             mniNewJoin.Enabled = false;
+         }
+         else
+         {
+            mniNewJoin.Enabled = true;
          }
 
          mniFilter2.Enabled = IsFilterPossible();
@@ -910,7 +919,7 @@ namespace PellaRa.GUI
                      {
                         infoColumn.SchemaRefreshNewColumn = true;
                         DataTableInfo.DataColumnInfoList.Add(infoColumn);
-                        DataTableInfo.DataSourceInfo.DataColumnInfoOrderList.Add(infoColumn.UniqueID);
+                        DataTableInfo.DataSourceInfo.DataColumnInfoOrderList?.Add(infoColumn.UniqueID);
                         lbxDataColumn.Items.Add(infoColumn);
                      }
                      lbxDataColumn.Invalidate();
@@ -1346,7 +1355,7 @@ namespace PellaRa.GUI
         /// The placeholder text "Filter" counts as no filter. FilterBox_TextChanged turns it and an
         /// empty text into inactive.
         /// </summary>
-        private static bool filterActiv = false;
+        private bool filterActiv = false;
 
         private void FilterButton_Click(object sender, EventArgs e)
       {
