@@ -226,8 +226,8 @@ namespace PellaRa.GUI
                 dataColumnInfoSecondary = cbxLeftColumn.SelectedItem as IDataColumnInfo;
             }
 
-            // Checks run in this order: column reuse, type compatibility, composite key. The first
-            // failure shows a message and leaves the dialog open with nothing changed.
+            // Checks run in this order: column reuse, type compatibility, composite key, key pair
+            // count. The first failure shows a message and leaves the dialog open with nothing changed.
             if (ColumnAlreadyUsedInJoin(dataColumnInfoPrimary))
             {
                 IZErrorManager.ShowErrorMessageBox(string.Format(
@@ -259,6 +259,12 @@ namespace PellaRa.GUI
                 return;
             }
 
+            if (cbJalvoNixJoin.Checked && DataJoinInfo.JoinInfoItems.Count > 1)
+            {
+                IZErrorManager.ShowErrorMessageBox(IZResourceManager.GetString("Database.JalvoNixJoinOverMultipleColumnsNotAllowed"));
+                return;
+            }
+
             DataJoinInfo.DataTableInfoPrimary = dataTableInfoPrimary;
             DataJoinInfo.DataTableInfoSecondary = dataTableInfoSecondary;
 
@@ -284,8 +290,8 @@ namespace PellaRa.GUI
             // This has to be set before the multi-column check below, which reads it.
             DataJoinInfo.IsJalvoNixJoin = cbJalvoNixJoin.Checked;
 
-            // DataJoinInfo and JoinInfoItem are already changed when this check fails. The dialog
-            // stays open with those changes in place.
+            // The same rule is checked above before DataJoinInfo and JoinInfoItem are changed, so
+            // this check does not fail with those changes in place.
             if (JalvoNixJoinOverMultipleColumnsNotAllowed())
             {
                 IZErrorManager.ShowErrorMessageBox(IZResourceManager.GetString("Database.JalvoNixJoinOverMultipleColumnsNotAllowed"));
