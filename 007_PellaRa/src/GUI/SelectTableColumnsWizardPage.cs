@@ -103,7 +103,10 @@ namespace PellaRa.GUI
                 for (int i = 0; i < grdColumns.SelectedRows.Count; i++) {
                     DataGridViewRow row = grdColumns.SelectedRows[i];
                     int iRow = row.Index;
-                    (grdColumns.Rows[iRow].Cells[0] as DataGridViewCheckBoxCell).Value = false;
+                    IDataColumnInfo column = GetDataColumnFromRowIndex(iRow);
+                    if (column == null || ConnectManager.JoinDesignerManager.CheckIfColumnIsNecessary(column) == false) {
+                        (grdColumns.Rows[iRow].Cells[0] as DataGridViewCheckBoxCell).Value = false;
+                    }
                 }
                 TestCheckUncheckAll();
                 m_fDuringItemCheck = false;
