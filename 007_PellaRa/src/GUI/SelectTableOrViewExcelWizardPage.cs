@@ -132,6 +132,10 @@ namespace PellaRa.GUI
             string fn = null;
             if (ConnectManager != null)
                 fn = ConnectManager.ActiveDataSource.CatalogName;
+            // Every pass of the connect page makes a new database with its own reader.
+            var excelDb = ConnectManager?.ActiveDataSource.Database as IZExcelFileDatabase;
+            if (excelDb != null)
+                excelReader = excelDb.ExcelReader;
             // A different catalog means a different workbook, so earlier selections, sheet names
             // and registered ranges are dropped. With the same file, OrderedItemsSelected survives
             // so that selections can be restored below.
