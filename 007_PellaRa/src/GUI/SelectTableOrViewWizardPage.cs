@@ -169,7 +169,9 @@ namespace PellaRa.GUI
       // Arrow.
       this.Cursor = Cursors.WaitCursor;
 
+      chkIncludeSystemTables.CheckedChanged -= chkIncludeSystemTables_CheckedChanged;
       chkIncludeSystemTables.Checked = _dsiActive.SystemTablesIncluded;
+      chkIncludeSystemTables.CheckedChanged += chkIncludeSystemTables_CheckedChanged;
 
       List<TableInfo> _lstDataTableNames = new List<TableInfo>();
       // If reading fails, both lists stay empty because they were cleared above, and the page
@@ -224,6 +226,13 @@ namespace PellaRa.GUI
       {
         if (!_viewModelViews.Items.Contains(_tableInfo))
         {
+          int nViewInfo = _viewModelViews.OrderedItemsSelected.FindIndex(t => t.DataTableName == _tableInfo.DataTableName &&
+                                                                         t.DisplayName == _tableInfo.DisplayName);
+          if (nViewInfo >= 0)
+          {
+            _tableInfo.IsSelected = true;
+            _viewModelViews.OrderedItemsSelected[nViewInfo] = _tableInfo;
+          }
           _viewModelViews.Items.Add(_tableInfo);
         }
       }
@@ -267,27 +276,38 @@ namespace PellaRa.GUI
 
       foreach (TableInfo _tableInfo in _viewModelTables.Items)
       {
-        // Each current item that is already in OrderedItemsSelected under its DataTableName has
-        // its last matching entry removed. If the item is still selected, the current instance is
-        // appended again. This way the stale instances from an earlier load are replaced.
-        if (_viewModelTables.OrderedItemsSelected.Any(s => s.DataTableName == _tableInfo.DataTableName))
+        // Each current item that is already in OrderedItemsSelected under its DataTableName and
+        // SchemaName has its last matching entry replaced in place by the current instance if it
+        // is still selected, or removed otherwise. A selected item without an entry is appended.
+        // This way the stale instances from an earlier load are replaced and the order is kept.
+        int nTableInfo = -1;
+        if (_viewModelTables.OrderedItemsSelected.Any(s => s.DataTableName == _tableInfo.DataTableName && s.SchemaName == _tableInfo.SchemaName))
         {
           // In den selektierten Tabellen sind mehrere Tabellen mit dem gleichen Namen vorhanden
           int n = -1;
-          int nTableInfo = -1;
           foreach (TableInfo _s in _viewModelTables.OrderedItemsSelected)
           {
             n++;
-            if (_tableInfo.DataTableName == _s.DataTableName)
+            if (_tableInfo.DataTableName == _s.DataTableName && _tableInfo.SchemaName == _s.SchemaName)
             {
               nTableInfo = n;
             }
           }
-          _viewModelTables.OrderedItemsSelected.RemoveAt(nTableInfo);
         }
         if (_tableInfo.IsSelected)
         {
-          _viewModelTables.OrderedItemsSelected.Add(_tableInfo);
+          if (nTableInfo >= 0)
+          {
+            _viewModelTables.OrderedItemsSelected[nTableInfo] = _tableInfo;
+          }
+          else
+          {
+            _viewModelTables.OrderedItemsSelected.Add(_tableInfo);
+          }
+        }
+        else if (nTableInfo >= 0)
+        {
+          _viewModelTables.OrderedItemsSelected.RemoveAt(nTableInfo);
         }
       }
 
@@ -542,9 +562,9 @@ namespace PellaRa.GUI
         bool found = false;
         foreach (TableInfo item in OrderedItemsSelected)
         {
-          // Entries are matched by DataTableName, not by reference, so a table with a name already
+          // Entries are matched by DataTableName and SchemaName, not by reference, so a table already
           // present is not appended a second time.
-          if (item.DataTableName == tableInfo.DataTableName)
+          if (item.DataTableName == tableInfo.DataTableName && item.SchemaName == tableInfo.SchemaName)
           {
             found = true;
           }
