@@ -265,18 +265,16 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		}
 		
 		private void ResponseErrorMessageHandler(ResponseErrorMessage response) {
-            // Ids not in the map are ignored. These can be errors for requests sent by other
-            // senders on the bus, or ids that were already completed.
-            if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
-                                                                                                             
             // Map values are typed as Object, so SetException is bound at runtime. This works for
             // any TaskCompletionSource type stored in the map, not only
             // TaskCompletionSource<Object>.
             dynamic taskCompletionSource;                                                                        
             lock (_requests) {                                                                                   
-                taskCompletionSource = _requests[response.CorrelationId];                                        
+                // Ids not in the map are ignored. These can be errors for requests sent by other
+                // senders on the bus, or ids that were already completed.
+                if (!_requests.TryGetValue(response.CorrelationId, out taskCompletionSource)) {
+                    return;
+                }
                 // Removing the entry before completing the task makes each id complete at most
                 // once. A later reply or error with the same id is dropped by the check above.
                 _requests.Remove(response.CorrelationId);                                                        
@@ -296,13 +294,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		/// </summary>
 		private void ICompressedViewService_SetMaxSectionCountResponse_ResponseMessageHandler(ICompressedViewService_SetMaxSectionCountResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
-                                                                                                                  
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                var reqest = _requests[response.CorrelationId];                                                  
+                object reqest;
+                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                    return;
+                }
                 _requests.Remove(response.CorrelationId);                                                        
                 // The cast holds because the request methods only ever store
                 // TaskCompletionSource<Object>.
@@ -319,13 +316,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		{
 			// Same pattern as the handler above. The reply type only decides which subscription
 			// delivers it, and the id decides which task completes.
-			if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
                                                                                                                   
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                var reqest = _requests[response.CorrelationId];                                                  
+                object reqest;
+                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                    return;
+                }
                 _requests.Remove(response.CorrelationId);                                                        
                 taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
             }                                                                                                    
@@ -336,13 +333,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		
 		private void ICompressedViewService_SelectSectionResponse_ResponseMessageHandler(ICompressedViewService_SelectSectionResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
-                                                                                                                  
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                var reqest = _requests[response.CorrelationId];                                                  
+                object reqest;
+                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                    return;
+                }
                 _requests.Remove(response.CorrelationId);                                                        
                 taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
             }                                                                                                    
@@ -353,13 +349,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		
 		private void ICompressedViewService_SelectSectionsFromAnchorPointResponse_ResponseMessageHandler(ICompressedViewService_SelectSectionsFromAnchorPointResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
-                                                                                                                  
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                var reqest = _requests[response.CorrelationId];                                                  
+                object reqest;
+                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                    return;
+                }
                 _requests.Remove(response.CorrelationId);                                                        
                 taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
             }                                                                                                    
@@ -370,13 +365,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		
 		private void ICompressedViewService_DeselectSectionResponse_ResponseMessageHandler(ICompressedViewService_DeselectSectionResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
-                                                                                                                  
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                var reqest = _requests[response.CorrelationId];                                                  
+                object reqest;
+                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                    return;
+                }
                 _requests.Remove(response.CorrelationId);                                                        
                 taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
             }                                                                                                    
@@ -387,13 +381,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		
 		private void ICompressedViewService_DeselectSectionsFromAnchorPointResponse_ResponseMessageHandler(ICompressedViewService_DeselectSectionsFromAnchorPointResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) {                                             
-                return;                                                                                         
-            }                                                                                                     
-                                                                                                                  
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                var reqest = _requests[response.CorrelationId];                                                  
+                object reqest;
+                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                    return;
+                }
                 _requests.Remove(response.CorrelationId);                                                        
                 taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
             }                                                                                                    

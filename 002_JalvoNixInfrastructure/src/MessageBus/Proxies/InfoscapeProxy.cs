@@ -206,16 +206,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose CorrelationId is not in the table are ignored, so an error for a
-            // request this proxy never sent, or already completed, changes nothing.
-            if (!_requests.ContainsKey(response.CorrelationId)) return;
             // Entries hold TaskCompletionSource instances of several result types, so dynamic lets
             // one handler call SetException on whichever one is stored. Any of the five requests
             // can be failed through this path.
             dynamic tcs;
             lock (_requests)
             {
-                tcs = _requests[response.CorrelationId];
+                // Replies whose CorrelationId is not in the table are ignored, so an error for a
+                // request this proxy never sent, or already completed, changes nothing.
+                if (!_requests.TryGetValue(response.CorrelationId, out tcs)) return;
                 // Removing the entry together with the lookup means each id completes its task at
                 // most once. A second SetResult or SetException on the same source would throw
                 // InvalidOperationException.
@@ -229,13 +228,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IInfoscapeService_SwitchViewResponse_ResponseMessageHandler(IInfoscapeService_SwitchViewResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId)) return;
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
                 // This cast must match the TaskCompletionSource<object> created in SwitchView. If
                 // that type changes, this handler throws InvalidCastException.
-                tcs = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) return;
+                tcs = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
             // SwitchView returns a plain Task, so the source completes with null and callers see
@@ -245,13 +245,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void IInfoscapeService_CreateValueListResponse_ResponseMessageHandler(IInfoscapeService_CreateValueListResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId)) return;
             TaskCompletionSource<ValueListKey> tcs;
             lock (_requests)
             {
                 // This must match the TaskCompletionSource<ValueListKey> created in
                 // CreateValueList.
-                tcs = (TaskCompletionSource<ValueListKey>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) return;
+                tcs = (TaskCompletionSource<ValueListKey>)request;
                 _requests.Remove(response.CorrelationId);
             }
             tcs.SetResult(response.Result);
@@ -259,11 +260,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void IInfoscapeService_RemoveValueListResponse_ResponseMessageHandler(IInfoscapeService_RemoveValueListResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId)) return;
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                tcs = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) return;
+                tcs = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
             tcs.SetResult(null);
@@ -271,13 +273,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void IInfoscapeService_CreateChartViewResponse_ResponseMessageHandler(IInfoscapeService_CreateChartViewResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId)) return;
             TaskCompletionSource<ChartViewKey> tcs;
             lock (_requests)
             {
                 // This must match the TaskCompletionSource<ChartViewKey> created in
                 // CreateChartView.
-                tcs = (TaskCompletionSource<ChartViewKey>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) return;
+                tcs = (TaskCompletionSource<ChartViewKey>)request;
                 _requests.Remove(response.CorrelationId);
             }
             tcs.SetResult(response.Result);
@@ -285,11 +288,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void IInfoscapeService_RemoveChartViewResponse_ResponseMessageHandler(IInfoscapeService_RemoveChartViewResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId)) return;
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                tcs = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) return;
+                tcs = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
             tcs.SetResult(null);

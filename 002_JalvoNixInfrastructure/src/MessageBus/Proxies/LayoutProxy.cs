@@ -273,16 +273,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose CorrelationId is not pending are dropped, so error replies for other
-            // proxies on the same bus leave this one untouched. The check runs outside the lock;
-            // the entry is read and removed again under the lock below.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             dynamic task;
             lock (_requests)
             {
-                task = _requests[response.CorrelationId];
+                // Replies whose CorrelationId is not pending are dropped, so error replies for other
+                // proxies on the same bus leave this one untouched. The check runs under the lock,
+                // together with the read and removal of the entry.
+                if (!_requests.TryGetValue(response.CorrelationId, out task))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -291,16 +289,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_SetMainWindowLayoutResponse_ResponseMessageHandler(ILayoutService_SetMainWindowLayoutResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<dynamic> task;
             lock (_requests)
             {
                 // This assignment succeeds at run time only if the stored entry is the
                 // TaskCompletionSource of the declared type; a Set request always stores
                 // TaskCompletionSource of dynamic.
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -311,13 +308,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_GetMainWindowLayoutResponse_ResponseMessageHandler(ILayoutService_GetMainWindowLayoutResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<MainWindowLayoutDto> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -327,13 +323,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_SetWorkspaceLayoutResponse_ResponseMessageHandler(ILayoutService_SetWorkspaceLayoutResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<dynamic> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -342,13 +337,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_GetWorkspaceLayoutResponse_ResponseMessageHandler(ILayoutService_GetWorkspaceLayoutResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<String> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -357,13 +351,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_SetInfoscapeLayoutResponse_ResponseMessageHandler(ILayoutService_SetInfoscapeLayoutResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<dynamic> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -372,13 +365,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_GetInfoscapeLayoutResponse_ResponseMessageHandler(ILayoutService_GetInfoscapeLayoutResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<InfoscapeLayoutDto> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -387,13 +379,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_SaveLayoutsResponse_ResponseMessageHandler(ILayoutService_SaveLayoutsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<dynamic> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -402,13 +393,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_SetCollapsedGroupsResponse_ResponseMessageHandler(ILayoutService_SetCollapsedGroupsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<dynamic> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }
@@ -417,13 +407,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         }
         private void ILayoutService_LoadCollapsedGroupsResponse_ResponseMessageHandler(ILayoutService_LoadCollapsedGroupsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<dynamic> task;
             lock (_requests)
             {
-                var x = _requests[response.CorrelationId];
+                dynamic x;
+                if (!_requests.TryGetValue(response.CorrelationId, out x))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 task = x;
             }

@@ -124,15 +124,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose id is not pending are ignored. This covers requests made by other
-            // proxies on the same bus and requests that were already answered.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             object completionSource;
             lock (_requests)
             {
-                completionSource = _requests[response.CorrelationId];
+                // Replies whose id is not pending are ignored. This covers requests made by other
+                // proxies on the same bus and requests that were already answered.
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -149,13 +147,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IOptionService_SetOptionsResponse_ResponseMessageHandler(IOptionService_SetOptionsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletionSource;
             lock (_requests)
             {
-                var completionSource = _requests[response.CorrelationId];
+                object completionSource;
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 // Removing the entry means a second reply with the same id stops at the check
                 // above.
                 _requests.Remove(response.CorrelationId);
@@ -167,13 +164,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IOptionService_GetDefaultOptionsResponse_ResponseMessageHandler(IOptionService_GetDefaultOptionsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<OptionCollection> taskCompletionSource;
             lock (_requests)
             {
-                var completionSource = _requests[response.CorrelationId];
+                object completionSource;
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 taskCompletionSource = (TaskCompletionSource<OptionCollection>)completionSource;
             }
@@ -182,13 +178,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IOptionService_GetChartOptionResponse_ResponseMessageHandler(IOptionService_GetChartOptionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<ChartOption> taskCompletionSource;
             lock (_requests)
             {
-                var completionSource = _requests[response.CorrelationId];
+                object completionSource;
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 taskCompletionSource = (TaskCompletionSource<ChartOption>)completionSource;
             }
@@ -197,13 +192,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IOptionService_SetChartOptionResponse_ResponseMessageHandler(IOptionService_SetChartOptionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> taskCompletionSource;
             lock (_requests)
             {
-                var completionSource = _requests[response.CorrelationId];
+                object completionSource;
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 _requests.Remove(response.CorrelationId);
                 taskCompletionSource = (TaskCompletionSource<object>)completionSource;
             }

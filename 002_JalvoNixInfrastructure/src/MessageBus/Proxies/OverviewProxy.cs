@@ -260,17 +260,16 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		
 		private void ResponseErrorMessageHandler(ResponseErrorMessage response)
 		{
-			// The key check runs outside the lock, so it only filters out answers meant for other
-			// proxies; the entry is read and removed under the lock before the task is failed.
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			// The stored value is typed as object and the error message does not say which request
 			// kind it answers, so SetException is bound at run time on whatever completion source
 			// was registered.
 			dynamic request = null;
 			lock(_requests)
 			{
-				dynamic element = _requests[response.CorrelationId];
+				// The key check runs inside the lock, so it filters out answers meant for other
+				// proxies; the entry is read and removed in the same step before the task is failed.
+				dynamic element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = element;
 			}
@@ -285,14 +284,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		
 		private void IOverviewService_SetMaxSectionCountResponse_ResponseMessageHandler(IOverviewService_SetMaxSectionCountResponse response)
 		{
-			// Responses whose id is not pending here are ignored, which also covers a second
-			// answer for a request already completed or failed.
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			TaskCompletionSource<object> request = null;
 			lock(_requests)
 			{
-				var element = _requests[response.CorrelationId];
+				// Responses whose id is not pending here are ignored, which also covers a second
+				// answer for a request already completed or failed.
+				object element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = (TaskCompletionSource<object>)element;
 			}
@@ -302,12 +300,11 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void IOverviewService_ClearSelectionResponse_ResponseMessageHandler(IOverviewService_ClearSelectionResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			TaskCompletionSource<object> request = null;
 			lock(_requests)
 			{
-				var element = _requests[response.CorrelationId];
+				object element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = (TaskCompletionSource<object>)element;
 			}
@@ -315,12 +312,11 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void IOverviewService_SelectSectionResponse_ResponseMessageHandler(IOverviewService_SelectSectionResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			TaskCompletionSource<object> request = null;
 			lock(_requests)
 			{
-				var element = _requests[response.CorrelationId];
+				object element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = (TaskCompletionSource<object>)element;
 			}
@@ -328,12 +324,11 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void IOverviewService_SelectSectionsFromAnchorPointResponse_ResponseMessageHandler(IOverviewService_SelectSectionsFromAnchorPointResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			TaskCompletionSource<object> request = null;
 			lock(_requests)
 			{
-				var element = _requests[response.CorrelationId];
+				object element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = (TaskCompletionSource<object>)element;
 			}
@@ -341,12 +336,11 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void IOverviewService_DeselectSectionResponse_ResponseMessageHandler(IOverviewService_DeselectSectionResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			TaskCompletionSource<object> request = null;
 			lock(_requests)
 			{
-				var element = _requests[response.CorrelationId];
+				object element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = (TaskCompletionSource<object>)element;
 			}
@@ -354,12 +348,11 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void IOverviewService_DeselectSectionsFromAnchorPointResponse_ResponseMessageHandler(IOverviewService_DeselectSectionsFromAnchorPointResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId)) return;
-			
 			TaskCompletionSource<object> request = null;
 			lock(_requests)
 			{
-				var element = _requests[response.CorrelationId];
+				object element;
+				if (!_requests.TryGetValue(response.CorrelationId, out element)) return;
 				_requests.Remove(response.CorrelationId);
 				request = (TaskCompletionSource<object>)element;
 			}

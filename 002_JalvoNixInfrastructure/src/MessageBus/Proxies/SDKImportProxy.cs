@@ -400,19 +400,17 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // The key check runs outside the lock, so a reply for an unknown or already answered
-            // id is dropped here; two replies racing for the same id can both pass it, and the
-            // second then fails on the indexer inside the lock.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             // Declared dynamic because the pending entry may be a TaskCompletionSource of
             // AttributeKey or of Object; SetException is bound at run time so one handler serves
             // every request kind.
             dynamic request = null;
             lock (_requests)
             {
-                request = _requests[response.CorrelationId];
+                // The key check runs inside the lock, so a reply for an unknown or already answered
+                // id is dropped here; of two replies racing for the same id, only the first finds
+                // the entry and the second is dropped too.
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -427,13 +425,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateAttributeResponse_ResponseMessageHandler(ISDKImportService_CreateAttributeResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<AttributeKey> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				// The removal and cast are done together under the lock so the entry leaves the
 				// map exactly once, even if the cast throws.
@@ -446,13 +443,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateFormattedAttributeResponse_ResponseMessageHandler(ISDKImportService_CreateFormattedAttributeResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<AttributeKey> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<AttributeKey>)request;
 			}
@@ -462,13 +458,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateAttributeGroupResponse_ResponseMessageHandler(ISDKImportService_CreateAttributeGroupResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<AttributeKey> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<AttributeKey>)request;
 			}
@@ -478,13 +473,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateLinkedAttributeResponse_ResponseMessageHandler(ISDKImportService_CreateLinkedAttributeResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<AttributeKey> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<AttributeKey>)request;
 			}
@@ -494,13 +488,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateSummaryAttributeResponse_ResponseMessageHandler(ISDKImportService_CreateSummaryAttributeResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<AttributeKey> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<AttributeKey>)request;
 			}
@@ -510,13 +503,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateFormulaAttributeResponse_ResponseMessageHandler(ISDKImportService_CreateFormulaAttributeResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<AttributeKey> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<AttributeKey>)request;
 			}
@@ -526,13 +518,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_CreateCoupledGroupResponse_ResponseMessageHandler(ISDKImportService_CreateCoupledGroupResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}
@@ -543,13 +534,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_SetDerivedAttributeReferences1Response_ResponseMessageHandler(ISDKImportService_SetDerivedAttributeReferences1Response response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}
@@ -559,13 +549,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_SetDerivedAttributeReferences2Response_ResponseMessageHandler(ISDKImportService_SetDerivedAttributeReferences2Response response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}
@@ -575,13 +564,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_SetDerivedAttributeReferences3Response_ResponseMessageHandler(ISDKImportService_SetDerivedAttributeReferences3Response response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}
@@ -591,13 +579,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_SetFormulaAlwaysToComputeResponse_ResponseMessageHandler(ISDKImportService_SetFormulaAlwaysToComputeResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}
@@ -607,13 +594,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_AddRecordsResponse_ResponseMessageHandler(ISDKImportService_AddRecordsResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}
@@ -623,13 +609,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
 		private void ISDKImportService_InitializeTableResponse_ResponseMessageHandler(ISDKImportService_InitializeTableResponse response)
 		{
-			if (!_requests.ContainsKey(response.CorrelationId))
-				return;
-
 			TaskCompletionSource<Object> tcs = null;
 			lock (_requests)
 			{
-				object request = _requests[response.CorrelationId];
+				object request;
+				if (!_requests.TryGetValue(response.CorrelationId, out request))
+					return;
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<Object>)request;
 			}

@@ -54,7 +54,7 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
             _messageBus.Subscribe<ISDKService_CreateInfoscapeResponse>(this.ISDKService_CreateInfoscapeResponse_ResponseMessageHandler);
             _messageBus.Subscribe<ISDKService_RemoveInfoscapeResponse>(this.ISDKService_RemoveInfoscapeResponse_ResponseMessageHandler);
             // This one handler serves every request type. A reply whose id has already been
-            // removed by the typed response, or by an earlier error, is ignored by the ContainsKey
+            // removed by the typed response, or by an earlier error, is ignored by the TryGetValue
             // check.
             _messageBus.Subscribe<ResponseErrorMessage>(this.ResponseErrorMessageHandler);
         }
@@ -290,11 +290,6 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies with ids this proxy never registered are dropped. These can come from other
-            // proxies on the same bus, or repeats for an id already completed.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             // Held as dynamic so that SetException binds at run time to whichever
             // TaskCompletionSource<T> was stored. The error path does not need to know which
             // request kind failed.
@@ -302,7 +297,11 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                // Replies with ids this proxy never registered are dropped. These can come from other
+                // proxies on the same bus, or repeats for an id already completed.
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = request;
@@ -316,14 +315,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_CreateTableResponse_ResponseMessageHandler(ISDKService_CreateTableResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<TableKey> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 // The cast must match the TaskCompletionSource<TableKey> stored by CreateTable. A
@@ -338,14 +336,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_RemoveTableResponse_ResponseMessageHandler(ISDKService_RemoveTableResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 // Must match the TaskCompletionSource<object> stored by RemoveTable.
@@ -358,14 +355,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_GetTableClassesResponse_ResponseMessageHandler(ISDKService_GetTableClassesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<IEnumerable<string>> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = (TaskCompletionSource<IEnumerable<string>>)request;
@@ -376,14 +372,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_GetTablesResponse_ResponseMessageHandler(ISDKService_GetTablesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<IEnumerable<TableDto>> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = (TaskCompletionSource<IEnumerable<TableDto>>)request;
@@ -394,14 +389,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_GetAttributesResponse_ResponseMessageHandler(ISDKService_GetAttributesResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<IEnumerable<AttributeDto>> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = (TaskCompletionSource<IEnumerable<AttributeDto>>)request;
@@ -412,14 +406,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_GetRecordCountResponse_ResponseMessageHandler(ISDKService_GetRecordCountResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<long> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 // Three record-count calls share TaskCompletionSource<long>. The cast therefore
@@ -433,14 +426,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_GetQualifiedRecordCountResponse_ResponseMessageHandler(ISDKService_GetQualifiedRecordCountResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<long> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = (TaskCompletionSource<long>)request;
@@ -451,14 +443,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_GetSelectedRecordCountResponse_ResponseMessageHandler(ISDKService_GetSelectedRecordCountResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<long> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = (TaskCompletionSource<long>)request;
@@ -469,14 +460,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_CreateInfoscapeResponse_ResponseMessageHandler(ISDKService_CreateInfoscapeResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<InfoscapeKey> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 tcs = (TaskCompletionSource<InfoscapeKey>)request;
@@ -487,14 +477,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKService_RemoveInfoscapeResponse_ResponseMessageHandler(ISDKService_RemoveInfoscapeResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> tcs = null;
 
             lock (_requests)
             {
-                object request = _requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
                 // Must match the TaskCompletionSource<object> stored by RemoveInfoscape. Completed

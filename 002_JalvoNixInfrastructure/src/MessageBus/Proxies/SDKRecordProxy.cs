@@ -110,17 +110,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose id is not pending may belong to another proxy sharing the bus, so they
-            // are dropped.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             object completionSource;
             lock (_requests)
             {
-                // Indexing throws KeyNotFoundException if another thread removed the id between
-                // the unlocked check above and this lock.
-                completionSource = _requests[response.CorrelationId];
+                // Replies whose id is not pending may belong to another proxy sharing the bus, so they
+                // are dropped.
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -132,13 +128,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKRecordService_InsertRecordsResponse_ResponseMessageHandler(ISDKRecordService_InsertRecordsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> completionSource;
             lock (_requests)
             {
-                completionSource = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
+                completionSource = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -149,13 +145,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKRecordService_DeleteRecordsResponse_ResponseMessageHandler(ISDKRecordService_DeleteRecordsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> completionSource;
             lock (_requests)
             {
-                completionSource = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
+                completionSource = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -164,13 +160,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKRecordService_UpdateRecordsResponse_ResponseMessageHandler(ISDKRecordService_UpdateRecordsResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> completionSource;
             lock (_requests)
             {
-                completionSource = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
+                completionSource = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
 

@@ -65,13 +65,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void ISDKSearchService_SearchResponse_ResponseMessageHandler(ISDKSearchService_SearchResponse response)
         {
             dynamic completionSourceDyn;
-            // The check runs outside the lock; replies with an unknown or already answered id are
-            // ignored.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                // The check runs inside the lock; replies with an unknown or already answered id are
+                // ignored.
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
             }
@@ -99,11 +98,10 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void ISDKSearchService_SearchWithRegExResponse_ResponseMessageHandler(ISDKSearchService_SearchWithRegExResponse response)
         {
             dynamic completionSourceDyn;
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
             }
@@ -118,14 +116,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         /// </summary>
         void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             dynamic completionSourceDyn;
 
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 

@@ -84,15 +84,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // The lookup runs outside the lock, so a concurrent removal of the same id makes the
-            // indexer below throw.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             object completionSource;
             lock (_requests)
             {
-                completionSource = _requests[response.CorrelationId];
+                // The lookup runs inside the lock, so an id removed concurrently by another reply is
+                // simply ignored.
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSource))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -103,13 +101,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKSelectionService_ClearSelectionResponse_ResponseMessageHandler(ISDKSelectionService_ClearSelectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> completionSource;
             lock (_requests)
             {
-                completionSource = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
+                completionSource = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -119,13 +117,13 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKSelectionService_SelectResponse_ResponseMessageHandler(ISDKSelectionService_SelectResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> completionSource;
             lock (_requests)
             {
-                completionSource = (TaskCompletionSource<object>)_requests[response.CorrelationId];
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request))
+                    return;
+                completionSource = (TaskCompletionSource<object>)request;
                 _requests.Remove(response.CorrelationId);
             }
 

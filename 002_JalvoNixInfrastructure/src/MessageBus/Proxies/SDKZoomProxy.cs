@@ -148,11 +148,6 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            // Replies whose CorrelationId is not pending are ignored, so an error or a second
-            // reply for a request already completed is dropped.
-            if(!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             // Declared dynamic so SetException binds at run time against whatever completion
             // source was stored as object.
             dynamic tcs;
@@ -161,7 +156,10 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
             {
                 // Entry is removed inside the same lock as the read, so the task is completed at
                 // most once through this path.
-                tcs = _requests[response.CorrelationId];
+                // Replies whose CorrelationId is not pending are ignored, so an error or a second
+                // reply for a request already completed is dropped.
+                if(!_requests.TryGetValue(response.CorrelationId, out tcs))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
@@ -173,13 +171,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKZoomService_ZoomInResponse_ResponseMessageHandler(ISDKZoomService_ZoomInResponse response)
         {
-            if(!_requests.ContainsKey(response.CorrelationId))
-               return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                var m = _requests[response.CorrelationId];
+                object m;
+                if(!_requests.TryGetValue(response.CorrelationId, out m))
+                    return;
 
                 _requests.Remove(response.CorrelationId);
 
@@ -194,13 +191,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void ISDKZoomService_ZoomExcludeResponse_ResponseMessageHandler(ISDKZoomService_ZoomExcludeResponse response)
         {
-            if(!_requests.ContainsKey(response.CorrelationId))
-               return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                var m = _requests[response.CorrelationId];
+                object m;
+                if(!_requests.TryGetValue(response.CorrelationId, out m))
+                    return;
 
                 _requests.Remove(response.CorrelationId);
 
@@ -213,13 +209,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void ISDKZoomService_ZoomOutResponse_ResponseMessageHandler(
             ISDKZoomService_ZoomOutResponse response)
         {
-            if(!_requests.ContainsKey(response.CorrelationId))
-               return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                var m = _requests[response.CorrelationId];
+                object m;
+                if(!_requests.TryGetValue(response.CorrelationId, out m))
+                    return;
 
                 _requests.Remove(response.CorrelationId);
 
@@ -232,13 +227,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         private void ISDKZoomService_ResetResponse_ResponseMessageHandler(
             ISDKZoomService_ResetResponse response)
         {
-            if(!_requests.ContainsKey(response.CorrelationId))
-               return;
-
             TaskCompletionSource<object> tcs;
             lock (_requests)
             {
-                var m = _requests[response.CorrelationId];
+                object m;
+                if(!_requests.TryGetValue(response.CorrelationId, out m))
+                    return;
 
                 _requests.Remove(response.CorrelationId);
 

@@ -145,18 +145,17 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ResponseErrorMessageHandler(ResponseErrorMessage response)
 		{
-			// Responses for other proxies or already-settled requests arrive here too; an id not
-			// in the table is ignored, so each task is completed at most once.
-			if(!_requests.ContainsKey(response.CorrelationId))
-			{
-				return;
-			}			
 			// The table stores untyped completion sources, so the dynamic call lets one error
 			// handler fail a pending request of any result type.
 			dynamic dynamicTcs;
 			lock (_requests)
 			{  
-				dynamicTcs = _requests[response.CorrelationId];
+				// Responses for other proxies or already-settled requests arrive here too; an id not
+				// in the table is ignored, so each task is completed at most once.
+				if(!_requests.TryGetValue(response.CorrelationId, out dynamicTcs))
+				{
+					return;
+				}
 				_requests.Remove(response.CorrelationId);
 			}    
 			// SetException is called outside the lock so that continuations running synchronously
@@ -165,14 +164,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}	
 		private void ITableSortService_RequestSortInfosResponse_ResponseMessageHandler(ITableSortService_RequestSortInfosResponse response)
 		{
-			if(!_requests.ContainsKey(response.CorrelationId))
-			{
-				return;
-			}
 			TaskCompletionSource<object> tcs;
 			lock (_requests)
 			{  
-				var oTcs = _requests[response.CorrelationId];
+				object oTcs;
+				if(!_requests.TryGetValue(response.CorrelationId, out oTcs))
+				{
+					return;
+				}
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<object>)oTcs;
 			}   		
@@ -182,14 +181,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ITableSortService_SortTableByAttributeResponse_ResponseMessageHandler(ITableSortService_SortTableByAttributeResponse response)
 		{
-			if(!_requests.ContainsKey(response.CorrelationId))
-			{
-				return;
-			}
 			TaskCompletionSource<object> tcs;
 			lock (_requests)
 			{  
-				var oTcs = _requests[response.CorrelationId];
+				object oTcs;
+				if(!_requests.TryGetValue(response.CorrelationId, out oTcs))
+				{
+					return;
+				}
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<object>)oTcs;
 			}   		
@@ -197,14 +196,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		}
 		private void ITableSortService_SortCoupledGroupByAttributeResponse_ResponseMessageHandler(ITableSortService_SortCoupledGroupByAttributeResponse response)
 		{
-			if(!_requests.ContainsKey(response.CorrelationId))
-			{
-				return;
-			}
 			TaskCompletionSource<object> tcs;
 			lock (_requests)
 			{  
-				var oTcs = _requests[response.CorrelationId];
+				object oTcs;
+				if(!_requests.TryGetValue(response.CorrelationId, out oTcs))
+				{
+					return;
+				}
 				_requests.Remove(response.CorrelationId);
 				tcs = (TaskCompletionSource<object>)oTcs;
 			}   		

@@ -336,15 +336,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 		/// </summary>
 		private void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             // dynamic lets SetException bind to whatever completion source the entry holds, so
             // this one handler serves every request type without a cast.
             dynamic request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);
                 request = req;
             }
@@ -358,16 +357,15 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_SetShownRecordCountResponse_ResponseMessageHandler(IWideViewService_SetShownRecordCountResponse response)
         {
-            // Replies to requests this proxy did not send, or already answered, are skipped here.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
                 // The entry is taken and removed in one locked step. Each response therefore
                 // completes at most one task, and only once.
-                var req = _requests[response.CorrelationId];				
+                // Replies to requests this proxy did not send, or already answered, are skipped here.
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }
@@ -380,13 +378,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_ScrollResponse_ResponseMessageHandler(IWideViewService_ScrollResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];				
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }
@@ -396,13 +393,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_ClearSelectionResponse_ResponseMessageHandler(IWideViewService_ClearSelectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];				
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }
@@ -412,13 +408,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_SelectSectionResponse_ResponseMessageHandler(IWideViewService_SelectSectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];				
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }
@@ -428,13 +423,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_SelectSectionsFromAnchorPointResponse_ResponseMessageHandler(IWideViewService_SelectSectionsFromAnchorPointResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];				
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }
@@ -444,13 +438,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_DeselectSectionResponse_ResponseMessageHandler(IWideViewService_DeselectSectionResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];				
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }
@@ -460,13 +453,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
 
         private void IWideViewService_DeselectSectionsFromAnchorPointResponse_ResponseMessageHandler(IWideViewService_DeselectSectionsFromAnchorPointResponse response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             TaskCompletionSource<object> request;
             lock (_requests)
             {
-                var req = _requests[response.CorrelationId];				
+                object req;
+                if (!_requests.TryGetValue(response.CorrelationId, out req))
+                    return;
 				_requests.Remove(response.CorrelationId);	
                 request = (TaskCompletionSource<object>) req;				
             }

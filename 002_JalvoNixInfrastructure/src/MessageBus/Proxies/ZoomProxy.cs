@@ -74,15 +74,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void IZoomService_ZoomInResponse_ResponseMessageHandler(IZoomService_ZoomInResponse response)
         {
             dynamic completionSourceDyn;
-            // The unlocked ContainsKey is what drops replies for ids not raised here, including
-            // error messages meant for other proxies on the same bus.
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-            // The check above runs outside the lock, so if two replies with one id arrive
-            // together, both may pass it and the second indexer read throws KeyNotFoundException.
+            // The check below runs inside the lock, so if two replies with one id arrive
+            // together, only the first finds the entry and the second is dropped.
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                // The locked TryGetValue is what drops replies for ids not raised here, including
+                // error messages meant for other proxies on the same bus.
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 // Removing the entry first means a later duplicate reply with this id is dropped
                 // by the check above rather than completing the task twice.
                 _requests.Remove(response.CorrelationId);
@@ -112,11 +111,10 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void IZoomService_ZoomExcludeResponse_ResponseMessageHandler(IZoomService_ZoomExcludeResponse response)
         {
             dynamic completionSourceDyn;
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
             }
@@ -142,11 +140,10 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void IZoomService_ZoomOutResponse_ResponseMessageHandler(IZoomService_ZoomOutResponse response)
         {
             dynamic completionSourceDyn;
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
             }
@@ -172,11 +169,10 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void IZoomService_ZoomOutOnAttributeResponse_ResponseMessageHandler(IZoomService_ZoomOutOnAttributeResponse response)
         {
             dynamic completionSourceDyn;
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
             }
@@ -202,11 +198,10 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         void IZoomService_ResetResponse_ResponseMessageHandler(IZoomService_ResetResponse response)
         {
             dynamic completionSourceDyn;
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
 
             }
@@ -221,14 +216,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies
         /// </summary>
         void ResponseErrorMessageHandler(ResponseErrorMessage response)
         {
-            if (!_requests.ContainsKey(response.CorrelationId))
-                return;
-
             dynamic completionSourceDyn;
 
             lock(_requests)
             {
-                completionSourceDyn = _requests[response.CorrelationId];
+                if (!_requests.TryGetValue(response.CorrelationId, out completionSourceDyn))
+                    return;
                 _requests.Remove(response.CorrelationId);
             }
 
