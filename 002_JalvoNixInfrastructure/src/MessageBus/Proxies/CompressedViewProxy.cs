@@ -296,14 +296,14 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		{
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                object reqest;
-                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) {
                     return;
                 }
                 _requests.Remove(response.CorrelationId);                                                        
                 // The cast holds because the request methods only ever store
                 // TaskCompletionSource<Object>.
-                taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
+                taskCompletionSource = (TaskCompletionSource<Object>)request;                                     
             }                                                                                                    
 				
 			
@@ -319,12 +319,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
                                                                                                                   
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                object reqest;
-                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) {
                     return;
                 }
                 _requests.Remove(response.CorrelationId);                                                        
-                taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
+                taskCompletionSource = (TaskCompletionSource<Object>)request;                                     
             }                                                                                                    
 				
 			
@@ -335,12 +335,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		{
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                object reqest;
-                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) {
                     return;
                 }
                 _requests.Remove(response.CorrelationId);                                                        
-                taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
+                taskCompletionSource = (TaskCompletionSource<Object>)request;                                     
             }                                                                                                    
 				
 			
@@ -351,12 +351,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		{
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                object reqest;
-                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) {
                     return;
                 }
                 _requests.Remove(response.CorrelationId);                                                        
-                taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
+                taskCompletionSource = (TaskCompletionSource<Object>)request;                                     
             }                                                                                                    
 				
 			
@@ -367,12 +367,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		{
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                object reqest;
-                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) {
                     return;
                 }
                 _requests.Remove(response.CorrelationId);                                                        
-                taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
+                taskCompletionSource = (TaskCompletionSource<Object>)request;                                     
             }                                                                                                    
 				
 			
@@ -383,12 +383,12 @@ namespace JalvoNix.Infrastructure.MessageBus.Proxies {
 		{
             TaskCompletionSource<Object> taskCompletionSource;                                                   
             lock (_requests) {                                                                                   
-                object reqest;
-                if (!_requests.TryGetValue(response.CorrelationId, out reqest)) {
+                object request;
+                if (!_requests.TryGetValue(response.CorrelationId, out request)) {
                     return;
                 }
                 _requests.Remove(response.CorrelationId);                                                        
-                taskCompletionSource = (TaskCompletionSource<Object>)reqest;                                     
+                taskCompletionSource = (TaskCompletionSource<Object>)request;                                     
             }                                                                                                    
 				
 			
