@@ -57,7 +57,7 @@ namespace JalvoNix.SDK.Core.Internal
       var exportId = Guid.NewGuid();
       // The state is stored before subscribing and before starting the export, so the first row
       // already finds it; the id is a fresh Guid, so Add cannot hit a duplicate key.
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       // The closure captures this request's id, so the handler can compare it with the id each row
       // carries and ignore rows of other requests.
       Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values)
@@ -71,7 +71,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.ObjectRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -79,7 +79,7 @@ namespace JalvoNix.SDK.Core.Internal
     public Task ExportSelectedRecords(object userState = null)
     {
       var exportId = Guid.NewGuid();
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values)
         => SdkExportServiceSelectedObjectRecordExported(infoscapeKey, id, values, exportId);
 
@@ -90,7 +90,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.ObjectRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -98,7 +98,7 @@ namespace JalvoNix.SDK.Core.Internal
     public Task ExportQualifiedRecords(object userState = null)
     {
       var exportId = Guid.NewGuid();
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values)
         => SdkExportServiceQualifiedObjectRecordExported(infoscapeKey, id, values, exportId);
 
@@ -109,7 +109,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.ObjectRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -117,7 +117,7 @@ namespace JalvoNix.SDK.Core.Internal
     public Task ExportRecordsAsObjectArray(RecordChoiceType recordChoiceType, object userState = null)
     {
       var exportId = Guid.NewGuid();
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values)
         => SdkExportServiceObjectRecordExportedEventHandler(infoscapeKey, id, values, exportId);
 
@@ -129,7 +129,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.ObjectRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -138,7 +138,7 @@ namespace JalvoNix.SDK.Core.Internal
       object userState = null)
     {
       var exportId = Guid.NewGuid();
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values)
         => SdkExportServiceObjectRecordExportedEventHandler(infoscapeKey, id, values, exportId);
 
@@ -150,7 +150,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.ObjectRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -158,7 +158,7 @@ namespace JalvoNix.SDK.Core.Internal
     public Task ExportRecordsAsStringArray(RecordChoiceType recordChoiceType, object userState = null)
     {
       var exportId = Guid.NewGuid();
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       Action<InfoscapeKey, Guid, string[]> action = (infoscapeKey, id, values)
         => SdkExportServiceStringRecordExportedEventHandler(infoscapeKey, id, values, exportId);
 
@@ -168,7 +168,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.StringRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -177,7 +177,7 @@ namespace JalvoNix.SDK.Core.Internal
       object userState = null)
     {
       var exportId = Guid.NewGuid();
-      _userStates.Add(exportId, userState);
+      lock (_userStates) _userStates.Add(exportId, userState);
       Action<InfoscapeKey, Guid, string[]> action = (infoscapeKey, id, values)
         => SdkExportServiceStringRecordExportedEventHandler(infoscapeKey, id, values, exportId);
 
@@ -187,7 +187,7 @@ namespace JalvoNix.SDK.Core.Internal
       return t.ContinueWith(st =>
       {
         _sdkExportService.StringRecordExported -= action;
-        _userStates.Remove(exportId);
+        lock (_userStates) _userStates.Remove(exportId);
       })
         ;
     }
@@ -198,7 +198,7 @@ namespace JalvoNix.SDK.Core.Internal
       // Projections use the same id bookkeeping as exports, but go through the service's
       // projection events, not its export events.
       var projectionId = Guid.NewGuid();
-      _userStates.Add(projectionId, userState);
+      lock (_userStates) _userStates.Add(projectionId, userState);
       Action<InfoscapeKey, Guid, object[]> action = (infoscapeKey, id, values)
         => SdkExportServiceObjectRecordProjectedEventHandler(infoscapeKey, id, values, projectionId);
 
@@ -210,7 +210,7 @@ namespace JalvoNix.SDK.Core.Internal
       return p.ContinueWith(pt =>
       {
         _sdkExportService.ObjectRecordProjected -= action;
-        _userStates.Remove(projectionId);
+        lock (_userStates) _userStates.Remove(projectionId);
       })
         ;
     }
@@ -219,7 +219,7 @@ namespace JalvoNix.SDK.Core.Internal
       object userState = null)
     {
       var projectionId = Guid.NewGuid();
-      _userStates.Add(projectionId, userState);
+      lock (_userStates) _userStates.Add(projectionId, userState);
       Action<InfoscapeKey, Guid, string[]> action = (infoscapeKey, id, values)
         => SdkExportServiceStringRecordProjectedEventHandler(infoscapeKey, id, values, projectionId);
 
@@ -229,7 +229,7 @@ namespace JalvoNix.SDK.Core.Internal
       return p.ContinueWith(pt =>
       {
         _sdkExportService.StringRecordProjected -= action;
-        _userStates.Remove(projectionId);
+        lock (_userStates) _userStates.Remove(projectionId);
       }
       );
     }
@@ -249,12 +249,14 @@ namespace JalvoNix.SDK.Core.Internal
 
       // The continuation may already have removed the entry while a late row is still being
       // delivered; such rows are dropped rather than failing on the lookup.
-      if (!_userStates.ContainsKey(exportId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(exportId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[exportId];
 
       // Rows are raised only when someone subscribes to this event.
       var handler = RecordExported;
@@ -272,12 +274,14 @@ namespace JalvoNix.SDK.Core.Internal
         return;
       }
 
-      if (!_userStates.ContainsKey(exportId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(exportId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[exportId];
 
       var handler = SelectedRecordExported;
       if (handler != null)
@@ -294,12 +298,14 @@ namespace JalvoNix.SDK.Core.Internal
         return;
       }
 
-      if (!_userStates.ContainsKey(exportId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(exportId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[exportId];
 
       var handler = QualifiedRecordExported;
       if (handler != null)
@@ -316,12 +322,14 @@ namespace JalvoNix.SDK.Core.Internal
         return;
       }
 
-      if (!_userStates.ContainsKey(exportId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(exportId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[exportId];
 
       var handler = ObjectRecordExported;
       if (handler != null)
@@ -338,12 +346,14 @@ namespace JalvoNix.SDK.Core.Internal
         return;
       }
 
-      if (!_userStates.ContainsKey(exportId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(exportId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[exportId];
 
       var handler = StringRecordExported;
       if (handler != null)
@@ -361,12 +371,14 @@ namespace JalvoNix.SDK.Core.Internal
         return;
       }
 
-      if (!_userStates.ContainsKey(projectionId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(projectionId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[projectionId];
 
       var handler = ObjectRecordProjected;
       if (handler != null)
@@ -383,12 +395,14 @@ namespace JalvoNix.SDK.Core.Internal
         return;
       }
 
-      if (!_userStates.ContainsKey(projectionId))
+      object us;
+      lock (_userStates)
       {
-        return;
+        if (!_userStates.TryGetValue(projectionId, out us))
+        {
+          return;
+        }
       }
-
-      object us = _userStates[projectionId];
 
       var handler = StringRecordProjected;
       if (handler != null)

@@ -35,7 +35,7 @@ namespace JalvoNix.SDK.Core.Internal
 			var exportId = Guid.NewGuid();
 			// The state must be stored before subscribing, because the handlers ignore any id that
 			// has no entry here.
-			_userStates.Add(exportId, userState);
+			lock (_userStates) _userStates.Add(exportId, userState);
 
 			Action<InfoscapeKey, Guid, string[]> action = (infoscapeKey, id, values) => SDKExportServiceRecordExported(
 				infoscapeKey, id, values, exportId);
@@ -54,16 +54,16 @@ namespace JalvoNix.SDK.Core.Internal
 			                           {
 			                           	// Unsubscribe
 			                           	_sdkExportService.RecordExported -= action;
-			                           	// Rows that arrive after this point fail the ContainsKey
+			                           	// Rows that arrive after this point fail the lookup
 			                           	// check in the handler and are dropped.
-			                           	_userStates.Remove(exportId);
+			                           	lock (_userStates) _userStates.Remove(exportId);
 			                           });
 		}
 
 		public Task ExportObjectRecords(object userState = null)
 		{
 			var exportId = Guid.NewGuid();
-			_userStates.Add(exportId, userState);
+			lock (_userStates) _userStates.Add(exportId, userState);
 
 			// Rows come as object arrays here, through the service's ObjectRecordExported event;
 			// they are raised to the caller through RecordExported, as in the string export.
@@ -79,14 +79,14 @@ namespace JalvoNix.SDK.Core.Internal
 			                           {
 			                           	// Unsubscribe
 			                           	_sdkExportService.ObjectRecordExported -= action;
-			                           	_userStates.Remove(exportId);
+			                           	lock (_userStates) _userStates.Remove(exportId);
 			                           });
 		}
 
 		public Task ExportSelectedRecords(object userState = null)
 		{
 			var exportId = Guid.NewGuid();
-			_userStates.Add(exportId, userState);
+			lock (_userStates) _userStates.Add(exportId, userState);
 
 			// Selected rows are raised through SelectedRecordExported, not RecordExported.
 			Action<InfoscapeKey, Guid, string[]> action = (infoscapeKey, id, values) => SDKExportServiceSelectedRecordExported
@@ -101,14 +101,14 @@ namespace JalvoNix.SDK.Core.Internal
 			                           {
 			                           	// Unsubscribe
 			                           	_sdkExportService.RecordExported -= action;
-			                           	_userStates.Remove(exportId);
+			                           	lock (_userStates) _userStates.Remove(exportId);
 			                           });
 		}
 
 		public Task ExportQualifiedRecords(object userState = null)
 		{
 			var exportId = Guid.NewGuid();
-			_userStates.Add(exportId, userState);
+			lock (_userStates) _userStates.Add(exportId, userState);
 
 			// Rows matching the filter are raised through QualifiedRecordExported.
 			Action<InfoscapeKey, Guid, string[]> action = (infoscapeKey, id, values) => SDKExportServiceQualifiedRecordExported
@@ -123,7 +123,7 @@ namespace JalvoNix.SDK.Core.Internal
 			                           {
 			                           	// Unsubscribe
 			                           	_sdkExportService.RecordExported -= action;
-			                           	_userStates.Remove(exportId);
+			                           	lock (_userStates) _userStates.Remove(exportId);
 			                           });
 		}
 
@@ -174,9 +174,10 @@ namespace JalvoNix.SDK.Core.Internal
 			if (exportId != origExportId)
 				return;
 			// The export has already finished and cleaned up, or its state was never registered.
-			if (!_userStates.ContainsKey(exportId))
-				return;
-			var userState = _userStates[exportId];
+			object userState;
+			lock (_userStates)
+				if (!_userStates.TryGetValue(exportId, out userState))
+					return;
 			var record = CreateRecord(values);
 			QualifiedRecordExported(this, new ExportRecordsEventArgs<TRecord>(record, userState, null));
 		}
@@ -188,9 +189,10 @@ namespace JalvoNix.SDK.Core.Internal
 			if (exportId != origExportId)
 				return;
 			// The export has already finished and cleaned up.
-			if (!_userStates.ContainsKey(exportId))
-				return;
-			var userState = _userStates[exportId];
+			object userState;
+			lock (_userStates)
+				if (!_userStates.TryGetValue(exportId, out userState))
+					return;
 			var record = CreateObjectRecord(values);
 			RecordExported(this, new ExportRecordsEventArgs<TRecord>(record, userState, null));
 		}
@@ -202,9 +204,10 @@ namespace JalvoNix.SDK.Core.Internal
 			if (exportId != origExportId)
 				return;
 			// The export has already finished and cleaned up.
-			if (!_userStates.ContainsKey(exportId))
-				return;
-			var userState = _userStates[exportId];
+			object userState;
+			lock (_userStates)
+				if (!_userStates.TryGetValue(exportId, out userState))
+					return;
 			var record = CreateRecord(values);
 			RecordExported(this, new ExportRecordsEventArgs<TRecord>(record, userState, null));
 		}
@@ -215,9 +218,10 @@ namespace JalvoNix.SDK.Core.Internal
 			if (exportId != origExportId)
 				return;
 			// The export has already finished and cleaned up.
-			if (!_userStates.ContainsKey(exportId))
-				return;
-			var userState = _userStates[exportId];
+			object userState;
+			lock (_userStates)
+				if (!_userStates.TryGetValue(exportId, out userState))
+					return;
 			var record = CreateRecord(values);
 			SelectedRecordExported(this, new ExportRecordsEventArgs<TRecord>(record, userState, null));
 		}
