@@ -323,9 +323,9 @@ namespace PrinoNex
       IntPtr	columnTableRemarks	=Marshal.AllocHGlobal(256);
 
       OdbcReturn	retTables	=OdbcReturn.Error;
+      IntPtr	hstmtTables	=IntPtr.Zero;
       try
       {
-        IntPtr	hstmtTables	=IntPtr.Zero;
         retTables	=Odbc32Dll.SQLAllocHandle (OdbcHandleType.Stmt, m_hdbc, ref hstmtTables);
 
         Odbc32Dll.SQLBindCol (hstmtTables, 1, SQL_C_TYPE.SQL_C_CHAR, columnTableCat,	 256, BytesFetched);
@@ -367,6 +367,10 @@ namespace PrinoNex
       {
         FreeHandles();
         throw;
+      }
+      finally
+      {
+        FreeStatement (hstmtTables, BytesFetched, columnTableType, columnTableCat, columnTableSchem, columnTableName, columnTableRemarks);
       }
       // Schema names are preferred when there is more than one. Otherwise catalog names are
       // returned, which may be empty when the driver reports neither.
@@ -438,6 +442,10 @@ namespace PrinoNex
       {
         FreeHandles();
         throw;
+      }
+      finally
+      {
+        FreeStatement (hstmtTables, BytesFetched, columnTableType, columnTableCat, columnTableSchem, columnTableName, columnTableRems);
       }
       return tableList;
     }
@@ -536,8 +544,28 @@ namespace PrinoNex
         FreeHandles();
         throw;
       }
+      finally
+      {
+        FreeStatement (hstmtColumns, BytesFetched, columnTableCat, columnTableSchem, columnTableName, columnName, columnheader, columnDataType,
+          columnlen, columnCharSize, coldatatypepointer, sqldatatypepointer, ColumnRadix, columnRemarks);
+      }
 
       return columnList;
+    }
+
+    /// <summary>
+    /// Frees a catalog query's statement handle (type 3), then the native buffers bound to it.
+    /// </summary>
+    private static void FreeStatement (IntPtr _hstmt, params IntPtr[] _buffers)
+    {
+      if (_hstmt != IntPtr.Zero)
+      {
+        Odbc32Dll.SQLFreeHandle (3, _hstmt);
+      }
+      foreach (IntPtr buffer in _buffers)
+      {
+        Marshal.FreeHGlobal (buffer);
+      }
     }
 
     /// <summary>
