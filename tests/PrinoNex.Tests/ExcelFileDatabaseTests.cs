@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using ClosedXML.Excel;
+using PrinoNex.Implementation;
 using Xunit;
 
 namespace PrinoNex.Tests
@@ -57,6 +58,14 @@ namespace PrinoNex.Tests
             Assert.Equal(3, rows.Count);
             Assert.Equal(new object[] { "Smith", "12.5" }, rows[0]);
             Assert.Equal(new object[] { "O'Neil", "30" }, rows[2]);
+
+            // A range the user adds on the active sheet is listed as a view and reads only its cells.
+            ((IZExcelFileDatabase)restored).ExcelReader.AddRange(new RangeInformation { DisplayName = "A1:A2" });
+            List<TableInfo> views = new List<TableInfo>();
+            Assert.True(restored.ReadDataViews(null, ref views, false));
+            rows = DatabaseJob.ReadAllRows(restored, DatabaseJob.Query(views[0].DataTableName), null, null, new List<int> { 0 }, out schema);
+            Assert.Equal(new[] { "Name" }, new[] { (string)schema.Rows[0][0] });
+            Assert.Equal(new object[] { "Smith" }, Assert.Single(rows));
 
             IPrinoNex missing = PrinoNexFactory.CreateExcelFileDatabase(m_strFilename + ".missing");
             Assert.False(missing.TestConnection());

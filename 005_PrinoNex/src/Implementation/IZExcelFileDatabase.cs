@@ -267,11 +267,11 @@ namespace PrinoNex.Implementation
             }
             foreach (var name in names)
             {
-                // The sheet name becomes the data table name, so views on one sheet share a
-                // DataTableName and differ only by display name.
+                // The range's display name is also its data table name, the name that IsRange and
+                // GetRange resolve when the view is read.
                 var tableInfo = new TableInfo
                 {
-                    DataTableName = name.SheetName,
+                    DataTableName = name.DisplayName,
                     DisplayName = name.DisplayName,
                     IsSelected = true,
                 };
