@@ -91,6 +91,20 @@ namespace PellaRa.Tests
             string strSql = SqlGenerator.GenerateSQLStatementForQuery(m_mngr.DataQueryInfoList[0], SqlCreationFlags.CreateForDataAccessLayer);
 
             Assert.Equal(c_strExpectedSql, strSql);
+
+            // Reversing the link gives a mirrored copy and leaves the definition's own link as it is.
+            IDataJoinInfo join = m_mngr.DataJoinInfoList[0];
+            IDataJoinInfo reversed = join.Reverse();
+            Assert.Equal(JoinType.Right, reversed.JoinType);
+            Assert.Equal("id", reversed.JoinInfoItems[0].KeyColumnPrimary.ColumnName);
+            Assert.Equal("customer_id", join.JoinInfoItems[0].KeyColumnPrimary.ColumnName);
+        }
+
+        [Fact]
+        public void SqlInjectionDetector_BooleanFilterIsOneWholeValue()
+        {
+            Assert.True(SqlInjectionDetector.IsValidBooleanFilter("True"));
+            Assert.False(SqlInjectionDetector.IsValidBooleanFilter("1 OR city <> ''"));
         }
 
         [Fact]

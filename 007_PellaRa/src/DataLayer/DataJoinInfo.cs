@@ -431,8 +431,8 @@ namespace PellaRa.DataLayer
 
 
 		/// <summary>
-		/// The new object shares the JoinInfoItems list with this one, so Swap also swaps the key
-		/// columns of this link's items.
+		/// The new object gets its own copies of the key pairs, so Swap leaves this link's items as
+		/// they are.
 		/// </summary>
 		public IDataJoinInfo Reverse()
 		{
@@ -440,7 +440,7 @@ namespace PellaRa.DataLayer
 			joinInfoReversed.DataTableInfoPrimary = DataTableInfoPrimary;
 			joinInfoReversed.DataTableInfoSecondary = DataTableInfoSecondary;
 			joinInfoReversed.JoinType = JoinType;
-			joinInfoReversed.JoinInfoItems = JoinInfoItems;
+			joinInfoReversed.JoinInfoItems = JoinInfoItems.Select ( item => new DataJoinInfoItem { KeyColumnPrimary = item.KeyColumnPrimary, KeyColumnSecondary = item.KeyColumnSecondary } ).ToList ();
 			joinInfoReversed.IsReversed = IsReversed;
 			joinInfoReversed.IsJalvoNixJoin = IsJalvoNixJoin;
 			Swap ( joinInfoReversed );
@@ -449,8 +449,7 @@ namespace PellaRa.DataLayer
 
 		/// <summary>
 		/// Swaps both tables and every key pair, mirrors Left and Right, and leaves Inner, Full and
-		/// other types as they are. Calling it twice restores the original state apart from the
-		/// shared items.
+		/// other types as they are. Calling it twice restores the original state.
 		/// </summary>
 		public static void Swap ( IDataJoinInfo infoDataJoin )
 		{

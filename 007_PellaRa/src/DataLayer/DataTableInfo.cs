@@ -60,8 +60,6 @@ namespace PellaRa.DataLayer
         _sw.Write(this.TablePrefixChar);
       }
 
-      // Throws if DataColumnInfoList is null, which happens after loading a table saved with zero
-      // columns.
       _sw.Write(this.DataColumnInfoList.Count);
       foreach( IDataColumnInfo dataColumnInfo in this.DataColumnInfoList )
       {
@@ -113,11 +111,11 @@ namespace PellaRa.DataLayer
         }
 
         int iCount = _sr.ReadInt32();
-        // With zero columns the list is not created and stays as before, null for a new instance.
+        // The list is created even for zero columns, so a table saved without columns loads with
+        // an empty list.
+        this.DataColumnInfoList = PellaRaFactory.CreateDataColumnInfoList();
         if( iCount > 0 )
         {
-          this.DataColumnInfoList = PellaRaFactory.CreateDataColumnInfoList();
-
           for( int i = 0; i < iCount; i++ )
           {
             bool fIsCompositeKey = false;

@@ -85,12 +85,12 @@ namespace PellaRa.DataLayer
         }
 
         /// <summary>
-        /// The pattern is not anchored, so any value containing 0, 1, true or false passes, in any
+        /// The pattern is anchored, so only a whole value of 0, 1, true or false passes, in any
         /// letter case.
         /// </summary>
         public static bool IsValidBooleanFilter(string s)
         {
-            System.Text.RegularExpressions.Regex regexSearchForValidBooleanChars = new System.Text.RegularExpressions.Regex("(0|1|true|false)", 
+            System.Text.RegularExpressions.Regex regexSearchForValidBooleanChars = new System.Text.RegularExpressions.Regex("^(0|1|true|false)$", 
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase
             );
 
