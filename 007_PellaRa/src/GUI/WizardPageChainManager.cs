@@ -130,14 +130,18 @@ namespace PellaRa.GUI
                                                        _frm.wpgEnterSqlCreationProperties,
                                                        _frm.wpgSelectTableColumns
                                                        };
+                    IZWizardPage[] IZWizardPage_MySQL = {
+                                                       _frm.wpgEnterSqlCreationProperties,
+                                                       _frm.wpgSelectTableColumns
+                                                       };
 
-                    // MySQL has no entry in this mode, so looking it up returns null.
                     m_htPageChain.Add(PrinoNex.ProviderType.MSSqlServer, IZWizardPage_SqlServer);
                     m_htPageChain.Add(PrinoNex.ProviderType.Oracle, IZWizardPage_Oracle);
                     m_htPageChain.Add(PrinoNex.ProviderType.MSAccess, IZWizardPage_MSAccess);
                     m_htPageChain.Add(PrinoNex.ProviderType.CsvFile, IZWizardPage_CSVFile);
                     m_htPageChain.Add(PrinoNex.ProviderType.Progress, IZWizardPage_Progress);
                     m_htPageChain.Add(PrinoNex.ProviderType.ODBC, IZWizardPage_ODBC);
+                    m_htPageChain.Add(PrinoNex.ProviderType.MySQL, IZWizardPage_MySQL);
                     m_htPageChain.Add(PrinoNex.ProviderType.JalvoNixFox, IZWizardPage_FoxProFile);
                     m_htPageChain.Add(PrinoNex.ProviderType.XmlFile, IZWizardPage_XMLFile);
                     m_htPageChain.Add(PrinoNex.ProviderType.JsonFile, IZWizardPage_JSONFile);
