@@ -64,7 +64,7 @@ namespace PrinoNex.Tests
             List<TableInfo> views = new List<TableInfo>();
             Assert.True(restored.ReadDataViews(null, ref views, false));
             rows = DatabaseJob.ReadAllRows(restored, DatabaseJob.Query(views[0].DataTableName), null, null, new List<int> { 0 }, out schema);
-            Assert.Equal(new[] { "Name" }, new[] { (string)schema.Rows[0][0] });
+            Assert.Equal("Name", schema.Rows[0][0]);
             Assert.Equal(new object[] { "Smith" }, Assert.Single(rows));
 
             IPrinoNex missing = PrinoNexFactory.CreateExcelFileDatabase(m_strFilename + ".missing");
