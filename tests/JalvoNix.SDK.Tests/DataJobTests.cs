@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using JalvoNix.Infrastructure.Common;
+using JalvoNix.Infrastructure.Exceptions;
 using JalvoNix.SDK.Core;
 using JalvoNix.SDK.Core.Conditions;
 using JalvoNix.SDK.Core.Formats;
@@ -113,7 +114,8 @@ namespace JalvoNix.SDK.Tests
                 ILeafAttribute<string> product;
                 ILeafAttribute<int> quantity;
                 ILeafAttribute<DateTime> date;
-                var infoscape = Wait(server.CreateSales(out product, out quantity, out date).CreateInfoscape());
+                var sales = server.CreateSales(out product, out quantity, out date);
+                var infoscape = Wait(sales.CreateInfoscape());
                 Wait(infoscape.Select(quantity, q => q > 4));
                 Wait(infoscape.ZoomIn(date, d => d < new DateTime(2024, 4, 1)));
                 var exporter = infoscape.CreateExporter();
@@ -135,6 +137,10 @@ namespace JalvoNix.SDK.Tests
                 Assert.Equal(new[] { "Apple 1", "Pear 1" }, Wait(exporter.ExportValueList(x => x.Product)).Select(v => v.Value + " " + v.Frequency));
                 Wait(infoscape.Reset());
                 Assert.Equal(new[] { "3 1", "5 1", "7 1", "12 1" }, Wait(exporter.ExportValueList(quantity)).Select(v => v.Value + " " + v.Frequency));
+
+                // The caller learns of an export the server refuses.
+                Wait(sales.RemoveInfoscape(infoscape.InfoscapeKey));
+                Assert.IsType<JalvoNixServerException>(Fault(exporter.ExportRecords()));
             }
         }
 
@@ -166,7 +172,8 @@ namespace JalvoNix.SDK.Tests
                 ILeafAttribute<string> product;
                 ILeafAttribute<int> quantity;
                 ILeafAttribute<DateTime> date;
-                var infoscape = Wait(server.CreateSales(out product, out quantity, out date).CreateInfoscape());
+                var sales = server.CreateSales(out product, out quantity, out date);
+                var infoscape = Wait(sales.CreateInfoscape());
                 Wait(infoscape.Select(product, p => p == "Apple"));
                 Wait(infoscape.ZoomExclude(quantity, q => q < 5));
                 ITableExporter exporter = infoscape.CreateObjectRecordExporter();
@@ -195,6 +202,9 @@ namespace JalvoNix.SDK.Tests
                     "projected 2024-04-05",
                     "projected Apple", "projected Pear", "projected Apple", "projected Plum",
                 }, rows);
+
+                Wait(sales.RemoveInfoscape(infoscape.InfoscapeKey));
+                Assert.IsType<JalvoNixServerException>(Fault(exporter.ExportRecordsAsStringArray(RecordChoiceType.All)));
             }
         }
 

@@ -67,11 +67,12 @@ namespace JalvoNix.SDK.Core.Internal
       Task t = _sdkExportService.ExportObjectRecords(_infoscapeKey, exportId);
       // The continuation runs whether the export completed, faulted or was cancelled, so the
       // subscription and the stored state are always released; it only finishes after that
-      // cleanup, not when the last row arrives.
+      // cleanup, not when the last row arrives, and then passes on the export's fault.
       return t.ContinueWith(st =>
       {
         _sdkExportService.ObjectRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -91,6 +92,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.ObjectRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -110,6 +112,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.ObjectRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -130,6 +133,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.ObjectRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -151,6 +155,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.ObjectRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -169,6 +174,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.StringRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -188,6 +194,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.StringRecordExported -= action;
         lock (_userStates) _userStates.Remove(exportId);
+        st.GetAwaiter().GetResult();
       })
         ;
     }
@@ -211,6 +218,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.ObjectRecordProjected -= action;
         lock (_userStates) _userStates.Remove(projectionId);
+        pt.GetAwaiter().GetResult();
       })
         ;
     }
@@ -230,6 +238,7 @@ namespace JalvoNix.SDK.Core.Internal
       {
         _sdkExportService.StringRecordProjected -= action;
         lock (_userStates) _userStates.Remove(projectionId);
+        pt.GetAwaiter().GetResult();
       }
       );
     }

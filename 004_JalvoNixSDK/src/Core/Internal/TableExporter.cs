@@ -48,8 +48,8 @@ namespace JalvoNix.SDK.Core.Internal
 			var t = _sdkExportService.ExportRecords(_infoscapeKey, exportId);
 			// ContinueWith runs whether the export completes, faults or is cancelled, so the
 			// handler is always detached and the state always removed. The returned task is the
-			// continuation, so it finishes only after that cleanup and does not rethrow a fault of
-			// the export itself.
+			// continuation, so it finishes only after that cleanup, and then rethrows a fault or
+			// cancellation of the export itself.
 			return t.ContinueWith(_ =>
 			                           {
 			                           	// Unsubscribe
@@ -57,6 +57,7 @@ namespace JalvoNix.SDK.Core.Internal
 			                           	// Rows that arrive after this point fail the lookup
 			                           	// check in the handler and are dropped.
 			                           	lock (_userStates) _userStates.Remove(exportId);
+			                           	t.GetAwaiter().GetResult();
 			                           });
 		}
 
@@ -80,6 +81,7 @@ namespace JalvoNix.SDK.Core.Internal
 			                           	// Unsubscribe
 			                           	_sdkExportService.ObjectRecordExported -= action;
 			                           	lock (_userStates) _userStates.Remove(exportId);
+			                           	t.GetAwaiter().GetResult();
 			                           });
 		}
 
@@ -102,6 +104,7 @@ namespace JalvoNix.SDK.Core.Internal
 			                           	// Unsubscribe
 			                           	_sdkExportService.RecordExported -= action;
 			                           	lock (_userStates) _userStates.Remove(exportId);
+			                           	t.GetAwaiter().GetResult();
 			                           });
 		}
 
@@ -124,6 +127,7 @@ namespace JalvoNix.SDK.Core.Internal
 			                           	// Unsubscribe
 			                           	_sdkExportService.RecordExported -= action;
 			                           	lock (_userStates) _userStates.Remove(exportId);
+			                           	t.GetAwaiter().GetResult();
 			                           });
 		}
 
