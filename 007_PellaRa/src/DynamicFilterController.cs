@@ -42,19 +42,19 @@ namespace PellaRa
       {
         var tableAndArguments = part.Split(':');
         var table = tableAndArguments[0];
-        var values = tableAndArguments[1].Split('|');
 
         // The name must match exactly, and the first match wins. A table that exists but is not
-        // dynamically filterable is reported the same way as an unknown table.
+        // dynamically filterable, or a part without ':', is reported the same way as an unknown
+        // table.
         var filterInfo = filterableTables.Find(x => x.DataTableName == table)?.DataFilterInfo;
-        if (filterInfo == null)
+        if (filterInfo == null || tableAndArguments.Length < 2)
         {
           var error = string.Format(IZResourceManager.GetString("Database.ErrorDynamicFilterTableNotFound"), table);
           errors.Add(error);
         }
         else
         {
-          SetFilter(filterInfo, values, errors);
+          SetFilter(filterInfo, tableAndArguments[1].Split('|'), errors);
         }
       }
       return(errors);

@@ -350,7 +350,8 @@ namespace PellaRa.Tests
             Assert.Equal(new[] { "DataFilterForm" }, HostUser.Dialogs);
             Assert.Equal("Boston", table.DataFilterInfo.FilterValue1.ToString());
 
-            HostUser.Run(() => ctrl.SetDynamicFilter("customers:Paris|Berlin"));
+            // A part without values is reported and the next part still applies.
+            HostUser.Run(() => ctrl.SetDynamicFilter("cities;customers:Paris|Berlin"));
             Assert.Equal("Paris", table.DataFilterInfo.FilterValue1);
             Assert.Equal("Berlin", table.DataFilterInfo.FilterValue2);
             Assert.Equal(new[] { "O'Neil" }, FetchText(ctrl, 0).Select(r => r[1]));

@@ -98,6 +98,17 @@ namespace PellaRa.Tests
             Assert.Equal(JoinType.Right, reversed.JoinType);
             Assert.Equal("id", reversed.JoinInfoItems[0].KeyColumnPrimary.ColumnName);
             Assert.Equal("customer_id", join.JoinInfoItems[0].KeyColumnPrimary.ColumnName);
+
+            // A copy of a table has its own filter.
+            IDataTableInfo customers = m_mngr.DataTableInfoList[1];
+            customers.Clone().DataFilterInfo.FilterValue1 = "Rome";
+            Assert.Equal("Berlin", customers.DataFilterInfo.FilterValue1);
+
+            // Without a column order the list goes table by table; a table without visible columns adds no comma.
+            foreach (IDataColumnInfo column in m_mngr.DataTableInfoList[0].DataColumnInfoList)
+                column.VisibleInJalvoNix = false;
+            m_mngr.DataQueryInfoList[0].DataSourceInfo.DataColumnInfoOrderList = null;
+            Assert.StartsWith("SELECT `t2`.`id`, `t2`.`city`\r\nFROM", SqlGenerator.GenerateSQLStatementForQuery(m_mngr.DataQueryInfoList[0], SqlCreationFlags.CreateForDataAccessLayer));
         }
 
         [Fact]

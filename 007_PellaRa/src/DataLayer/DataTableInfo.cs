@@ -571,6 +571,7 @@ namespace PellaRa.DataLayer
       {
         clonedDataTableInfo.DataColumnInfoList.Add( dataColumnInfo.Clone() );
       }
+      clonedDataTableInfo.DataFilterInfo = this.DataFilterInfo?.Clone();
 
       return clonedDataTableInfo;
     }

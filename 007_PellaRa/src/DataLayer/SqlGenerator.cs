@@ -1577,14 +1577,15 @@ namespace PellaRa.DataLayer
         internal static void AppendColumns(StringBuilder sb, IDataQueryInfo query, SqlCreationFlags flagsSqlCreation)
 		{
 			// With no column order list, columns are listed table by table, and every table after
-			// the first starts with a comma.
+			// the first one that lists a column starts with a comma.
 			if (query.DataSourceInfo != null && query.DataSourceInfo.DataColumnInfoOrderList == null)
 			{
 				bool fFirstColumnAppended = true;
 				foreach (IDataTableInfo dataTableInfo in query.DataTableInfoList)
 				{
-					sb.Append(dataTableInfo.GetSqlColumnListText(!fFirstColumnAppended, flagsSqlCreation));
-					fFirstColumnAppended = false;
+					string strColumns = dataTableInfo.GetSqlColumnListText(!fFirstColumnAppended, flagsSqlCreation);
+					sb.Append(strColumns);
+					fFirstColumnAppended &= strColumns.Length == 0;
 				}
 			}
 			else
