@@ -110,9 +110,9 @@ namespace PrinoNex
         if (r !=OdbcReturn.Success && r !=OdbcReturn.SuccessWithInfo){
           throw(new OdbcException(new OdbcError ("SQLAllocHandle", OdbcHandleType.Env,m_henv)));
         }
-        // Any "dsn=" anywhere in the lowercased string picks SQLConnect. Otherwise the whole
-        // string goes to SQLDriverConnect unchanged.
-        if (ConnectionString.ToLower().IndexOf("dsn=") >= 0){
+        // A part starting with "dsn=" (any case) picks SQLConnect. Otherwise the whole string,
+        // a "filedsn=" one too, goes to SQLDriverConnect unchanged.
+        if (Array.Exists(ConnectionString.ToLower().Split(';'), _str => _str.Trim().StartsWith("dsn="))){
           string strUid = "";
           string strPwd = "";
           string strDsn = "";
@@ -497,9 +497,8 @@ namespace PrinoNex
         Odbc32Dll.SQLBindCol (hstmtColumns, 12, SQL_C_TYPE.SQL_C_CHAR, columnRemarks,	256, BytesFetched);
 
         // Only the table name is given, so same-named tables in several schemas all add their
-        // columns. The return value is not kept, so the check below tests the statement allocation
-        // only.
-        Odbc32Dll.SQLColumns(hstmtColumns,
+        // columns.
+        retColumns = Odbc32Dll.SQLColumns(hstmtColumns,
           null, 0,
           null, 0,
           _strTableName, -3,

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using Xunit;
 
 namespace PrinoNex.Tests
@@ -41,6 +42,15 @@ namespace PrinoNex.Tests
 
             IPrinoNex restored = DatabaseJob.Restore(database, ProviderType.ODBC);
             MariaDbSource.ReadCustomers(restored, MariaDbSource.Catalog);
+
+            // A file DSN names the driver and the server itself.
+            string fileDsn = Path.Combine(Path.GetTempPath(), "prinonex_test.dsn");
+            File.WriteAllText(fileDsn, "[ODBC]\nDRIVER=MySQL ODBC 5.3 UNICODE Driver\nSERVER=" + MariaDbSource.Server + "\nDATABASE=" + MariaDbSource.Catalog + "\n");
+            IZOdbcDatabase fromFile = (IZOdbcDatabase)PrinoNexFactory.CreateOdbcDatabase("FILEDSN=" + fileDsn);
+            fromFile.SetCredentials(MariaDbSource.UserId, MariaDbSource.Password);
+            Assert.True(fromFile.TestConnection(), fromFile.GetLastError());
+            Assert.True(fromFile.ReadDataColumns(ref columns, MariaDbSource.Catalog, "customers", null), fromFile.GetLastError());
+            Assert.Equal(4, columns.Count);
         }
 
         private static string[] ToArray(StringCollection collection)
